@@ -1,0 +1,140 @@
+namespace i_Serwis
+{
+    partial class ZlecenieSerwisowe
+    {
+        private System.ComponentModel.IContainer components = null;
+        private System.Windows.Forms.Label label16;
+        private Telerik.WinControls.UI.RadDateTimePicker radDtDataPrzyjecia;
+        private Telerik.WinControls.UI.RadTextBoxControl radTxtKontakt;
+        private Telerik.WinControls.UI.RadTextBoxControl radTxtZlecajacy;
+        private Telerik.WinControls.UI.RadTextBoxControl radTxtNumerSeryjny;
+        private System.Windows.Forms.Label label1;
+        private System.Windows.Forms.Label label2;
+        private System.Windows.Forms.Label label7;
+        private System.Windows.Forms.Label label45;
+        private System.Windows.Forms.Label label15;
+        private Telerik.WinControls.UI.RadGroupBox radGBPriorytet;
+        private Telerik.WinControls.UI.RadRadioButton radRbPriorytetNormalny;
+        private Telerik.WinControls.UI.RadRadioButton radRbPriorytetWysoki;
+        private System.Windows.Forms.Label label3;
+        private Telerik.WinControls.UI.RadDateTimePicker radDtpNastepnyPrzeglad;
+        private System.Windows.Forms.LinkLabel radLlPokazKontrahenta;
+        private System.Windows.Forms.LinkLabel radLlSzukajKontrahenta;
+        private Telerik.WinControls.UI.RadGridView radGvRoboczogodziny;
+        private Telerik.WinControls.UI.RadDateTimePicker radDtpDataWydania;
+        private Telerik.WinControls.UI.RadTextBoxControl radTxtOpisUsterki;
+        private Telerik.WinControls.UI.RadPageView radZakladkiZlecenia;
+        private Telerik.WinControls.UI.RadPageViewPage radPageViewPage1;
+        private Telerik.WinControls.UI.RadPageViewPage radPageViewPage2;
+        private Telerik.WinControls.UI.RadGridView radGvZakresWykonanychPrac;
+        private Telerik.WinControls.UI.RadTextBoxControl radTxtOpisNaprawy;
+        private System.Windows.Forms.Label label9;
+        private Telerik.WinControls.UI.RadPageViewPage radPageViewPage3;
+        private Telerik.WinControls.UI.RadPageViewPage radPageViewPage4;
+        private System.Windows.Forms.Label label13;
+        private Telerik.WinControls.UI.RadPageViewPage radPageViewPage5;
+        private Telerik.WinControls.UI.RadDropDownList radDdlStatus;
+        private System.Windows.Forms.Label label8;
+        private Telerik.WinControls.UI.RadGridView radGvWydaneSkladnikiZestawu;
+        private System.Windows.Forms.Label label14;
+        private System.Windows.Forms.LinkLabel radLBDrukujPrzyjecie;
+        private Telerik.WinControls.UI.RadButton radBtnPrzyjecie;
+        private Telerik.WinControls.UI.RadPageViewPage radPageViewPage6;
+        private System.Windows.Forms.LinkLabel radLlDrukujEkspertyze;
+        private Telerik.WinControls.UI.RadButton radBtnEkspertyza;
+        private Telerik.WinControls.UI.RadGridView radGvStwierdzoneUsterki;
+        private Telerik.WinControls.UI.RadDateTimePicker radDtpDataPowrotuZSerwisuZewn;
+        private Telerik.WinControls.UI.RadDateTimePicker radDtpDataWyslaniaDoSerwisuZewn;
+        private Telerik.WinControls.UI.RadTextBoxControl radTxtNumerSerwisowyProducenta;
+        private System.Windows.Forms.Label label11;
+        private System.Windows.Forms.Label label10;
+        private System.Windows.Forms.Label label12;
+        private System.Windows.Forms.Label label6;
+        private Telerik.WinControls.UI.RadGridView radGvPodzespoly;
+        private System.Windows.Forms.LinkLabel radLlDrukujWydanieZSerwisu;
+        private Telerik.WinControls.UI.RadButton radBtnWydanie;
+        private System.Windows.Forms.LinkLabel radLlDrukujFakture;
+        private Telerik.WinControls.UI.RadButton radBtnFaktura;
+        private Telerik.WinControls.UI.RadTextBoxControl radTxtDostarczyl;
+        private System.Windows.Forms.Label label17;
+        private Telerik.WinControls.UI.RadDateTimePicker radDtpDataDostarczenia;
+        private System.Windows.Forms.Label label21;
+        private Telerik.WinControls.UI.RadMaskedEditBox radMebKosztPrzesylki;
+        private System.Windows.Forms.Label label20;
+        private System.Windows.Forms.Label label19;
+        private Telerik.WinControls.UI.RadMaskedEditBox radMebKosztUslug;
+        private Telerik.WinControls.UI.RadMaskedEditBox radMebKosztMaterialow;
+        private Telerik.WinControls.UI.RadMaskedEditBox radMebLacznyKosztNaprawy;
+        private Telerik.WinControls.UI.RadTextBoxControl radTxtOdbierajacy;
+        private System.Windows.Forms.Label label18;
+        private Telerik.WinControls.UI.RadTextBoxControl radTxtAkceptujacyKoszty;
+        private System.Windows.Forms.Label label24;
+        private Telerik.WinControls.UI.RadDateTimePicker radDtpDataAkceptacjiKosztowNaprawy;
+        private System.Windows.Forms.Label label23;
+        private System.Windows.Forms.Label label22;
+        private Telerik.WinControls.UI.RadMaskedEditBox radMebKosztDojazdu;
+        private Telerik.WinControls.UI.RadDropDownList radDdlFormaAkceptacji;
+        private System.Windows.Forms.Label label27;
+        private Telerik.WinControls.UI.RadCheckBox radCbZgodnoscZZestawem;
+        private Telerik.WinControls.UI.RadDropDownList radDdlSposobDostarczeniaProduktu;
+        private System.Windows.Forms.Label label25;
+        private Telerik.WinControls.UI.RadTextBoxControl radTxtPrzyjmujacy;
+        private System.Windows.Forms.Label label26;
+        private Telerik.WinControls.UI.RadButton radBtnZamknij;
+        private Telerik.WinControls.UI.RadButton radBtnZapisz;
+        private Telerik.WinControls.UI.RadButton radBtnDruk;
+        private Telerik.WinControls.UI.RadGridView radGvDostarczoneSkladniki;
+        private System.Windows.Forms.LinkLabel radLBWyczyscPrzyjecie;
+        private Telerik.WinControls.UI.RadGroupBox radGBRodzajNaprawy;
+        private Telerik.WinControls.UI.RadCheckBox radCbGwarancyjna;
+        private Telerik.WinControls.UI.RadCheckBox radCbPrzeglad;
+        private Telerik.WinControls.UI.RadCheckBox radCbPogwarancyjna;
+        private System.Windows.Forms.LinkLabel radLlDodajKontrahenta;
+        private Telerik.WinControls.UI.RadGroupBox radGBPrzeglad;
+        private Telerik.WinControls.UI.RadCheckBox radCbOstatniPrzeglad;
+        private Telerik.WinControls.UI.RadTextBoxControl radTxtSerwisant;
+        private System.Windows.Forms.Label label28;
+        private Telerik.WinControls.UI.RadDateTimePicker radDtpDataZakonczeniaNaprawy;
+        private System.Windows.Forms.Label label4;
+        private Telerik.WinControls.UI.RadCheckBox radCbNaprawaWlasna;
+        private Telerik.WinControls.UI.RadCheckBox radCbNaprawaZewnetrzna;
+        private Telerik.WinControls.UI.RadDropDownList radDdlFormaZaplaty;
+        private System.Windows.Forms.Label label30;
+        private Telerik.WinControls.UI.RadTextBoxControl radTxtInne;
+        private System.Windows.Forms.Label label29;
+        private Telerik.WinControls.UI.RadMaskedEditBox radMebKosztInne;
+        private System.Windows.Forms.LinkLabel radLlPobierzZNaprawy;
+        private Telerik.WinControls.UI.RadTextBoxControl radTxtPowodNiezgodnosci;
+        private Telerik.WinControls.UI.RadCheckBox radCbDopiszDoUwagDaneProduktu;
+        private Telerik.WinControls.UI.RadCheckBox radCbDopiszDoUwagNumerSeryjny;
+        private Telerik.WinControls.UI.RadButton radBtnFakturaPro;
+        private Telerik.WinControls.UI.RadCheckBox radCbZgodaNaWyslaniePomimoNiezgodnosci;
+        private System.Windows.Forms.LinkLabel radLlKontrolaWydania;
+        private Telerik.WinControls.UI.RadAutoCompleteBox radACTKlient;
+        private Telerik.WinControls.UI.RadAutoCompleteBox radACTProdukt;
+        private System.Windows.Forms.LinkLabel radLlDrukujFakturePro;
+        private Telerik.WinControls.UI.RadGroupBox radGBPowodNiezgodnosci;
+        private Telerik.WinControls.UI.RadPageView radZakladkiKoszty;
+        private Telerik.WinControls.UI.RadPageViewPage radPageViewPageMaterialy;
+        private Telerik.WinControls.UI.RadPageViewPage radPageViewPageUslugi;
+        private Telerik.WinControls.UI.RadPageViewPage radPageViewPagePodsumowanie;
+        private Telerik.WinControls.UI.RadGroupBox radGroupBox5;
+        private Telerik.WinControls.UI.RadGroupBox radGBDostarczoneSkladniki;
+        private Telerik.WinControls.UI.RadGroupBox radGroupBox6;
+        private Telerik.WinControls.UI.RadGroupBox radGroupBox3;
+        private Telerik.WinControls.UI.RadGroupBox radGroupBox7;
+        private Telerik.WinControls.UI.RadGroupBox radGBSerwisZewnetrzny;
+        private Telerik.WinControls.UI.RadGroupBox radGBWydaneSkladniki;
+        private System.Windows.Forms.TableLayoutPanel tableLayoutPanel1;
+        private System.Windows.Forms.LinkLabel radLIUsunWydanie;
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+    }
+}
