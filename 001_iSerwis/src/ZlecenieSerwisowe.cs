@@ -114,6 +114,10 @@ namespace i_Serwis
                 oBaza = oNavireo != null ? oNavireo.Baza : oSubiekt.Baza;
                 using (SqlConnection connection = (SqlConnection)oBaza.PolaczenieAdoNet)
                 {
+                    PomocneDropDownList.ZasilKontrolke(ref radDdlStatus, connection, "SELECT id, Nazwa FROM __StatusyZlecen ORDER BY id", "id", "Nazwa");
+                    PomocneDropDownList.ZasilKontrolke(ref radDdlFormaAkceptacji, connection, "SELECT id, Nazwa FROM __FormyAkceptacji ORDER BY id", "id", "Nazwa");
+                    PomocneDropDownList.ZasilKontrolke(ref radDdlFormaZaplaty, connection, "SELECT id, Nazwa FROM __FormyZaplaty ORDER BY id", "id", "Nazwa");
+                    PomocneDropDownList.ZasilKontrolke(ref radDdlSposobDostarczeniaProduktu, connection, "SELECT id, Nazwa FROM __SposobyDostarczenia ORDER BY id", "id", "Nazwa");
                 }
             }
             catch (Exception)
@@ -563,7 +567,7 @@ namespace i_Serwis
                                 radDdlFormaAkceptacji.ReadOnly = bDoOdczytu;
 
                                 int id_formy_zaplaty = -1;
-                                if (int.TryParse(dataReader["id_formy_akceptacji"].ToString(), out id_formy_zaplaty) && id_formy_zaplaty > -1)
+                                if (int.TryParse(dataReader["id_formy_zaplaty"].ToString(), out id_formy_zaplaty) && id_formy_zaplaty > -1)
                                 {
                                     PomocneDropDownList.UstawWybrany(ref radDdlFormaZaplaty, id_formy_zaplaty);
                                 }
@@ -2048,7 +2052,7 @@ namespace i_Serwis
                             // matching delivery is allocated with all of its remaining quantity.
                             // Any error in this lookup is ignored, and the position is left
                             // without this allocation.
-                            string sKodDostawy = ((string)radGvWydaneSkladnikiZestawu.Rows[j].Cells["SN"].Value.ToString());
+                            string sKodDostawy = Convert.ToString(radGvWydaneSkladnikiZestawu.Rows[j].Cells["SN"].Value);
                             if (sKodDostawy.Length > 0)
                             {
                                 try
@@ -2693,11 +2697,11 @@ namespace i_Serwis
 
                     if (radCbDopiszDoUwagDaneProduktu.Checked)
                     {
-                        String.Format("{0} ", radACTProdukt.Text);
+                        oDok.Uwagi += String.Format("{0} ", radACTProdukt.Text);
                     }
                     if (radCbDopiszDoUwagNumerSeryjny.Checked)
                     {
-                        String.Format("{0} ", radTxtNumerSeryjny.Text);
+                        oDok.Uwagi += String.Format("{0} ", radTxtNumerSeryjny.Text);
                     }
                 }
 
@@ -2883,11 +2887,11 @@ namespace i_Serwis
 
                         if (radCbDopiszDoUwagDaneProduktu.Checked)
                         {
-                            String.Format("{0} ", radACTProdukt.Text);
+                            oDok.Uwagi += String.Format("{0} ", radACTProdukt.Text);
                         }
                         if (radCbDopiszDoUwagNumerSeryjny.Checked)
                         {
-                            String.Format("{0} ", radTxtNumerSeryjny.Text);
+                            oDok.Uwagi += String.Format("{0} ", radTxtNumerSeryjny.Text);
                         }
                     }
                 }
@@ -3569,7 +3573,7 @@ namespace i_Serwis
             try
             {
 
-                if ((e.Value == null && e.Column.Name == "Ilosc") || (Convert.ToString(e.Value).Trim().Length == 0 && e.Column.Name == "Skladnik"))
+                if ((e.Value == null && e.Column.Name == "Ilosc") || (Convert.ToString(e.Value).Trim().Length == 0 && e.Column.Name == "Produkt"))
                 {
                     e.Row.ErrorText = "Pole nie może być puste!";
                 }
@@ -3592,7 +3596,7 @@ namespace i_Serwis
             {
                 if (radGvWydaneSkladnikiZestawu.RowCount == 0)
                 {
-                    if (e.Row.Cells["Ilosc"].Value == null || Convert.ToString(e.Row.Cells["Skladnik"].Value).Length == 0)
+                    if (e.Row.Cells["Ilosc"].Value == null || Convert.ToString(e.Row.Cells["Produkt"].Value).Length == 0)
                     {
                         e.Cancel = true;
                     }
@@ -3603,7 +3607,7 @@ namespace i_Serwis
                 }
                 else if (radGvWydaneSkladnikiZestawu.RowCount > 0)
                 {
-                    if (e.Row.Cells["Ilosc"].Value == null || Convert.ToString(e.Row.Cells["Skladnik"].Value).Trim().Length == 0)
+                    if (e.Row.Cells["Ilosc"].Value == null || Convert.ToString(e.Row.Cells["Produkt"].Value).Trim().Length == 0)
                     {
                         if (e.RowIndex == -1)
                         {

@@ -1,0 +1,248 @@
+using System.Windows.Forms;
+using Telerik.WinControls.UI;
+
+namespace i_SerwisGT
+{
+    partial class Parametry
+    {
+        /// <summary>
+        /// Creates, names, captions and places every control declared in Parametry.cs and wires
+        /// its handlers. Fields, handlers and Dispose live in Parametry.cs.
+        /// </summary>
+        private void InitializeComponent()
+        {
+            components = new System.ComponentModel.Container();
+            // Creates a control, names it, captions it (null keeps its own text), places it on its parent.
+            T D<T>(Control oRodzic, string sNazwa, string sTekst, int x, int y, int w, int h) where T : Control, new()
+            {
+                T o = new T();
+                o.Name = sNazwa;
+                if (sTekst != null) o.Text = sTekst;
+                o.Location = new System.Drawing.Point(x, y);
+                o.Size = new System.Drawing.Size(w, h);
+                oRodzic.Controls.Add(o);
+                return o;
+            }
+            RadGroupBox G(Control oRodzic, string sNazwa, string sTekst, int x, int y, int w, int h)
+            {
+                RadGroupBox o = D<RadGroupBox>(oRodzic, sNazwa, sTekst, x, y, w, h);
+                o.HeaderText = sTekst;
+                return o;
+            }
+            RadPageView W(Control oRodzic, string sNazwa)
+            {
+                RadPageView o = new RadPageView();
+                o.Name = sNazwa;
+                o.Dock = DockStyle.Fill;
+                oRodzic.Controls.Add(o);
+                return o;
+            }
+            RadPageViewPage S(RadPageView oWidok, string sNazwa, string sTekst)
+            {
+                RadPageViewPage o = new RadPageViewPage();
+                o.Name = sNazwa;
+                o.Text = sTekst;
+                oWidok.Pages.Add(o);
+                return o;
+            }
+
+            radPageView1 = new RadPageView();
+            radPageView1.Name = "radPageView1";
+            radPageView1.Location = new System.Drawing.Point(0, 0);
+            radPageView1.Size = new System.Drawing.Size(704, 436);
+            radPageView1.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
+            Controls.Add(radPageView1);
+            radPageViewPageAutomatyzacja = S(radPageView1, "radPageViewPageAutomatyzacja", "Automatyzacja");
+            radPageViewPageSlowniki = S(radPageView1, "radPageViewPageSlowniki", "Słowniki");
+            radPageViewPageNowe = S(radPageView1, "radPageViewPageNowe", "Nowe");
+            radPageViewPageWydruki = S(radPageView1, "radPageViewPageWydruki", "Wydruki");
+            radPageViewWyszukiwanie = S(radPageView1, "radPageViewWyszukiwanie", "Wyszukiwanie");
+            radZapisz = D<RadButton>(this, "radZapisz", "Zapisz", 584, 444, 110, 28);
+            radZapisz.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
+
+            // Automatyzacja
+            Control p = radPageViewPageAutomatyzacja;
+            radCBAutoStart = D<RadCheckBox>(p, "radCBAutoStart", "Automatyczny start programu", 10, 12, 400, 20);
+            radGroupBox1 = G(p, "radGroupBox1", "Lista zleceń", 10, 40, 670, 180);
+            radCBAutoRefresh = D<RadCheckBox>(radGroupBox1, "radCBAutoRefresh", "Automatyczne odświeżanie listy", 15, 25, 350, 20);
+            radCBPamietanieDaty = D<RadCheckBox>(radGroupBox1, "radCBPamietanieDaty", "Pamiętaj zakres dat listy", 15, 50, 350, 20);
+            panelDaty_DIPP = D<Panel>(radGroupBox1, "panelDaty_DIPP", null, 35, 75, 400, 60);
+            panelDaty_DIPP.Enabled = false;
+            radLabel1 = D<RadLabel>(panelDaty_DIPP, "radLabel1", "Data od: dziś +", 0, 5, 110, 20);
+            radSpinDataOd = D<RadSpinEditor>(panelDaty_DIPP, "radSpinDataOd", null, 115, 3, 80, 22);
+            radLabel5 = D<RadLabel>(panelDaty_DIPP, "radLabel5", "dni", 200, 5, 40, 20);
+            radLabel2 = D<RadLabel>(panelDaty_DIPP, "radLabel2", "Data do: dziś +", 0, 34, 110, 20);
+            radSpinDataDo = D<RadSpinEditor>(panelDaty_DIPP, "radSpinDataDo", null, 115, 32, 80, 22);
+            radLabel6 = D<RadLabel>(panelDaty_DIPP, "radLabel6", "dni", 200, 34, 40, 20);
+            radLabel4 = D<RadLabel>(radGroupBox1, "radLabel4", "Podwójne kliknięcie na liście:", 15, 145, 190, 20);
+            radRBEdit = D<RadRadioButton>(radGroupBox1, "radRBEdit", "Edycja zlecenia", 210, 145, 140, 20);
+            radRBShow = D<RadRadioButton>(radGroupBox1, "radRBShow", "Podgląd zlecenia", 360, 145, 140, 20);
+            radLabel3 = D<RadLabel>(p, "radLabel3", "Magazyn:", 10, 233, 100, 20);
+            radDDLMagazyny = D<RadDropDownList>(p, "radDDLMagazyny", null, 115, 231, 300, 22);
+            radCBZamykajPoZapisie = D<RadCheckBox>(p, "radCBZamykajPoZapisie", "Zamykaj zlecenie po zapisie", 10, 268, 500, 20);
+            radCBZastepujNieaktywneUslJedn = D<RadCheckBox>(p, "radCBZastepujNieaktywneUslJedn", "Towary zablokowane jako usługi jednorazowe", 10, 294, 500, 20);
+            radCBPominKontroleWydan = D<RadCheckBox>(p, "radCBPominKontroleWydan", "Pomijaj kontrolę wydania", 10, 320, 500, 20);
+
+            // Słowniki: list, new entry, add, remove
+            p = radPageViewPageSlowniki;
+            label8 = D<Label>(p, "label8", "Status:", 10, 18, 135, 20);
+            radDdlStatus = D<RadDropDownList>(p, "radDdlStatus", null, 150, 15, 200, 22);
+            radTextBox1 = D<RadTextBox>(p, "radTextBox1", null, 360, 15, 160, 22);
+            radButton3 = D<RadButton>(p, "radButton3", "Dodaj", 525, 14, 70, 24);
+            radButton4 = D<RadButton>(p, "radButton4", "Usuń", 600, 14, 70, 24);
+            label30 = D<Label>(p, "label30", "Forma zapłaty:", 10, 53, 135, 20);
+            radDdlFormaZaplaty = D<RadDropDownList>(p, "radDdlFormaZaplaty", null, 150, 50, 200, 22);
+            radTextBox2 = D<RadTextBox>(p, "radTextBox2", null, 360, 50, 160, 22);
+            radButton5 = D<RadButton>(p, "radButton5", "Dodaj", 525, 49, 70, 24);
+            radButton6 = D<RadButton>(p, "radButton6", "Usuń", 600, 49, 70, 24);
+            label27 = D<Label>(p, "label27", "Forma akceptacji:", 10, 88, 135, 20);
+            radDdlFormaAkceptacji = D<RadDropDownList>(p, "radDdlFormaAkceptacji", null, 150, 85, 200, 22);
+            radTextBox3 = D<RadTextBox>(p, "radTextBox3", null, 360, 85, 160, 22);
+            radButton7 = D<RadButton>(p, "radButton7", "Dodaj", 525, 84, 70, 24);
+            radButton8 = D<RadButton>(p, "radButton8", "Usuń", 600, 84, 70, 24);
+            label25 = D<Label>(p, "label25", "Sposób dostarczenia:", 10, 123, 135, 20);
+            radDdlSposobDostarczeniaProduktu = D<RadDropDownList>(p, "radDdlSposobDostarczeniaProduktu", null, 150, 120, 200, 22);
+            radTextBox4 = D<RadTextBox>(p, "radTextBox4", null, 360, 120, 160, 22);
+            radButton9 = D<RadButton>(p, "radButton9", "Dodaj", 525, 119, 70, 24);
+            radButton10 = D<RadButton>(p, "radButton10", "Usuń", 600, 119, 70, 24);
+
+            // Nowe: defaults of a new order
+            radPageView2 = W(radPageViewPageNowe, "radPageView2");
+            radPageViewPage1 = S(radPageView2, "radPageViewPage1", "Przyjęcie");
+            radPageViewPage2 = S(radPageView2, "radPageViewPage2", "Rodzaj naprawy");
+            radPageViewPage3 = S(radPageView2, "radPageViewPage3", "Naprawa");
+            p = radPageViewPage1;
+            radGroupBox3 = G(p, "radGroupBox3", "Data przyjęcia", 10, 10, 300, 80);
+            radRBDataAktualna = D<RadRadioButton>(radGroupBox3, "radRBDataAktualna", "Data dzisiejsza", 15, 25, 250, 20);
+            radRBDataCzysta = D<RadRadioButton>(radGroupBox3, "radRBDataCzysta", "Pusta", 15, 50, 250, 20);
+            radGroupBox2 = G(p, "radGroupBox2", "Przyjmujący", 320, 10, 300, 80);
+            radRBPrzyjmujacyZalogowany = D<RadRadioButton>(radGroupBox2, "radRBPrzyjmujacyZalogowany", "Zalogowany operator", 15, 25, 250, 20);
+            radRBPrzyjmujacyCzysta = D<RadRadioButton>(radGroupBox2, "radRBPrzyjmujacyCzysta", "Puste", 15, 50, 250, 20);
+            radGBPriorytet = G(p, "radGBPriorytet", "Priorytet", 10, 100, 300, 80);
+            radRBPriorytetNormalny = D<RadRadioButton>(radGBPriorytet, "radRBPriorytetNormalny", "Normalny", 15, 25, 250, 20);
+            radRbPriorytetWysoki = D<RadRadioButton>(radGBPriorytet, "radRbPriorytetWysoki", "Wysoki", 15, 50, 250, 20);
+            label6 = D<Label>(p, "label6", "Status:", 320, 113, 60, 20);
+            radDropDownList6 = D<RadDropDownList>(p, "radDropDownList6", null, 385, 110, 235, 22);
+            radGBRodzajNaprawy = G(radPageViewPage2, "radGBRodzajNaprawy", "Rodzaj naprawy", 10, 10, 300, 110);
+            radCBGwarancyjna = D<RadCheckBox>(radGBRodzajNaprawy, "radCBGwarancyjna", "Gwarancyjna", 15, 25, 250, 20);
+            radCBPogwarancyjna = D<RadCheckBox>(radGBRodzajNaprawy, "radCBPogwarancyjna", "Pogwarancyjna", 15, 51, 250, 20);
+            radCBPrzeglad = D<RadCheckBox>(radGBRodzajNaprawy, "radCBPrzeglad", "Przegląd", 15, 77, 250, 20);
+            radCBNaprawaWlasna = D<RadCheckBox>(radPageViewPage3, "radCBNaprawaWlasna", "Naprawa własna", 10, 15, 250, 20);
+            radCBNaprawaZewnetrzna = D<RadCheckBox>(radPageViewPage3, "radCBNaprawaZewnetrzna", "Naprawa zewnętrzna", 10, 41, 250, 20);
+
+            // Wydruki: one page per document
+            radPageView3 = W(radPageViewPageWydruki, "radPageView3");
+            radPageViewPage4 = S(radPageView3, "radPageViewPage4", "Zlecenie");
+            radPageViewPage5 = S(radPageView3, "radPageViewPage5", "Przyjęcie");
+            radPageViewPage6 = S(radPageView3, "radPageViewPage6", "Ekspertyza");
+            radPageViewPage7 = S(radPageView3, "radPageViewPage7", "Wydanie");
+            radPageViewPage8 = S(radPageView3, "radPageViewPage8", "Faktura pro forma");
+            radPageViewPage9 = S(radPageView3, "radPageViewPage9", "Faktura sprzedaży");
+            p = radPageViewPage4;
+            label7 = D<Label>(p, "label7", "Ilość kopii:", 10, 18, 110, 20);
+            radZlecenieIleSztuk = D<RadSpinEditor>(p, "radZlecenieIleSztuk", null, 125, 15, 80, 22);
+            label9 = D<Label>(p, "label9", "Drukarka:", 10, 48, 110, 20);
+            radZlecenieDrukarka = D<RadTextBox>(p, "radZlecenieDrukarka", null, 125, 45, 350, 22);
+            radBtnDrukarki = D<RadButton>(p, "radBtnDrukarki", "Wybierz...", 480, 44, 90, 24);
+            label10 = D<Label>(p, "label10", "Wzorzec:", 10, 78, 110, 20);
+            radDDLZlecenieWzorzec = D<RadDropDownList>(p, "radDDLZlecenieWzorzec", null, 125, 75, 350, 22);
+            // The other documents: own settings box, then a panel that follows it.
+            radCBWlasnePrzyjecie = D<RadCheckBox>(radPageViewPage5, "radCBWlasnePrzyjecie", "Własne ustawienia wydruku przyjęcia", 10, 12, 400, 20);
+            panelPrzyjecie = D<Panel>(radPageViewPage5, "panelPrzyjecie", null, 0, 38, 640, 110);
+            label11 = D<Label>(panelPrzyjecie, "label11", "Ilość kopii:", 10, 8, 110, 20);
+            radPrzyjecie_IleSztuk = D<RadSpinEditor>(panelPrzyjecie, "radPrzyjecie_IleSztuk", null, 125, 5, 80, 22);
+            label12 = D<Label>(panelPrzyjecie, "label12", "Drukarka:", 10, 38, 110, 20);
+            radPrzyjecie_Drukarka = D<RadTextBox>(panelPrzyjecie, "radPrzyjecie_Drukarka", null, 125, 35, 350, 22);
+            radBtn_Przyjecie_Drukarka = D<RadButton>(panelPrzyjecie, "radBtn_Przyjecie_Drukarka", "Wybierz...", 480, 34, 90, 24);
+            label13 = D<Label>(panelPrzyjecie, "label13", "Wzorzec:", 10, 68, 110, 20);
+            radDDLPrzyjecie_Wzorzec = D<RadDropDownList>(panelPrzyjecie, "radDDLPrzyjecie_Wzorzec", null, 125, 65, 350, 22);
+            radCBWlasneEkspertyza = D<RadCheckBox>(radPageViewPage6, "radCBWlasneEkspertyza", "Własne ustawienia wydruku ekspertyzy", 10, 12, 400, 20);
+            panelEkspertyza = D<Panel>(radPageViewPage6, "panelEkspertyza", null, 0, 38, 640, 110);
+            label14 = D<Label>(panelEkspertyza, "label14", "Ilość kopii:", 10, 8, 110, 20);
+            radEkspertyza_IleSztuk = D<RadSpinEditor>(panelEkspertyza, "radEkspertyza_IleSztuk", null, 125, 5, 80, 22);
+            label15 = D<Label>(panelEkspertyza, "label15", "Drukarka:", 10, 38, 110, 20);
+            radEkspertyza_Drukarka = D<RadTextBox>(panelEkspertyza, "radEkspertyza_Drukarka", null, 125, 35, 350, 22);
+            radBtn_Ekspertyza_Drukarka = D<RadButton>(panelEkspertyza, "radBtn_Ekspertyza_Drukarka", "Wybierz...", 480, 34, 90, 24);
+            label16 = D<Label>(panelEkspertyza, "label16", "Wzorzec:", 10, 68, 110, 20);
+            radDDLEkspertyza_Wzorzec = D<RadDropDownList>(panelEkspertyza, "radDDLEkspertyza_Wzorzec", null, 125, 65, 350, 22);
+            radCBWlasneWydanie = D<RadCheckBox>(radPageViewPage7, "radCBWlasneWydanie", "Własne ustawienia wydruku wydania", 10, 12, 400, 20);
+            panelWydanie = D<Panel>(radPageViewPage7, "panelWydanie", null, 0, 38, 640, 110);
+            label17 = D<Label>(panelWydanie, "label17", "Ilość kopii:", 10, 8, 110, 20);
+            radWydanie_IleSztuk = D<RadSpinEditor>(panelWydanie, "radWydanie_IleSztuk", null, 125, 5, 80, 22);
+            label18 = D<Label>(panelWydanie, "label18", "Drukarka:", 10, 38, 110, 20);
+            radWydanie_Drukarka = D<RadTextBox>(panelWydanie, "radWydanie_Drukarka", null, 125, 35, 350, 22);
+            radBrn_Wydanie_Drukarka = D<RadButton>(panelWydanie, "radBrn_Wydanie_Drukarka", "Wybierz...", 480, 34, 90, 24);
+            label19 = D<Label>(panelWydanie, "label19", "Wzorzec:", 10, 68, 110, 20);
+            radDDLWydanie_Wzorzec = D<RadDropDownList>(panelWydanie, "radDDLWydanie_Wzorzec", null, 125, 65, 350, 22);
+            radCBWlasneProforma = D<RadCheckBox>(radPageViewPage8, "radCBWlasneProforma", "Własne ustawienia wydruku faktury pro forma", 10, 12, 400, 20);
+            panelProforma = D<Panel>(radPageViewPage8, "panelProforma", null, 0, 38, 640, 110);
+            label20 = D<Label>(panelProforma, "label20", "Ilość kopii:", 10, 8, 110, 20);
+            radProForma_IleSztuk = D<RadSpinEditor>(panelProforma, "radProForma_IleSztuk", null, 125, 5, 80, 22);
+            label21 = D<Label>(panelProforma, "label21", "Drukarka:", 10, 38, 110, 20);
+            radProForma_Drukarka = D<RadTextBox>(panelProforma, "radProForma_Drukarka", null, 125, 35, 350, 22);
+            radBtn_ProForma_Drukarka = D<RadButton>(panelProforma, "radBtn_ProForma_Drukarka", "Wybierz...", 480, 34, 90, 24);
+            label22 = D<Label>(panelProforma, "label22", "Wzorzec:", 10, 68, 110, 20);
+            radDDLProForma_Wzorzec = D<RadDropDownList>(panelProforma, "radDDLProForma_Wzorzec", null, 125, 65, 350, 22);
+            radCBWlasneFS = D<RadCheckBox>(radPageViewPage9, "radCBWlasneFS", "Własne ustawienia wydruku faktury sprzedaży", 10, 12, 400, 20);
+            panelFS = D<Panel>(radPageViewPage9, "panelFS", null, 0, 38, 640, 110);
+            label23 = D<Label>(panelFS, "label23", "Ilość kopii:", 10, 8, 110, 20);
+            radFS_IleSztuk = D<RadSpinEditor>(panelFS, "radFS_IleSztuk", null, 125, 5, 80, 22);
+            label24 = D<Label>(panelFS, "label24", "Drukarka:", 10, 38, 110, 20);
+            radFS_Drukarka = D<RadTextBox>(panelFS, "radFS_Drukarka", null, 125, 35, 350, 22);
+            radBtnFS_Drukarka = D<RadButton>(panelFS, "radBtnFS_Drukarka", "Wybierz...", 480, 34, 90, 24);
+            label26 = D<Label>(panelFS, "label26", "Wzorzec:", 10, 68, 110, 20);
+            radDDLFS_Wzorzec = D<RadDropDownList>(panelFS, "radDDLFS_Wzorzec", null, 125, 65, 350, 22);
+            // Each panel starts as its unchecked box says; ZasilKontrolki sets both afterwards.
+            panelPrzyjecie.Enabled = panelEkspertyza.Enabled = panelWydanie.Enabled = panelProforma.Enabled = panelFS.Enabled = false;
+            printDialogZlecenie = new PrintDialog();
+            printDialogPrzyjecie = new PrintDialog();
+            printDialogEkspertyza = new PrintDialog();
+            printDialogWydanie = new PrintDialog();
+            printDialogProForma = new PrintDialog();
+            printDialogFS = new PrintDialog();
+
+            // Wyszukiwanie: each L/A pair in its own group box
+            p = radPageViewWyszukiwanie;
+            radGroupBox4 = G(p, "radGroupBox4", "Produkty", 10, 10, 215, 80);
+            radRBDopasowanieProduktyL = D<RadRadioButton>(radGroupBox4, "radRBDopasowanieProduktyL", "Lista podpowiedzi", 15, 25, 180, 20);
+            radRBDopasowanieProduktyA = D<RadRadioButton>(radGroupBox4, "radRBDopasowanieProduktyA", "Dopełnianie", 15, 50, 180, 20);
+            radGroupBox5 = G(p, "radGroupBox5", "Usługi", 235, 10, 215, 80);
+            radRBDopasowanieUslugiL = D<RadRadioButton>(radGroupBox5, "radRBDopasowanieUslugiL", "Lista podpowiedzi", 15, 25, 180, 20);
+            radRBDopasowanieUslugiA = D<RadRadioButton>(radGroupBox5, "radRBDopasowanieUslugiA", "Dopełnianie", 15, 50, 180, 20);
+            radGroupBox6 = G(p, "radGroupBox6", "Kontrahenci", 460, 10, 215, 80);
+            radRBDopasowanieKhL = D<RadRadioButton>(radGroupBox6, "radRBDopasowanieKhL", "Lista podpowiedzi", 15, 25, 180, 20);
+            radRBDopasowanieKhA = D<RadRadioButton>(radGroupBox6, "radRBDopasowanieKhA", "Dopełnianie", 15, 50, 180, 20);
+
+            // Day offsets and copy counts
+            foreach (RadSpinEditor oSpin in new[] { radSpinDataOd, radSpinDataDo })
+            {
+                oSpin.Minimum = -3650;
+                oSpin.Maximum = 3650;
+            }
+            foreach (RadSpinEditor oSpin in new[] { radZlecenieIleSztuk, radPrzyjecie_IleSztuk, radEkspertyza_IleSztuk, radWydanie_IleSztuk, radProForma_IleSztuk, radFS_IleSztuk })
+            {
+                oSpin.Minimum = 0;
+                oSpin.Maximum = 99;
+            }
+
+            Name = "Parametry";
+            Text = "Parametry";
+            ClientSize = new System.Drawing.Size(704, 481);
+            StartPosition = FormStartPosition.CenterParent;
+
+            radZapisz.Click += radZapisz_Click;
+            radCBPamietanieDaty.ToggleStateChanged += radCBPamietanieDaty_ToggleStateChanged;
+            radBtnDrukarki.Click += radBtnDrukarki_Click;
+            radCBWlasnePrzyjecie.ToggleStateChanged += radCBWlasnePrzyjecie_ToggleStateChanged;
+            radBtn_Przyjecie_Drukarka.Click += radBtn_Przyjecie_Drukarka_Click;
+            radCBWlasneEkspertyza.ToggleStateChanged += radCBWlasneEkspertyza_ToggleStateChanged;
+            radBtn_Ekspertyza_Drukarka.Click += radBtn_Ekspertyza_Drukarka_Click;
+            radCBWlasneWydanie.ToggleStateChanged += radCBWlasneWydanie_ToggleStateChanged;
+            radBrn_Wydanie_Drukarka.Click += radBrn_Wydanie_Drukarka_Click;
+            radCBWlasneProforma.ToggleStateChanged += radCBWlasneProforma_ToggleStateChanged;
+            radBtn_ProForma_Drukarka.Click += radBtn_ProForma_Drukarka_Click;
+            radCBWlasneFS.ToggleStateChanged += radCBWlasneFS_ToggleStateChanged;
+            radBtnFS_Drukarka.Click += radBtnFS_Drukarka_Click;
+        }
+    }
+}
