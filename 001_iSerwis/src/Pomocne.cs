@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using System.Data;
 using System.Data.SqlClient;
 using System.Windows.Forms;
@@ -39,9 +41,7 @@ namespace Pomocne
         {
             try
             {
-                Form[] aOkna = new Form[Application.OpenForms.Count];
-                Application.OpenForms.CopyTo(aOkna, 0);
-                foreach (Form oOkno in aOkna)
+                foreach (Form oOkno in new List<Form>(Application.OpenForms.Cast<Form>()))
                 {
                     if (oOkno != null && oOkno.IsHandleCreated
                         && (string)oOkno.Invoke(new Func<string>(() => oOkno.Text)) == sTytul)

@@ -314,8 +314,10 @@ class Sesja(TcpClient k)
         if (c == typeof(byte[])) return new(0xA5, -1);
         if (c == typeof(decimal))
         {
-            foreach (var x in v) if (x is decimal m) skala = Math.Max(skala, m.Scale);
-            return new(0x6A, 17, 38, (byte)Math.Min(skala, 28));
+            int cyfry = 0; // integer digits: SqlClient reads at most 96 bits, so scale + digits stay within 28
+            foreach (var x in v)
+                if (x is decimal m) { skala = Math.Max(skala, m.Scale); if (Math.Truncate(m) != 0) cyfry = Math.Max(cyfry, Math.Abs(Math.Truncate(m)).ToString(CI).Length); }
+            return new(0x6A, 17, 38, (byte)Math.Max(0, Math.Min(skala, 28 - cyfry)));
         }
         return new(0xE7, -1);
     }
@@ -485,7 +487,7 @@ class Sesja(TcpClient k)
 
     // Stored procedure = PostgreSQL function called with named arguments; by-ref parameters come back from its first row
     // (by column name), and its rows are a result set only when there are no by-ref parameters.
-    void Procedura(W w, string proc, List<Par> prm)
+    void Procedura(W wy, string proc, List<Par> prm)
     {
         string nazwa = Regex.Replace(proc.Replace("[", "").Replace("]", ""), @"^dbo\.", "", RegexOptions.IgnoreCase);
         var lista = new List<NpgsqlParameter>();
@@ -497,8 +499,7 @@ class Sesja(TcpClient k)
             string nm = x.Nazwa.TrimStart('@');
             arg.Add(nm == "" ? "$" + lista.Count : $"{nm} => ${lista.Count}");
         }
-        var w0 = w;
-        w = new W();
+        var w = new W(); // written out only when complete
         try
         {
             var (wyn, _) = Uruchom($"SELECT * FROM {nazwa}({string.Join(", ", arg)})", lista);
@@ -518,9 +519,9 @@ class Sesja(TcpClient k)
                 w.B(0xAC); w.U16(i); w.BV(Malpa(x.Nazwa)); w.B(1); w.I32(0); w.U16(1); TypInfo(w, t); Wartosc(w, t, v);
             }
             Done(w, 0xFE, wyj ? 0x10 : 0, 0xE0, wyj ? n : 0);
-            w.WriteTo(w0);
+            w.WriteTo(wy);
         }
-        catch (Exception ex) { Blad(w0, ex, nazwa); Done(w0, 0xFE, 2, 0, 0); }
+        catch (Exception ex) { Blad(wy, ex, nazwa); Done(wy, 0xFE, 2, 0, 0); }
     }
 
     static Typ TypZwrotny(Typ t) => t.T switch
