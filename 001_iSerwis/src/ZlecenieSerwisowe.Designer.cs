@@ -138,6 +138,10 @@ namespace i_Serwis
         private void InitializeComponent()
         {
             components = new System.ComponentModel.Container();
+            Name = "ZlecenieSerwisowe";
+            Text = "Zlecenie serwisowe";
+            ClientSize = new System.Drawing.Size(984, 681);
+            StartPosition = FormStartPosition.CenterScreen;
             // Creates a control, names it, captions it (null keeps its own text), places it on its parent.
             T D<T>(Control oRodzic, string sNazwa, string sTekst, int x, int y, int w, int h) where T : Control, new()
             {
@@ -203,6 +207,7 @@ namespace i_Serwis
             radGBPriorytet = G(p, "radGBPriorytet", "Priorytet", 10, 100, 445, 52);
             radRbPriorytetNormalny = D<RadRadioButton>(radGBPriorytet, "radRbPriorytetNormalny", "Normalny", 15, 22, 130, 20);
             radRbPriorytetWysoki = D<RadRadioButton>(radGBPriorytet, "radRbPriorytetWysoki", "Wysoki", 160, 22, 130, 20);
+            radRbPriorytetNormalny.IsChecked = true;
             label1 = D<Label>(p, "label1", "Produkt:", 10, 165, 120, 20);
             radACTProdukt = D<RadAutoCompleteBox>(p, "radACTProdukt", null, 135, 162, 320, 24);
             label2 = D<Label>(p, "label2", "Numer seryjny:", 10, 195, 120, 20);
@@ -349,10 +354,6 @@ namespace i_Serwis
             radBtnZamknij.Text = "Zamknij";
             tableLayoutPanel1.SetCellPosition(radBtnZamknij, new TableLayoutPanelCellPosition(3, 0));
 
-            Name = "ZlecenieSerwisowe";
-            Text = "Zlecenie serwisowe";
-            ClientSize = new System.Drawing.Size(984, 681);
-            StartPosition = FormStartPosition.CenterScreen;
 
             // Optional dates show a check box and start unchecked; radDtDataPrzyjecia shows none.
             foreach (RadDateTimePicker oData in new[] { radDtpDataDostarczenia, radDtpNastepnyPrzeglad, radDtpDataWyslaniaDoSerwisuZewn,

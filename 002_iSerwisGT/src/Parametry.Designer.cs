@@ -12,6 +12,11 @@ namespace i_SerwisGT
         private void InitializeComponent()
         {
             components = new System.ComponentModel.Container();
+            // The size comes first, so anchored controls keep their distances to the edges.
+            Name = "Parametry";
+            Text = "Parametry";
+            ClientSize = new System.Drawing.Size(704, 481);
+            StartPosition = FormStartPosition.CenterParent;
             // Creates a control, names it, captions it (null keeps its own text), places it on its parent.
             T D<T>(Control oRodzic, string sNazwa, string sTekst, int x, int y, int w, int h) where T : Control, new()
             {
@@ -77,6 +82,8 @@ namespace i_SerwisGT
             radLabel4 = D<RadLabel>(radGroupBox1, "radLabel4", "Podwójne kliknięcie na liście:", 15, 145, 190, 20);
             radRBEdit = D<RadRadioButton>(radGroupBox1, "radRBEdit", "Edycja zlecenia", 210, 145, 140, 20);
             radRBShow = D<RadRadioButton>(radGroupBox1, "radRBShow", "Podgląd zlecenia", 360, 145, 140, 20);
+            // ZasilKontrolki sets only radRBEdit, so the other option is the designer default.
+            radRBShow.IsChecked = true;
             radLabel3 = D<RadLabel>(p, "radLabel3", "Magazyn:", 10, 233, 100, 20);
             radDDLMagazyny = D<RadDropDownList>(p, "radDDLMagazyny", null, 115, 231, 300, 22);
             radCBZamykajPoZapisie = D<RadCheckBox>(p, "radCBZamykajPoZapisie", "Zamykaj zlecenie po zapisie", 10, 268, 500, 20);
@@ -115,9 +122,11 @@ namespace i_SerwisGT
             radGroupBox3 = G(p, "radGroupBox3", "Data przyjęcia", 10, 10, 300, 80);
             radRBDataAktualna = D<RadRadioButton>(radGroupBox3, "radRBDataAktualna", "Data dzisiejsza", 15, 25, 250, 20);
             radRBDataCzysta = D<RadRadioButton>(radGroupBox3, "radRBDataCzysta", "Pusta", 15, 50, 250, 20);
+            radRBDataCzysta.IsChecked = true;
             radGroupBox2 = G(p, "radGroupBox2", "Przyjmujący", 320, 10, 300, 80);
             radRBPrzyjmujacyZalogowany = D<RadRadioButton>(radGroupBox2, "radRBPrzyjmujacyZalogowany", "Zalogowany operator", 15, 25, 250, 20);
             radRBPrzyjmujacyCzysta = D<RadRadioButton>(radGroupBox2, "radRBPrzyjmujacyCzysta", "Puste", 15, 50, 250, 20);
+            radRBPrzyjmujacyCzysta.IsChecked = true;
             radGBPriorytet = G(p, "radGBPriorytet", "Priorytet", 10, 100, 300, 80);
             radRBPriorytetNormalny = D<RadRadioButton>(radGBPriorytet, "radRBPriorytetNormalny", "Normalny", 15, 25, 250, 20);
             radRbPriorytetWysoki = D<RadRadioButton>(radGBPriorytet, "radRbPriorytetWysoki", "Wysoki", 15, 50, 250, 20);
@@ -225,10 +234,6 @@ namespace i_SerwisGT
                 oSpin.Maximum = 99;
             }
 
-            Name = "Parametry";
-            Text = "Parametry";
-            ClientSize = new System.Drawing.Size(704, 481);
-            StartPosition = FormStartPosition.CenterParent;
 
             radZapisz.Click += radZapisz_Click;
             radCBPamietanieDaty.ToggleStateChanged += radCBPamietanieDaty_ToggleStateChanged;

@@ -15,6 +15,7 @@ namespace i_Serwis.Tests
     {
         private static Queue<KeyValuePair<string, Action<Form>>> kolejka;
         private static List<string> nieoczekiwane;
+        private static HashSet<Form> obsluzone;
         private static Timer oTimer;
         /// <summary>Message texts of the dialogs answered so far, in order.</summary>
         public static List<string> Teksty;
@@ -23,6 +24,7 @@ namespace i_Serwis.Tests
         {
             kolejka = new Queue<KeyValuePair<string, Action<Form>>>();
             nieoczekiwane = new List<string>();
+            obsluzone = new HashSet<Form>();
             Teksty = new List<string>();
             oTimer = new Timer();
             oTimer.Interval = 100;
@@ -42,24 +44,29 @@ namespace i_Serwis.Tests
 
         private static void Tik(object sender, EventArgs e)
         {
-            Form oOkno = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible && f.Tag as string != "obsluzony");
-            if (oOkno == null)
+            Form[] aOkna = Application.OpenForms.Cast<Form>().Where(f => f.Visible && !obsluzone.Contains(f)).ToArray();
+            Form oOkno = kolejka.Count > 0 ? aOkna.LastOrDefault(f => f.Text == kolejka.Peek().Key) : null;
+            if (oOkno != null)
             {
-                return;
-            }
-            oOkno.Tag = "obsluzony";
-            Control[] aTekst = oOkno.Controls.Find("lblTekst", true);
-            Teksty.Add(aTekst.Length > 0 ? aTekst[0].Text : oOkno.Text);
-            if (kolejka.Count > 0 && kolejka.Peek().Key == oOkno.Text)
-            {
+                obsluzone.Add(oOkno);
+                Teksty.Add(Tekst(oOkno));
                 Action<Form> oAkcja = kolejka.Dequeue().Value;
                 oOkno.BeginInvoke(new Action(() => oAkcja(oOkno)));
+                return;
             }
-            else
+            oOkno = aOkna.LastOrDefault(f => f.Modal);
+            if (oOkno != null)
             {
-                nieoczekiwane.Add(oOkno.Text + ": " + Teksty.Last());
+                obsluzone.Add(oOkno);
+                nieoczekiwane.Add(oOkno.Text + ": " + Tekst(oOkno));
                 oOkno.BeginInvoke(new Action(oOkno.Close));
             }
+        }
+
+        private static string Tekst(Form oOkno)
+        {
+            Control[] aTekst = oOkno.Controls.Find("lblTekst", true);
+            return aTekst.Length > 0 ? aTekst[0].Text : oOkno.Text;
         }
 
         public static void Koniec()
