@@ -168,6 +168,18 @@ namespace i_Serwis
                 oRodzic.Controls.Add(o);
                 return o;
             }
+            // A multi-line text box inside a group box, sized to it (docking keeps it one line high under Mono).
+            RadTextBoxControl M(Control oRodzic, string sNazwa)
+            {
+                RadTextBoxControl o = new RadTextBoxControl();
+                o.Multiline = true;
+                o.Name = sNazwa;
+                o.Location = new System.Drawing.Point(6, 18);
+                o.Size = new System.Drawing.Size(oRodzic.Width - 12, oRodzic.Height - 24);
+                o.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
+                oRodzic.Controls.Add(o);
+                return o;
+            }
             RadPageViewPage S(RadPageView oWidok, string sNazwa, string sTekst)
             {
                 RadPageViewPage o = new RadPageViewPage();
@@ -222,7 +234,7 @@ namespace i_Serwis
             label15 = D<Label>(p, "label15", "Kontakt:", 10, 309, 120, 20);
             radTxtKontakt = D<RadTextBoxControl>(p, "radTxtKontakt", null, 135, 306, 320, 22);
             radGroupBox3 = G(p, "radGroupBox3", "Opis usterki", 10, 340, 445, 200);
-            radTxtOpisUsterki = F<RadTextBoxControl>(radGroupBox3, "radTxtOpisUsterki");
+            radTxtOpisUsterki = M(radGroupBox3, "radTxtOpisUsterki");
             label21 = D<Label>(p, "label21", "Data dostarczenia:", 480, 15, 120, 20);
             radDtpDataDostarczenia = D<RadDateTimePicker>(p, "radDtpDataDostarczenia", null, 605, 12, 200, 22);
             label17 = D<Label>(p, "label17", "Dostarczył:", 480, 45, 120, 20);
@@ -263,6 +275,8 @@ namespace i_Serwis
             radTxtNumerSerwisowyProducenta = D<RadTextBoxControl>(radGBSerwisZewnetrzny, "radTxtNumerSerwisowyProducenta", null, 200, 56, 415, 22);
             label9 = D<Label>(p, "label9", "Opis naprawy:", 10, 106, 120, 20);
             radTxtOpisNaprawy = D<RadTextBoxControl>(p, "radTxtOpisNaprawy", null, 10, 126, 940, 80);
+            radTxtOpisNaprawy.Multiline = true;
+            radTxtOpisNaprawy.Size = new System.Drawing.Size(940, 80);
             radGroupBox6 = G(p, "radGroupBox6", "Zakres wykonanych prac", 10, 215, 940, 285);
             radGvZakresWykonanychPrac = F<RadGridView>(radGroupBox6, "radGvZakresWykonanychPrac");
             label4 = D<Label>(p, "label4", "Data zakończenia naprawy:", 10, 515, 170, 20);
@@ -317,7 +331,7 @@ namespace i_Serwis
             radCbZgodnoscZZestawem = D<RadCheckBox>(p, "radCbZgodnoscZZestawem", "Zgodność z zestawem przyjętym", 140, 413, 300, 20);
             radCbZgodaNaWyslaniePomimoNiezgodnosci = D<RadCheckBox>(p, "radCbZgodaNaWyslaniePomimoNiezgodnosci", "Zgoda na wysłanie pomimo niezgodności", 10, 443, 330, 20);
             radGBPowodNiezgodnosci = G(p, "radGBPowodNiezgodnosci", "Powód niezgodności", 480, 408, 470, 90);
-            radTxtPowodNiezgodnosci = F<RadTextBoxControl>(radGBPowodNiezgodnosci, "radTxtPowodNiezgodnosci");
+            radTxtPowodNiezgodnosci = M(radGBPowodNiezgodnosci, "radTxtPowodNiezgodnosci");
             radBtnWydanie = D<RadButton>(p, "radBtnWydanie", "Wydanie (WZ)", 10, 510, 140, 30);
             radLlDrukujWydanieZSerwisu = D<LinkLabel>(p, "radLlDrukujWydanieZSerwisu", "Drukuj wydanie", 165, 517, 110, 18);
             radLIUsunWydanie = D<LinkLabel>(p, "radLIUsunWydanie", "Usuń wydanie", 285, 517, 110, 18);
@@ -362,9 +376,6 @@ namespace i_Serwis
                 oData.ShowCheckBox = true;
                 oData.ToggleStateChanged += radData_ToggleStateChanged;
             }
-            radTxtOpisUsterki.Multiline = true;
-            radTxtOpisNaprawy.Multiline = true;
-            radTxtPowodNiezgodnosci.Multiline = true;
             // Money boxes: numeric, starting at 0.
             foreach (RadMaskedEditBox oKwota in new[] { radMebKosztMaterialow, radMebKosztUslug, radMebKosztPrzesylki, radMebKosztDojazdu, radMebKosztInne, radMebLacznyKosztNaprawy })
             {
@@ -376,10 +387,10 @@ namespace i_Serwis
             radACTKlient.Delimiter = ';';
 
             // Grid columns (ids hidden)
-            K(radGvDostarczoneSkladniki, Tk("Skladnik"), "Składnik", 200);
+            K(radGvDostarczoneSkladniki, Tk("Skladnik"), "Składnik", 160);
             K(radGvDostarczoneSkladniki, Nk("Ilosc"), "Ilość", 60);
             K(radGvDostarczoneSkladniki, Tk("SN"), "Numer seryjny", 100);
-            K(radGvDostarczoneSkladniki, Tk("Uwagi"), "Uwagi", 90);
+            K(radGvDostarczoneSkladniki, Tk("Uwagi"), "Uwagi", 80);
             K(radGvDostarczoneSkladniki, Nk("id_tw"), "id_tw", 50, false);
             K(radGvStwierdzoneUsterki, Nk("Lp"), "Lp.", 40);
             K(radGvStwierdzoneUsterki, Tk("Usterka"), "Usterka", 840);

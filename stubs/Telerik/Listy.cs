@@ -9,462 +9,462 @@ using System.Globalization;
 using System.Linq;
 using System.Windows.Forms;
 
-namespace Telerik.WinControls.UI
+namespace Telerik.WinControls.UI;
+
+public class RadListDataItem
 {
-    public class RadListDataItem
+    public RadListDataItem() { }
+    public RadListDataItem(string text) { Text = text; }
+    public RadListDataItem(string text, object value) { Text = text; Value = value; }
+    public string Text { get; set; }
+    public object Value { get; set; }
+    public override string ToString() { return Text ?? ""; }
+}
+
+public class RadListDataItemCollection : Collection<RadListDataItem>
+{
+    private readonly RadDropDownList oLista;
+    internal RadListDataItemCollection(RadDropDownList oLista) { this.oLista = oLista; }
+    public RadListDataItem Add(string text) { RadListDataItem o = new RadListDataItem(text); Add(o); return o; }
+    protected override void InsertItem(int index, RadListDataItem item) { base.InsertItem(index, item); oLista.PoZmianieListy(); }
+    protected override void SetItem(int index, RadListDataItem item) { base.SetItem(index, item); oLista.PoZmianieListy(); }
+    protected override void RemoveItem(int index) { base.RemoveItem(index); oLista.PoZmianieListy(); }
+    protected override void ClearItems() { base.ClearItems(); oLista.PoZmianieListy(); }
+}
+
+/// <summary>
+/// A drop-down list of RadListDataItem, filled by code or from a DataTable/DataView (DataSource,
+/// ValueMember, DisplayMember; binding selects the first item). SelectedValue = x selects the
+/// item whose Value equals x (directly, after conversion to the item's value type, or as text);
+/// SelectedText = s selects the item with that text; no match selects nothing (-1).
+/// </summary>
+public class RadDropDownList : Control
+{
+    private readonly ComboBox cbLista = new ComboBox { Dock = DockStyle.Fill, DropDownStyle = ComboBoxStyle.DropDownList };
+    private int iWybrany = -1;
+    private bool bKod, bWstrzymaj;
+    private object oZrodlo;
+    private string sWartosc = "", sWyswietl = "";
+
+    public RadDropDownList()
     {
-        public RadListDataItem() { }
-        public RadListDataItem(string text) { Text = text; }
-        public RadListDataItem(string text, object value) { Text = text; Value = value; }
-        public string Text { get; set; }
-        public object Value { get; set; }
-        public override string ToString() { return Text ?? ""; }
+        Items = new RadListDataItemCollection(this);
+        Controls.Add(cbLista);
+        Size = new Size(125, 21);
+        cbLista.SelectedIndexChanged += (s, e) =>
+        {
+            if (bKod) return;
+            if (ReadOnly) Pokaz(); else iWybrany = cbLista.SelectedIndex;
+        };
+        cbLista.KeyDown += (s, e) => { if (ReadOnly) e.SuppressKeyPress = true; };
     }
 
-    public class RadListDataItemCollection : Collection<RadListDataItem>
+    public string ThemeName { get; set; }
+    public bool ReadOnly { get; set; }
+    public RadDropDownStyle DropDownStyle { get; set; } = RadDropDownStyle.DropDownList;
+    public RadListDataItemCollection Items { get; }
+
+    public int SelectedIndex
     {
-        private readonly RadDropDownList oLista;
-        internal RadListDataItemCollection(RadDropDownList oLista) { this.oLista = oLista; }
-        public RadListDataItem Add(string text) { RadListDataItem o = new RadListDataItem(text); Add(o); return o; }
-        protected override void InsertItem(int index, RadListDataItem item) { base.InsertItem(index, item); oLista.PoZmianieListy(); }
-        protected override void SetItem(int index, RadListDataItem item) { base.SetItem(index, item); oLista.PoZmianieListy(); }
-        protected override void RemoveItem(int index) { base.RemoveItem(index); oLista.PoZmianieListy(); }
-        protected override void ClearItems() { base.ClearItems(); oLista.PoZmianieListy(); }
+        get { return iWybrany; }
+        set { iWybrany = value >= 0 && value < Items.Count ? value : -1; Pokaz(); }
     }
 
-    /// <summary>
-    /// A drop-down list of RadListDataItem, filled by code or from a DataTable/DataView (DataSource,
-    /// ValueMember, DisplayMember; binding selects the first item). SelectedValue = x selects the
-    /// item whose Value equals x (directly, after conversion to the item's value type, or as text);
-    /// SelectedText = s selects the item with that text; no match selects nothing (-1).
-    /// </summary>
-    public class RadDropDownList : Control
+    public RadListDataItem SelectedItem
     {
-        private readonly ComboBox cbLista = new ComboBox { Dock = DockStyle.Fill, DropDownStyle = ComboBoxStyle.DropDownList };
-        private int iWybrany = -1;
-        private bool bKod, bWstrzymaj;
-        private object oZrodlo;
-        private string sWartosc = "", sWyswietl = "";
+        get { return iWybrany >= 0 ? Items[iWybrany] : null; }
+        set { SelectedIndex = value == null ? -1 : Items.IndexOf(value); }
+    }
 
-        public RadDropDownList()
+    public object SelectedValue
+    {
+        get { return SelectedItem?.Value; }
+        set { SelectedIndex = Znajdz(value); }
+    }
+
+    public string SelectedText
+    {
+        get { return SelectedItem?.Text ?? ""; }
+        set
         {
-            Items = new RadListDataItemCollection(this);
-            Controls.Add(cbLista);
-            Size = new Size(125, 21);
-            cbLista.SelectedIndexChanged += (s, e) =>
+            int i = -1;
+            for (int j = 0; j < Items.Count && i < 0; j++)
             {
-                if (bKod) return;
-                if (ReadOnly) Pokaz(); else iWybrany = cbLista.SelectedIndex;
-            };
-            cbLista.KeyDown += (s, e) => { if (ReadOnly) e.SuppressKeyPress = true; };
-        }
-
-        public string ThemeName { get; set; }
-        public bool ReadOnly { get; set; }
-        public RadDropDownStyle DropDownStyle { get; set; } = RadDropDownStyle.DropDownList;
-        public RadListDataItemCollection Items { get; }
-
-        public int SelectedIndex
-        {
-            get { return iWybrany; }
-            set { iWybrany = value >= 0 && value < Items.Count ? value : -1; Pokaz(); }
-        }
-
-        public RadListDataItem SelectedItem
-        {
-            get { return iWybrany >= 0 ? Items[iWybrany] : null; }
-            set { SelectedIndex = value == null ? -1 : Items.IndexOf(value); }
-        }
-
-        public object SelectedValue
-        {
-            get { return SelectedItem?.Value; }
-            set { SelectedIndex = Znajdz(value); }
-        }
-
-        public string SelectedText
-        {
-            get { return SelectedItem?.Text ?? ""; }
-            set
-            {
-                int i = -1;
-                for (int j = 0; j < Items.Count && i < 0; j++)
-                {
-                    if (Items[j].Text == value) i = j;
-                }
-                SelectedIndex = i;
+                if (Items[j].Text == value) i = j;
             }
-        }
-
-        public override string Text { get { return cbLista == null ? "" : SelectedText; } set { if (cbLista != null) SelectedText = value; } }
-
-        public object DataSource { get { return oZrodlo; } set { oZrodlo = value; Powiaz(); } }
-        public string ValueMember { get { return sWartosc; } set { sWartosc = value ?? ""; Powiaz(); } }
-        public string DisplayMember { get { return sWyswietl; } set { sWyswietl = value ?? ""; Powiaz(); } }
-
-        private int Znajdz(object oSzukana)
-        {
-            if (oSzukana == null || oSzukana is DBNull) return -1;
-            for (int i = 0; i < Items.Count; i++)
-            {
-                object v = Items[i].Value;
-                if (v == null) continue;
-                if (v.Equals(oSzukana)) return i;
-                try { if (v.Equals(Convert.ChangeType(oSzukana, v.GetType(), CultureInfo.InvariantCulture))) return i; }
-                catch (Exception) { }
-                if (Convert.ToString(v, CultureInfo.InvariantCulture) == Convert.ToString(oSzukana, CultureInfo.InvariantCulture)) return i;
-            }
-            return -1;
-        }
-
-        private void Powiaz()
-        {
-            DataView dv = oZrodlo as DataView ?? (oZrodlo as DataTable)?.DefaultView;
-            if (oZrodlo == null) return;
-            bWstrzymaj = true;
-            try
-            {
-                Items.Clear();
-                if (dv != null)
-                {
-                    DataColumn kTekst = Kolumna(dv.Table, sWyswietl), kWartosc = Kolumna(dv.Table, sWartosc);
-                    foreach (DataRowView r in dv)
-                    {
-                        Items.Add(new RadListDataItem(Convert.ToString(kTekst == null ? null : r.Row[kTekst]), kWartosc == null || r.Row[kWartosc] is DBNull ? null : r.Row[kWartosc]));
-                    }
-                }
-                else if (oZrodlo is IEnumerable)
-                {
-                    foreach (object o in (IEnumerable)oZrodlo) Items.Add(new RadListDataItem(Convert.ToString(o), o));
-                }
-            }
-            finally { bWstrzymaj = false; }
-            iWybrany = Items.Count > 0 ? 0 : -1;
-            PoZmianieListy();
-        }
-
-        internal static DataColumn Kolumna(DataTable t, string sNazwa)
-        {
-            if (String.IsNullOrEmpty(sNazwa)) return t.Columns.Count > 0 ? t.Columns[0] : null;
-            return t.Columns.Cast<DataColumn>().FirstOrDefault(c => String.Equals(c.ColumnName, sNazwa, StringComparison.OrdinalIgnoreCase));
-        }
-
-        internal void PoZmianieListy()
-        {
-            if (bWstrzymaj) return;
-            bKod = true;
-            try
-            {
-                cbLista.Items.Clear();
-                foreach (RadListDataItem o in Items) cbLista.Items.Add(o);
-            }
-            finally { bKod = false; }
-            if (iWybrany >= Items.Count) iWybrany = -1;
-            Pokaz();
-        }
-
-        private void Pokaz()
-        {
-            bKod = true;
-            try { cbLista.SelectedIndex = iWybrany; }
-            finally { bKod = false; }
+            SelectedIndex = i;
         }
     }
 
-    /// <summary>Base of the editing elements that grid editors host in a cell; here a real control.</summary>
-    public class RadElement : Control
-    {
-        public string ThemeName { get; set; }
-        internal virtual void UstawFokus() { Focus(); }
-        internal virtual void Wpisz(char c) { }
-    }
+    public override string Text { get => cbLista == null ? "" : SelectedText; set => if (cbLista != null) SelectedText = value; }
 
-    /// <summary>An element holding one TextBox; Text and IsReadOnly are the box's.</summary>
-    public class RadTextBoxControlElement : RadElement
-    {
-        internal readonly PoleTekstowe tbPole;
-        internal bool bKod, bCichy;
+    public object DataSource { get { return oZrodlo; } set { oZrodlo = value; Powiaz(); } }
+    public string ValueMember { get { return sWartosc; } set { sWartosc = value ?? ""; Powiaz(); } }
+    public string DisplayMember { get { return sWyswietl; } set { sWyswietl = value ?? ""; Powiaz(); } }
 
-        public RadTextBoxControlElement()
+    private int Znajdz(object oSzukana)
+    {
+        if (oSzukana == null || oSzukana is DBNull) return -1;
+        for (int i = 0; i < Items.Count; i++)
         {
-            tbPole = new PoleTekstowe(this) { Dock = DockStyle.Fill };
-            Controls.Add(tbPole);
-            Size = new Size(120, 22);
-            tbPole.TextChanged += (s, e) => { if (bCichy) return; PoZmianieTekstu(bKod); OnTextChanged(e); };
+            object v = Items[i].Value;
+            if (v == null) continue;
+            if (v.Equals(oSzukana)) return i;
+            try { if (v.Equals(Convert.ChangeType(oSzukana, v.GetType(), CultureInfo.InvariantCulture))) return i; }
+            catch (Exception) { }
+            if (Convert.ToString(v, CultureInfo.InvariantCulture) == Convert.ToString(oSzukana, CultureInfo.InvariantCulture)) return i;
         }
+        return -1;
+    }
 
-        public bool IsReadOnly { get { return tbPole.ReadOnly; } set { tbPole.ReadOnly = value; } }
-
-        public override string Text
+    private void Powiaz()
+    {
+        DataView dv = oZrodlo as DataView ?? (oZrodlo as DataTable)?.DefaultView;
+        if (oZrodlo == null) return;
+        bWstrzymaj = true;
+        try
         {
-            get { return tbPole == null ? "" : tbPole.Text; }
-            set
-            {
-                if (tbPole == null) return;
-                bKod = true;
-                try { tbPole.Text = value ?? ""; tbPole.SelectionStart = tbPole.Text.Length; }
-                finally { bKod = false; }
-            }
-        }
-
-        internal virtual void PoZmianieTekstu(bool bZKodu) { }
-        internal virtual bool Klawisz(Keys k) { return false; }
-        internal virtual bool Znak(char c) { return false; }
-        internal override void UstawFokus() { tbPole.Focus(); tbPole.SelectionStart = tbPole.Text.Length; }
-        internal override void Wpisz(char c) { tbPole.Text = c.ToString(); tbPole.SelectionStart = tbPole.Text.Length; }
-    }
-
-    internal class PoleTekstowe : TextBox
-    {
-        private readonly RadTextBoxControlElement oElement;
-        internal PoleTekstowe(RadTextBoxControlElement oElement) { this.oElement = oElement; }
-        protected override bool ProcessCmdKey(ref Message msg, Keys keyData) { return oElement.Klawisz(keyData) || base.ProcessCmdKey(ref msg, keyData); }
-        protected override void OnKeyPress(KeyPressEventArgs e) { if (oElement.Znak(e.KeyChar)) e.Handled = true; else base.OnKeyPress(e); }
-    }
-
-    public class RadTokenizedTextItem
-    {
-        internal RadTokenizedTextItem(string text, object value) { Text = text; Value = value; }
-        public string Text { get; }
-        public object Value { get; }
-        public override string ToString() { return Text; }
-    }
-
-    public class RadTokenizedTextItemCollection : ReadOnlyCollection<RadTokenizedTextItem>
-    {
-        internal RadTokenizedTextItemCollection(IList<RadTokenizedTextItem> oLista) : base(oLista) { }
-    }
-
-    /// <summary>
-    /// Token box. Text is the whole text ("Pompa;" or free text); Items are its delimiter-terminated
-    /// parts, each with Text (trimmed, without the delimiter) and Value (the value member of the
-    /// source row whose display member equals the text, null for free text). Typing suggests the
-    /// source's display values that start with the text after the last delimiter: Suggest lists them
-    /// below the box (Up/Down, Enter/Tab or a click picks), Append completes the text in the box
-    /// (Enter, Tab or the delimiter accepts). Picking or Insert("Name;") adds a token.
-    /// </summary>
-    public class RadAutoCompleteBoxElement : RadTextBoxControlElement
-    {
-        private ListaPodpowiedzi oLista;
-        private string sDopelnienie;
-        private bool bKasowanie, bWlasne;
-
-        public char Delimiter { get; set; } = ';';
-        public object AutoCompleteDataSource { get; set; }
-        public string AutoCompleteValueMember { get; set; }
-        public string AutoCompleteDisplayMember { get; set; }
-        public AutoCompleteMode AutoCompleteMode { get; set; } = AutoCompleteMode.Suggest;
-
-        public RadTokenizedTextItemCollection Items
-        {
-            get
-            {
-                List<RadTokenizedTextItem> oLista = new List<RadTokenizedTextItem>();
-                string t = Text;
-                int p = 0;
-                for (int i = 0; i < t.Length; i++)
-                {
-                    if (t[i] != Delimiter) continue;
-                    string s = t.Substring(p, i - p).Trim();
-                    if (s.Length > 0)
-                    {
-                        object v = null;
-                        foreach (KeyValuePair<string, object> k in Pozycje())
-                        {
-                            if (k.Key == s) { v = k.Value; break; }
-                        }
-                        oLista.Add(new RadTokenizedTextItem(s, v));
-                    }
-                    p = i + 1;
-                }
-                return new RadTokenizedTextItemCollection(oLista);
-            }
-        }
-
-        /// <summary>Adds the text (e.g. "Name;") at the end, as a token when it ends with the delimiter.</summary>
-        public void Insert(string text) { Text = Text + text; }
-
-        private IEnumerable<KeyValuePair<string, object>> Pozycje()
-        {
-            DataView dv = AutoCompleteDataSource as DataView ?? (AutoCompleteDataSource as DataTable)?.DefaultView;
+            Items.Clear();
             if (dv != null)
             {
-                DataColumn kTekst = RadDropDownList.Kolumna(dv.Table, AutoCompleteDisplayMember), kWartosc = RadDropDownList.Kolumna(dv.Table, AutoCompleteValueMember);
-                if (kTekst == null) yield break;
+                DataColumn kTekst = Kolumna(dv.Table, sWyswietl), kWartosc = Kolumna(dv.Table, sWartosc);
                 foreach (DataRowView r in dv)
                 {
-                    yield return new KeyValuePair<string, object>(Convert.ToString(r.Row[kTekst]), kWartosc == null || r.Row[kWartosc] is DBNull ? null : r.Row[kWartosc]);
+                    Items.Add(new RadListDataItem(Convert.ToString(kTekst == null ? null : r.Row[kTekst]), kWartosc == null || r.Row[kWartosc] is DBNull ? null : r.Row[kWartosc]));
                 }
             }
-            else if (AutoCompleteDataSource is IEnumerable && !(AutoCompleteDataSource is string))
+            else if (oZrodlo is IEnumerable)
             {
-                foreach (object o in (IEnumerable)AutoCompleteDataSource) yield return new KeyValuePair<string, object>(Convert.ToString(o), null);
+                foreach (object o in (IEnumerable)oZrodlo) Items.Add(new RadListDataItem(Convert.ToString(o), o));
             }
         }
+        finally { bWstrzymaj = false; }
+        iWybrany = Items.Count > 0 ? 0 : -1;
+        PoZmianieListy();
+    }
 
-        internal override void PoZmianieTekstu(bool bZKodu)
+    internal static DataColumn Kolumna(DataTable t, string sNazwa)
+    {
+        if (String.IsNullOrEmpty(sNazwa)) return t.Columns.Count > 0 ? t.Columns[0] : null;
+        return t.Columns.Cast<DataColumn>().FirstOrDefault(c => String.Equals(c.ColumnName, sNazwa, StringComparison.OrdinalIgnoreCase));
+    }
+
+    internal void PoZmianieListy()
+    {
+        if (bWstrzymaj) return;
+        bKod = true;
+        try
         {
-            if (bWlasne) return;
-            bool bKas = bKasowanie;
-            bKasowanie = false;
-            sDopelnienie = null;
-            int iPoczatek = Text.LastIndexOf(Delimiter) + 1;
-            string sFragment = Text.Substring(iPoczatek).TrimStart();
-            if (bZKodu || IsReadOnly || sFragment.Length == 0)
+            cbLista.Items.Clear();
+            foreach (RadListDataItem o in Items) cbLista.Items.Add(o);
+        }
+        finally { bKod = false; }
+        if (iWybrany >= Items.Count) iWybrany = -1;
+        Pokaz();
+    }
+
+    private void Pokaz()
+    {
+        bKod = true;
+        try { cbLista.SelectedIndex = iWybrany; }
+        finally { bKod = false; }
+    }
+}
+
+/// <summary>Base of the editing elements that grid editors host in a cell; here a real control.</summary>
+public class RadElement : Control
+{
+    public string ThemeName { get; set; }
+    internal virtual void UstawFokus() { Focus(); }
+    internal virtual void Wpisz(char c) { }
+}
+
+/// <summary>An element holding one TextBox; Text and IsReadOnly are the box's.</summary>
+public class RadTextBoxControlElement : RadElement
+{
+    internal readonly PoleTekstowe tbPole;
+    internal bool bKod, bCichy;
+
+    public RadTextBoxControlElement()
+    {
+        tbPole = new PoleTekstowe(this) { Dock = DockStyle.Fill };
+        Controls.Add(tbPole);
+        Size = new Size(120, 22);
+        tbPole.TextChanged += (s, e) => { if (bCichy) return; PoZmianieTekstu(bKod); OnTextChanged(e); };
+    }
+
+    public bool IsReadOnly { get => tbPole.ReadOnly; set => tbPole.ReadOnly = value; }
+
+    public override string Text
+    {
+        get { return tbPole == null ? "" : tbPole.Text; }
+        set
+        {
+            if (tbPole == null) return;
+            bKod = true;
+            try { tbPole.Text = value ?? ""; tbPole.SelectionStart = tbPole.Text.Length; }
+            finally { bKod = false; }
+        }
+    }
+
+    internal virtual void PoZmianieTekstu(bool bZKodu) { }
+    internal virtual bool Klawisz(Keys k) { return false; }
+    internal virtual bool Znak(char c) { return false; }
+    internal override void UstawFokus() { tbPole.Focus(); tbPole.SelectAll(); }
+    internal override void Wpisz(char c) { tbPole.Text = c.ToString(); tbPole.SelectionStart = tbPole.Text.Length; }
+}
+
+internal class PoleTekstowe : TextBox
+{
+    private readonly RadTextBoxControlElement oElement;
+    internal PoleTekstowe(RadTextBoxControlElement oElement) { this.oElement = oElement; }
+    protected override bool ProcessCmdKey(ref Message msg, Keys keyData) { return oElement.Klawisz(keyData) || base.ProcessCmdKey(ref msg, keyData); }
+    protected override void OnKeyPress(KeyPressEventArgs e) { if (oElement.Znak(e.KeyChar)) e.Handled = true; else base.OnKeyPress(e); }
+}
+
+public class RadTokenizedTextItem
+{
+    internal RadTokenizedTextItem(string text, object value) { Text = text; Value = value; }
+    public string Text { get; }
+    public object Value { get; }
+    public override string ToString() { return Text; }
+}
+
+public class RadTokenizedTextItemCollection : ReadOnlyCollection<RadTokenizedTextItem>
+{
+    internal RadTokenizedTextItemCollection(IList<RadTokenizedTextItem> oLista) : base(oLista) { }
+}
+
+/// <summary>
+/// Token box. Text is the whole text ("Pompa;" or free text); Items are its delimiter-terminated
+/// parts, each with Text (trimmed, without the delimiter) and Value (the value member of the
+/// source row whose display member equals the text, null for free text). Typing suggests the
+/// source's display values that start with the text after the last delimiter: Suggest lists them
+/// below the box (Up/Down, Enter/Tab or a click picks), Append completes the text in the box
+/// (Enter, Tab or the delimiter accepts). Picking or Insert("Name;") adds a token.
+/// </summary>
+public class RadAutoCompleteBoxElement : RadTextBoxControlElement
+{
+    private ListaPodpowiedzi oLista;
+    private string sDopelnienie;
+    private bool bKasowanie, bWlasne;
+
+    public char Delimiter { get; set; } = ';';
+    public object AutoCompleteDataSource { get; set; }
+    public string AutoCompleteValueMember { get; set; }
+    public string AutoCompleteDisplayMember { get; set; }
+    public AutoCompleteMode AutoCompleteMode { get; set; } = AutoCompleteMode.Suggest;
+
+    public RadTokenizedTextItemCollection Items
+    {
+        get
+        {
+            List<RadTokenizedTextItem> oLista = new List<RadTokenizedTextItem>();
+            string t = Text;
+            int p = 0;
+            for (int i = 0; i < t.Length; i++)
             {
-                Ukryj();
-                return;
-            }
-            List<string> oPasujace = Pozycje().Select(k => k.Key).Where(s => s.StartsWith(sFragment, StringComparison.OrdinalIgnoreCase)).Distinct().Take(12).ToList();
-            if ((AutoCompleteMode == AutoCompleteMode.Append || AutoCompleteMode == AutoCompleteMode.SuggestAppend) && !bKas
-                && oPasujace.Count > 0 && tbPole.SelectionStart == Text.Length)
-            {
-                sDopelnienie = oPasujace[0];
-                string sReszta = sDopelnienie.Substring(sFragment.Length);
-                if (sReszta.Length > 0)
+                if (t[i] != Delimiter) continue;
+                string s = t.Substring(p, i - p).Trim();
+                if (s.Length > 0)
                 {
-                    int p = Text.Length;
-                    bCichy = true;
-                    try { tbPole.Text = Text + sReszta; tbPole.Select(p, sReszta.Length); }
-                    finally { bCichy = false; }
+                    object v = null;
+                    foreach (KeyValuePair<string, object> k in Pozycje())
+                    {
+                        if (k.Key == s) { v = k.Value; break; }
+                    }
+                    oLista.Add(new RadTokenizedTextItem(s, v));
                 }
+                p = i + 1;
             }
-            if ((AutoCompleteMode == AutoCompleteMode.Suggest || AutoCompleteMode == AutoCompleteMode.SuggestAppend) && oPasujace.Count > 0)
+            return new RadTokenizedTextItemCollection(oLista);
+        }
+    }
+
+    /// <summary>Adds the text (e.g. "Name;") at the end, as a token when it ends with the delimiter.</summary>
+    public void Insert(string text) { Text = Text + text; }
+
+    private IEnumerable<KeyValuePair<string, object>> Pozycje()
+    {
+        DataView dv = AutoCompleteDataSource as DataView ?? (AutoCompleteDataSource as DataTable)?.DefaultView;
+        if (dv != null)
+        {
+            DataColumn kTekst = RadDropDownList.Kolumna(dv.Table, AutoCompleteDisplayMember), kWartosc = RadDropDownList.Kolumna(dv.Table, AutoCompleteValueMember);
+            if (kTekst == null) yield break;
+            foreach (DataRowView r in dv)
             {
-                Pokaz(oPasujace);
-            }
-            else
-            {
-                Ukryj();
+                yield return new KeyValuePair<string, object>(Convert.ToString(r.Row[kTekst]), kWartosc == null || r.Row[kWartosc] is DBNull ? null : r.Row[kWartosc]);
             }
         }
+        else if (AutoCompleteDataSource is IEnumerable && !(AutoCompleteDataSource is string))
+        {
+            foreach (object o in (IEnumerable)AutoCompleteDataSource) yield return new KeyValuePair<string, object>(Convert.ToString(o), null);
+        }
+    }
 
-        private void Wybierz(string s)
+    internal override void PoZmianieTekstu(bool bZKodu)
+    {
+        if (bWlasne) return;
+        bool bKas = bKasowanie;
+        bKasowanie = false;
+        sDopelnienie = null;
+        int iPoczatek = Text.LastIndexOf(Delimiter) + 1;
+        string sFragment = Text.Substring(iPoczatek).TrimStart();
+        if (bZKodu || IsReadOnly || sFragment.Length == 0)
         {
             Ukryj();
-            string sNowy = Text.Substring(0, Text.LastIndexOf(Delimiter) + 1) + s + Delimiter;
-            sDopelnienie = null;
-            bWlasne = true;
-            try { tbPole.Text = sNowy; tbPole.SelectionStart = sNowy.Length; }
-            finally { bWlasne = false; }
+            return;
         }
-
-        internal override bool Klawisz(Keys k)
+        List<string> oPasujace = Pozycje().Select(k => k.Key).Where(s => s.StartsWith(sFragment, StringComparison.OrdinalIgnoreCase)).Distinct().Take(12).ToList();
+        if ((AutoCompleteMode == AutoCompleteMode.Append || AutoCompleteMode == AutoCompleteMode.SuggestAppend) && !bKas
+            && oPasujace.Count > 0 && tbPole.SelectionStart == Text.Length)
         {
-            if (k == Keys.Back || k == Keys.Delete)
+            sDopelnienie = oPasujace[0];
+            string sReszta = sDopelnienie.Substring(sFragment.Length);
+            if (sReszta.Length > 0)
             {
-                bKasowanie = true;
-                return false;
+                int p = Text.Length;
+                bCichy = true;
+                try { tbPole.Text = Text + sReszta; tbPole.Select(p, sReszta.Length); }
+                finally { bCichy = false; }
             }
-            if (oLista != null && oLista.Visible)
-            {
-                if (k == Keys.Down || k == Keys.Up) { oLista.Przesun(k == Keys.Down ? 1 : -1); return true; }
-                if (k == Keys.Escape) { Ukryj(); return true; }
-                if ((k == Keys.Enter || k == Keys.Tab) && oLista.Wybrany != null) { Wybierz(oLista.Wybrany); return true; }
-            }
-            if ((k == Keys.Enter || k == Keys.Tab) && sDopelnienie != null && tbPole.SelectionLength > 0)
-            {
-                Wybierz(sDopelnienie);
-                return true;
-            }
-            return false;
         }
-
-        internal override bool Znak(char c)
+        if ((AutoCompleteMode == AutoCompleteMode.Suggest || AutoCompleteMode == AutoCompleteMode.SuggestAppend) && oPasujace.Count > 0)
         {
-            if (c == Delimiter && sDopelnienie != null && tbPole.SelectionLength > 0)
-            {
-                Wybierz(sDopelnienie);
-                return true;
-            }
-            return false;
+            Pokaz(oPasujace);
         }
-
-        private void Pokaz(List<string> oPasujace)
+        else
         {
-            Form oOkno = FindForm();
-            if (oOkno == null) return;
-            if (oLista == null || oLista.IsDisposed) oLista = new ListaPodpowiedzi(Wybierz);
-            if (oLista.Parent != oOkno) oOkno.Controls.Add(oLista);
-            oLista.Pozycje = oPasujace;
-            oLista.Indeks = 0;
-            oLista.Font = Font;
-            Point p = oOkno.PointToClient(PointToScreen(new Point(0, Height)));
-            oLista.Bounds = new Rectangle(p.X, p.Y, Math.Max(Width, 200), oPasujace.Count * oLista.Wysokosc + 2);
-            oLista.Visible = true;
-            oLista.BringToFront();
-            oLista.Invalidate();
+            Ukryj();
         }
-
-        private void Ukryj() { if (oLista != null) oLista.Visible = false; }
-
-        protected override void OnLeave(EventArgs e) { Ukryj(); base.OnLeave(e); }
-        protected override void OnParentChanged(EventArgs e) { if (Parent == null) Ukryj(); base.OnParentChanged(e); }
-        protected override void Dispose(bool disposing) { if (disposing && oLista != null) oLista.Dispose(); base.Dispose(disposing); }
     }
 
-    /// <summary>Suggestion list drawn on the form; it never takes the focus from the box.</summary>
-    internal class ListaPodpowiedzi : Control
+    private void Wybierz(string s)
     {
-        private readonly Action<string> dWybor;
-        internal List<string> Pozycje = new List<string>();
-        internal int Indeks;
-
-        internal ListaPodpowiedzi(Action<string> dWybor)
-        {
-            this.dWybor = dWybor;
-            SetStyle(ControlStyles.Selectable, false);
-            SetStyle(ControlStyles.UserPaint | ControlStyles.AllPaintingInWmPaint | ControlStyles.OptimizedDoubleBuffer, true);
-            TabStop = false;
-            BackColor = SystemColors.Window;
-        }
-
-        internal int Wysokosc => Font.Height + 4;
-        internal string Wybrany => Indeks >= 0 && Indeks < Pozycje.Count ? Pozycje[Indeks] : null;
-        internal void Przesun(int d) { Indeks = Math.Max(0, Math.Min(Pozycje.Count - 1, Indeks + d)); Invalidate(); }
-
-        protected override void OnPaint(PaintEventArgs e)
-        {
-            e.Graphics.Clear(BackColor);
-            for (int i = 0; i < Pozycje.Count; i++)
-            {
-                Rectangle r = new Rectangle(1, 1 + i * Wysokosc, Width - 2, Wysokosc);
-                if (i == Indeks) e.Graphics.FillRectangle(SystemBrushes.Highlight, r);
-                TextRenderer.DrawText(e.Graphics, Pozycje[i], Font, r, i == Indeks ? SystemColors.HighlightText : SystemColors.WindowText, TextFormatFlags.VerticalCenter | TextFormatFlags.Left);
-            }
-            e.Graphics.DrawRectangle(SystemPens.ControlDark, 0, 0, Width - 1, Height - 1);
-        }
-
-        protected override void OnMouseMove(MouseEventArgs e) { int i = (e.Y - 1) / Wysokosc; if (i != Indeks && i < Pozycje.Count) { Indeks = i; Invalidate(); } }
-        protected override void OnMouseDown(MouseEventArgs e) { int i = (e.Y - 1) / Wysokosc; if (i >= 0 && i < Pozycje.Count) dWybor(Pozycje[i]); }
+        Ukryj();
+        string sNowy = Text.Substring(0, Text.LastIndexOf(Delimiter) + 1) + s + Delimiter;
+        sDopelnienie = null;
+        bWlasne = true;
+        try { tbPole.Text = sNowy; tbPole.SelectionStart = sNowy.Length; }
+        finally { bWlasne = false; }
     }
 
-    /// <summary>A control hosting one RadAutoCompleteBoxElement and forwarding its members.</summary>
-    public class RadAutoCompleteBox : Control
+    internal override bool Klawisz(Keys k)
     {
-        public RadAutoCompleteBox()
+        if (k == Keys.Back || k == Keys.Delete)
         {
-            AutoCompleteBoxElement = new RadAutoCompleteBoxElement { Dock = DockStyle.Fill };
-            Controls.Add(AutoCompleteBoxElement);
-            Size = new Size(200, 22);
-            AutoCompleteBoxElement.TextChanged += (s, e) => OnTextChanged(e);
+            bKasowanie = true;
+            return false;
         }
-
-        public string ThemeName { get; set; }
-        public RadAutoCompleteBoxElement AutoCompleteBoxElement { get; }
-        public char Delimiter { get { return AutoCompleteBoxElement.Delimiter; } set { AutoCompleteBoxElement.Delimiter = value; } }
-        public object AutoCompleteDataSource { get { return AutoCompleteBoxElement.AutoCompleteDataSource; } set { AutoCompleteBoxElement.AutoCompleteDataSource = value; } }
-        public string AutoCompleteValueMember { get { return AutoCompleteBoxElement.AutoCompleteValueMember; } set { AutoCompleteBoxElement.AutoCompleteValueMember = value; } }
-        public string AutoCompleteDisplayMember { get { return AutoCompleteBoxElement.AutoCompleteDisplayMember; } set { AutoCompleteBoxElement.AutoCompleteDisplayMember = value; } }
-        public AutoCompleteMode AutoCompleteMode { get { return AutoCompleteBoxElement.AutoCompleteMode; } set { AutoCompleteBoxElement.AutoCompleteMode = value; } }
-        public bool IsReadOnly { get { return AutoCompleteBoxElement.IsReadOnly; } set { AutoCompleteBoxElement.IsReadOnly = value; } }
-        public RadTokenizedTextItemCollection Items => AutoCompleteBoxElement.Items;
-        public void Insert(string text) { AutoCompleteBoxElement.Insert(text); }
-
-        public override string Text
+        if (oLista != null && oLista.Visible)
         {
-            get { return AutoCompleteBoxElement == null ? "" : AutoCompleteBoxElement.Text; }
-            set { if (AutoCompleteBoxElement != null) AutoCompleteBoxElement.Text = value; }
+            if (k == Keys.Down || k == Keys.Up) { oLista.Przesun(k == Keys.Down ? 1 : -1); return true; }
+            if (k == Keys.Escape) { Ukryj(); return true; }
+            if ((k == Keys.Enter || k == Keys.Tab) && oLista.Wybrany != null) { Wybierz(oLista.Wybrany); return true; }
         }
+        if ((k == Keys.Enter || k == Keys.Tab) && sDopelnienie != null && tbPole.SelectionLength > 0)
+        {
+            Wybierz(sDopelnienie);
+            return true;
+        }
+        return false;
+    }
+
+    internal override bool Znak(char c)
+    {
+        if (c == Delimiter && sDopelnienie != null && tbPole.SelectionLength > 0)
+        {
+            Wybierz(sDopelnienie);
+            return true;
+        }
+        return false;
+    }
+
+    private void Pokaz(List<string> oPasujace)
+    {
+        Form oOkno = FindForm();
+        if (oOkno == null) return;
+        if (oLista == null || oLista.IsDisposed) oLista = new ListaPodpowiedzi(Wybierz);
+        if (oLista.Parent != oOkno) oOkno.Controls.Add(oLista);
+        oLista.Pozycje = oPasujace;
+        oLista.Indeks = 0;
+        oLista.Font = Font;
+        Point p = oOkno.PointToClient(PointToScreen(new Point(0, Height)));
+        oLista.Bounds = new Rectangle(p.X, p.Y, Math.Max(Width, 200), oPasujace.Count * oLista.Wysokosc + 2);
+        oLista.Visible = true;
+        oLista.BringToFront();
+        oLista.Invalidate();
+    }
+
+    private void Ukryj() { if (oLista != null) oLista.Visible = false; }
+
+    protected override void OnLeave(EventArgs e) { Ukryj(); base.OnLeave(e); }
+    protected override void OnParentChanged(EventArgs e) { if (Parent == null) Ukryj(); base.OnParentChanged(e); }
+    protected override void Dispose(bool disposing) { if (disposing && oLista != null) oLista.Dispose(); base.Dispose(disposing); }
+}
+
+/// <summary>Suggestion list drawn on the form; it never takes the focus from the box.</summary>
+internal class ListaPodpowiedzi : Control
+{
+    private readonly Action<string> dWybor;
+    internal List<string> Pozycje = new List<string>();
+    internal int Indeks;
+
+    internal ListaPodpowiedzi(Action<string> dWybor)
+    {
+        this.dWybor = dWybor;
+        SetStyle(ControlStyles.Selectable, false);
+        SetStyle(ControlStyles.UserPaint | ControlStyles.AllPaintingInWmPaint | ControlStyles.OptimizedDoubleBuffer, true);
+        TabStop = false;
+        BackColor = SystemColors.Window;
+    }
+
+    internal int Wysokosc => Font.Height + 4;
+    internal string Wybrany => Indeks >= 0 && Indeks < Pozycje.Count ? Pozycje[Indeks] : null;
+    internal void Przesun(int d) { Indeks = Math.Max(0, Math.Min(Pozycje.Count - 1, Indeks + d)); Invalidate(); }
+
+    protected override void OnPaint(PaintEventArgs e)
+    {
+        e.Graphics.Clear(BackColor);
+        for (int i = 0; i < Pozycje.Count; i++)
+        {
+            Rectangle r = new Rectangle(1, 1 + i * Wysokosc, Width - 2, Wysokosc);
+            if (i == Indeks) e.Graphics.FillRectangle(SystemBrushes.Highlight, r);
+            TextRenderer.DrawText(e.Graphics, Pozycje[i], Font, r, i == Indeks ? SystemColors.HighlightText : SystemColors.WindowText, TextFormatFlags.VerticalCenter | TextFormatFlags.Left);
+        }
+        e.Graphics.DrawRectangle(SystemPens.ControlDark, 0, 0, Width - 1, Height - 1);
+    }
+
+    protected override void OnMouseMove(MouseEventArgs e) { int i = (e.Y - 1) / Wysokosc; if (i != Indeks && i < Pozycje.Count) { Indeks = i; Invalidate(); } }
+    protected override void OnMouseDown(MouseEventArgs e) { int i = (e.Y - 1) / Wysokosc; if (i >= 0 && i < Pozycje.Count) dWybor(Pozycje[i]); }
+}
+
+/// <summary>A control hosting one RadAutoCompleteBoxElement and forwarding its members.</summary>
+public class RadAutoCompleteBox : Control
+{
+    public RadAutoCompleteBox()
+    {
+        AutoCompleteBoxElement = new RadAutoCompleteBoxElement { Dock = DockStyle.Fill };
+        Controls.Add(AutoCompleteBoxElement);
+        Size = new Size(200, 22);
+        AutoCompleteBoxElement.TextChanged += (s, e) => OnTextChanged(e);
+    }
+
+    public string ThemeName { get; set; }
+    public RadAutoCompleteBoxElement AutoCompleteBoxElement { get; }
+    private RadAutoCompleteBoxElement E => AutoCompleteBoxElement;
+    public char Delimiter { get => E.Delimiter; set => E.Delimiter = value; }
+    public object AutoCompleteDataSource { get => E.AutoCompleteDataSource; set => E.AutoCompleteDataSource = value; }
+    public string AutoCompleteValueMember { get => E.AutoCompleteValueMember; set => E.AutoCompleteValueMember = value; }
+    public string AutoCompleteDisplayMember { get => E.AutoCompleteDisplayMember; set => E.AutoCompleteDisplayMember = value; }
+    public AutoCompleteMode AutoCompleteMode { get => E.AutoCompleteMode; set => E.AutoCompleteMode = value; }
+    public bool IsReadOnly { get => E.IsReadOnly; set => E.IsReadOnly = value; }
+    public RadTokenizedTextItemCollection Items => E.Items;
+    public void Insert(string text) => E.Insert(text);
+
+    public override string Text
+    {
+        get => E == null ? "" : E.Text;
+        set { if (E != null) E.Text = value; }
     }
 }

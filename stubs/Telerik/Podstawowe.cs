@@ -11,6 +11,11 @@ namespace Telerik.WinControls
     public enum RadDropDownStyle { DropDown, DropDownList }
 }
 
+namespace Telerik.WinControls.Enumerations
+{
+    public enum ToggleState { Off, On, Indeterminate }
+}
+
 namespace Telerik.WinControls.Data
 {
     public enum NotifyCollectionChangedAction { Add, Remove, Replace, Move, Reset, Batch, ItemChanged }
@@ -49,7 +54,7 @@ namespace Telerik.WinControls.UI
     public class RadGroupBox : GroupBox
     {
         public string ThemeName { get; set; }
-        public string HeaderText { get { return Text; } set { Text = value; } }
+        public string HeaderText { get => Text; set => Text = value; }
     }
 
     /// <summary>Tabs: a TabControl whose pages are RadPageViewPage.</summary>
@@ -89,7 +94,7 @@ namespace Telerik.WinControls.UI
     public class RadTextBoxControl : TextBox
     {
         public string ThemeName { get; set; }
-        public bool IsReadOnly { get { return ReadOnly; } set { ReadOnly = value; } }
+        public bool IsReadOnly { get => ReadOnly; set => ReadOnly = value; }
     }
 
     /// <summary>A NumericUpDown whose Value is clamped to Minimum..Maximum instead of throwing.</summary>
