@@ -31,13 +31,10 @@ public class RadListDataItemCollection : Collection<RadListDataItem>
     protected override void RemoveItem(int index) { base.RemoveItem(index); oLista.PoZmianieListy(); }
     protected override void ClearItems() { base.ClearItems(); oLista.PoZmianieListy(); }
 }
-
-/// <summary>
-/// A drop-down list of RadListDataItem, filled by code or from a DataTable/DataView (DataSource,
-/// ValueMember, DisplayMember; binding selects the first item). SelectedValue = x selects the
-/// item whose Value equals x (directly, after conversion to the item's value type, or as text);
-/// SelectedText = s selects the item with that text; no match selects nothing (-1).
-/// </summary>
+// A drop-down list of RadListDataItem, filled by code or from a DataTable/DataView (DataSource,
+// ValueMember, DisplayMember; binding selects the first item). SelectedValue = x selects the
+// item whose Value equals x (directly, after conversion to the item's value type, or as text);
+// SelectedText = s selects the item with that text; no match selects nothing (-1).
 public class RadDropDownList : Control
 {
     private readonly ComboBox cbLista = new ComboBox { Dock = DockStyle.Fill, DropDownStyle = ComboBoxStyle.DropDownList };
@@ -96,7 +93,7 @@ public class RadDropDownList : Control
         }
     }
 
-    public override string Text { get => cbLista == null ? "" : SelectedText; set => if (cbLista != null) SelectedText = value; }
+    public override string Text { get => cbLista == null ? "" : SelectedText; set { if (cbLista != null) SelectedText = value; } }
 
     public object DataSource { get { return oZrodlo; } set { oZrodlo = value; Powiaz(); } }
     public string ValueMember { get { return sWartosc; } set { sWartosc = value ?? ""; Powiaz(); } }
@@ -171,7 +168,7 @@ public class RadDropDownList : Control
     }
 }
 
-/// <summary>Base of the editing elements that grid editors host in a cell; here a real control.</summary>
+// Base of the editing elements that grid editors host in a cell; here a real control.
 public class RadElement : Control
 {
     public string ThemeName { get; set; }
@@ -179,7 +176,7 @@ public class RadElement : Control
     internal virtual void Wpisz(char c) { }
 }
 
-/// <summary>An element holding one TextBox; Text and IsReadOnly are the box's.</summary>
+// An element holding one TextBox; Text and IsReadOnly are the box's.
 public class RadTextBoxControlElement : RadElement
 {
     internal readonly PoleTekstowe tbPole;
@@ -234,15 +231,12 @@ public class RadTokenizedTextItemCollection : ReadOnlyCollection<RadTokenizedTex
 {
     internal RadTokenizedTextItemCollection(IList<RadTokenizedTextItem> oLista) : base(oLista) { }
 }
-
-/// <summary>
-/// Token box. Text is the whole text ("Pompa;" or free text); Items are its delimiter-terminated
-/// parts, each with Text (trimmed, without the delimiter) and Value (the value member of the
-/// source row whose display member equals the text, null for free text). Typing suggests the
-/// source's display values that start with the text after the last delimiter: Suggest lists them
-/// below the box (Up/Down, Enter/Tab or a click picks), Append completes the text in the box
-/// (Enter, Tab or the delimiter accepts). Picking or Insert("Name;") adds a token.
-/// </summary>
+// Token box. Text is the whole text ("Pompa;" or free text); Items are its delimiter-terminated
+// parts, each with Text (trimmed, without the delimiter) and Value (the value member of the
+// source row whose display member equals the text, null for free text). Typing suggests the
+// source's display values that start with the text after the last delimiter: Suggest lists them
+// below the box (Up/Down, Enter/Tab or a click picks), Append completes the text in the box
+// (Enter, Tab or the delimiter accepts). Picking or Insert("Name;") adds a token.
 public class RadAutoCompleteBoxElement : RadTextBoxControlElement
 {
     private ListaPodpowiedzi oLista;
@@ -281,7 +275,7 @@ public class RadAutoCompleteBoxElement : RadTextBoxControlElement
         }
     }
 
-    /// <summary>Adds the text (e.g. "Name;") at the end, as a token when it ends with the delimiter.</summary>
+    // Adds the text (e.g. "Name;") at the end, as a token when it ends with the delimiter.
     public void Insert(string text) { Text = Text + text; }
 
     private IEnumerable<KeyValuePair<string, object>> Pozycje()
@@ -403,7 +397,7 @@ public class RadAutoCompleteBoxElement : RadTextBoxControlElement
     protected override void Dispose(bool disposing) { if (disposing && oLista != null) oLista.Dispose(); base.Dispose(disposing); }
 }
 
-/// <summary>Suggestion list drawn on the form; it never takes the focus from the box.</summary>
+// Suggestion list drawn on the form; it never takes the focus from the box.
 internal class ListaPodpowiedzi : Control
 {
     private readonly Action<string> dWybor;
@@ -439,7 +433,7 @@ internal class ListaPodpowiedzi : Control
     protected override void OnMouseDown(MouseEventArgs e) { int i = (e.Y - 1) / Wysokosc; if (i >= 0 && i < Pozycje.Count) dWybor(Pozycje[i]); }
 }
 
-/// <summary>A control hosting one RadAutoCompleteBoxElement and forwarding its members.</summary>
+// A control hosting one RadAutoCompleteBoxElement and forwarding its members.
 public class RadAutoCompleteBox : Control
 {
     public RadAutoCompleteBox()

@@ -7,7 +7,7 @@ using System.Windows.Forms;
 
 namespace Telerik.WinControls
 {
-    /// <summary>Style of RadDropDownList; settable, the list always picks from its items.</summary>
+    // Style of RadDropDownList; settable, the list always picks from its items.
     public enum RadDropDownStyle { DropDown, DropDownList }
 }
 
@@ -23,13 +23,13 @@ namespace Telerik.WinControls.Data
 
 namespace Telerik.WinControls.UI.Data
 {
-    /// <summary>Only there so that the namespace exists for the callers' using directives.</summary>
+    // Only there so that the namespace exists for the callers' using directives.
     public sealed class DataNamespaceMarker { }
 }
 
 namespace Telerik.WinControls.UI.Export
 {
-    /// <summary>Only there so that the namespace exists for the callers' using directives.</summary>
+    // Only there so that the namespace exists for the callers' using directives.
     public sealed class ExportNamespaceMarker { }
 }
 
@@ -57,7 +57,7 @@ namespace Telerik.WinControls.UI
         public string HeaderText { get => Text; set => Text = value; }
     }
 
-    /// <summary>Tabs: a TabControl whose pages are RadPageViewPage.</summary>
+    // Tabs: a TabControl whose pages are RadPageViewPage.
     public class RadPageView : TabControl
     {
         public RadPageView() { Pages = new RadPageViewPageCollection(this); }
@@ -97,7 +97,7 @@ namespace Telerik.WinControls.UI
         public bool IsReadOnly { get => ReadOnly; set => ReadOnly = value; }
     }
 
-    /// <summary>A NumericUpDown whose Value is clamped to Minimum..Maximum instead of throwing.</summary>
+    // A NumericUpDown whose Value is clamped to Minimum..Maximum instead of throwing.
     public class RadSpinEditor : NumericUpDown
     {
         public string ThemeName { get; set; }
@@ -109,13 +109,10 @@ namespace Telerik.WinControls.UI
     }
 
     public enum MaskType { None, Standard, Numeric, DateTime, Regex }
-
-    /// <summary>
-    /// Numeric edit box. Value keeps the object it was given (decimal, double...) and reads 0 when
-    /// empty; typed text that parses as a number becomes a decimal Value at once. The text shows
-    /// Value formatted with Mask (a .NET numeric format, "N2" when empty) except while typing.
-    /// ValueChanged fires whenever the numeric value changes, by code or by the user.
-    /// </summary>
+    // Numeric edit box. Value keeps the object it was given (decimal, double...) and reads 0 when
+    // empty; typed text that parses as a number becomes a decimal Value at once. The text shows
+    // Value formatted with Mask (a .NET numeric format, "N2" when empty) except while typing.
+    // ValueChanged fires whenever the numeric value changes, by code or by the user.
     public class RadMaskedEditBox : TextBox
     {
         private object oWartosc = 0m;

@@ -27,7 +27,7 @@ public class StateChangingEventArgs : CancelEventArgs
 public delegate void StateChangedEventHandler(object sender, StateChangedEventArgs args);
 public delegate void StateChangingEventHandler(object sender, StateChangingEventArgs args);
 
-/// <summary>ReadOnly stops the user (clicks, space), not code.</summary>
+// ReadOnly stops the user (clicks, space), not code.
 public class RadCheckBox : CheckBox
 {
     public string ThemeName { get; set; }
@@ -47,11 +47,8 @@ public class RadCheckBox : CheckBox
         ToggleStateChanged?.Invoke(this, new StateChangedEventArgs(ToggleState));
     }
 }
-
-/// <summary>
-/// Radio buttons of one parent exclude each other, also when checked by code. ReadOnly stops the
-/// user, not code.
-/// </summary>
+// Radio buttons of one parent exclude each other, also when checked by code. ReadOnly stops the
+// user, not code.
 public class RadRadioButton : RadioButton
 {
 
@@ -88,13 +85,10 @@ public class RadRadioButton : RadioButton
         ToggleStateChanged?.Invoke(this, new StateChangedEventArgs(ToggleState));
     }
 }
-
-/// <summary>
-/// Date picker with an optional check box. Value keeps any DateTime, DateTime.MinValue included
-/// (shown blank). Text is empty while there is no date: box unchecked, or Value is MinValue.
-/// Changing Checked, by a click or by code, raises ToggleStateChanging (Cancel keeps the old
-/// state) and then ToggleStateChanged. ReadOnly stops the user, not code.
-/// </summary>
+// Date picker with an optional check box. Value keeps any DateTime, DateTime.MinValue included
+// (shown blank). Text is empty while there is no date: box unchecked, or Value is MinValue.
+// Changing Checked, by a click or by code, raises ToggleStateChanging (Cancel keeps the old
+// state) and then ToggleStateChanged. ReadOnly stops the user, not code.
 public class RadDateTimePicker : Control
 {
     private readonly CheckBox cbPole = new CheckBox { AutoCheck = false, Dock = DockStyle.Left, Width = 18, Visible = false };

@@ -51,7 +51,7 @@ public class GridViewDataColumn
     public string FormatString { get => sFormat; set { sFormat = value; Siatka?.Przerysuj(); } }
     internal void UstawSzerokosc(int i) { iSzerokosc = i; }
 
-    /// <summary>Turns an editor's value into the column's type (text stays as it is; "" is null for other types).</summary>
+    // Turns an editor's value into the column's type (text stays as it is; "" is null for other types).
     internal virtual object Konwertuj(object v) => v;
     internal static bool Pusty(object v) => v == null || (v is string s && s.Trim().Length == 0);
 
@@ -97,7 +97,7 @@ public class GridViewColumnCollection : Collection<GridViewDataColumn>
     private readonly RadGridView g;
     internal GridViewColumnCollection(RadGridView g) { this.g = g; }
 
-    /// <summary>The column with that Name (else Name or FieldName ignoring case); null when none.</summary>
+    // The column with that Name (else Name or FieldName ignoring case); null when none.
     public GridViewDataColumn this[string name]
     {
         get
@@ -139,7 +139,7 @@ public class GridViewCellInfoCollection : IEnumerable<GridViewCellInfo>
     internal GridViewCellInfoCollection(GridViewRowInfo w) { this.w = w; }
     public int Count => w.Siatka.Columns.Count;
     public GridViewCellInfo this[int index] => new GridViewCellInfo(w, w.Siatka.Columns[index]);
-    /// <summary>The cell of the named column; an unknown name throws ArgumentException.</summary>
+    // The cell of the named column; an unknown name throws ArgumentException.
     public GridViewCellInfo this[string name] => new GridViewCellInfo(w, w.Siatka.Columns[name] ?? throw new ArgumentException("Brak kolumny '" + name + "'.", nameof(name)));
     public IEnumerator<GridViewCellInfo> GetEnumerator() { for (int i = 0; i < Count; i++) yield return this[i]; }
     IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
@@ -154,7 +154,7 @@ public class GridViewRowInfo
 
     internal GridViewRowInfo(RadGridView g) { Siatka = g; Cells = new GridViewCellInfoCollection(this); }
     public GridViewCellInfoCollection Cells { get; }
-    /// <summary>Position in Rows; -1 for the new-row line.</summary>
+    // Position in Rows; -1 for the new-row line.
     public virtual int Index => Siatka.Rows.IndexOf(this);
     public bool IsCurrent => Siatka.CurrentRow == this;
     public string ErrorText { get => sBlad; set { sBlad = value ?? ""; Siatka.Odswiez(); } }
@@ -163,14 +163,14 @@ public class GridViewRowInfo
     internal void Ustaw(GridViewDataColumn k, object v) { Wartosci[k] = v is DBNull ? null : v; Siatka.Przerysuj(); }
 }
 
-/// <summary>The grid's new-row line (MasterView.TableAddNewRow).</summary>
+// The grid's new-row line (MasterView.TableAddNewRow).
 public class GridViewNewRowInfo : GridViewRowInfo
 {
     internal GridViewNewRowInfo(RadGridView g) : base(g) { }
     public override int Index => -1;
-    /// <summary>Drops what was typed into the new-row line (also from a RowValidating handler).</summary>
+    // Drops what was typed into the new-row line (also from a RowValidating handler).
     public void CancelAddNewRow() => Siatka.AnulujNowy();
-    /// <summary>Commits the new-row line as a row; false when validation kept it.</summary>
+    // Commits the new-row line as a row; false when validation kept it.
     public bool EndAddNewRow() => Siatka.ZatwierdzNowy();
 }
 
@@ -183,10 +183,10 @@ public class GridViewRowCollection : IEnumerable<GridViewRowInfo>
     public int Count => Lista.Count;
     public GridViewRowInfo this[int index] => Lista[index];
     public int IndexOf(GridViewRowInfo row) => Lista.IndexOf(row);
-    /// <summary>Appends an empty row and returns it.</summary>
+    // Appends an empty row and returns it.
     public GridViewRowInfo AddNew() => Add();
 
-    /// <summary>Appends a row with the values in column order.</summary>
+    // Appends a row with the values in column order.
     public GridViewRowInfo Add(params object[] values)
     {
         GridViewRowInfo w = new GridViewRowInfo(g);
@@ -217,7 +217,7 @@ public class GridViewInfo
     public GridViewRowCollection Rows => g.Rows;
 }
 
-/// <summary>The grid's master template: the same columns, rows, settings and events as the grid.</summary>
+// The grid's master template: the same columns, rows, settings and events as the grid.
 public class GridViewTemplate
 {
     private readonly RadGridView g;
@@ -262,7 +262,7 @@ public class GridViewCellEventArgs : EventArgs
     public GridViewRowInfo Row { get; }
     public GridViewDataColumn Column { get; }
     public BaseGridEditor ActiveEditor { get; }
-    /// <summary>The cell's value (after a commit: the new value).</summary>
+    // The cell's value (after a commit: the new value).
     public object Value { get; }
     public int RowIndex => Row == null ? -1 : Row.Index;
     public int ColumnIndex => Column?.Siatka == null ? -1 : Column.Siatka.Columns.IndexOf(Column);
@@ -301,11 +301,8 @@ public class GridViewCollectionChangedEventArgs : EventArgs
     public IList NewItems { get; }
     public IList OldItems { get; }
 }
-
-/// <summary>
-/// Base of cell editors: EditorElement (made by CreateEditorElement) is the control the grid puts
-/// over the cell; Value is what the grid stores on commit (converted to the column type).
-/// </summary>
+// Base of cell editors: EditorElement (made by CreateEditorElement) is the control the grid puts
+// over the cell; Value is what the grid stores on commit (converted to the column type).
 public abstract class BaseGridEditor
 {
     private RadElement oElement;
@@ -316,7 +313,7 @@ public abstract class BaseGridEditor
     public virtual bool EndEdit() => true; // false keeps the editor open
 }
 
-/// <summary>The default editor: a text box; the grid converts its text to the column type.</summary>
+// The default editor: a text box; the grid converts its text to the column type.
 public class RadTextBoxEditor : BaseGridEditor { }
 
 public class RadGridView : Control
@@ -360,7 +357,7 @@ public class RadGridView : Control
     public GridViewInfo MasterView { get; }
     public GridViewColumnCollection Columns => MasterTemplate.Columns;
     public GridViewRowCollection Rows { get; }
-    /// <summary>Rows without the new-row line.</summary>
+    // Rows without the new-row line.
     public int RowCount => Rows.Count;
     public BaseGridEditor ActiveEditor => oAktywny;
     public bool IsInEditMode => oEdytor != null;
@@ -396,11 +393,8 @@ public class RadGridView : Control
         get => oKolumna;
         set { if ((value == null || Columns.Contains(value)) && ZmienBiezacy(oBiezacy, value)) Odswiez(); }
     }
-
-    /// <summary>
-    /// A DataTable or DataView: replaces the rows (RowsChanged Batch). Columns already defined bind
-    /// by FieldName or Name, ignoring case; others are generated when AutoGenerateColumns.
-    /// </summary>
+    // A DataTable or DataView: replaces the rows (RowsChanged Batch). Columns already defined bind
+    // by FieldName or Name, ignoring case; others are generated when AutoGenerateColumns.
     public object DataSource { get => oZrodlo; set { oZrodlo = value; Zaladuj(); } }
 
     public event EditorRequiredEventHandler EditorRequired { add => T.EditorRequired += value; remove => T.EditorRequired -= value; }
@@ -425,7 +419,7 @@ public class RadGridView : Control
         catch (System.Reflection.TargetInvocationException ex) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(ex.InnerException).Throw(); }
     }
 
-    /// <summary>Starts editing the current cell; false when the grid, column or line cannot be edited.</summary>
+    // Starts editing the current cell; false when the grid, column or line cannot be edited.
     public bool BeginEdit()
     {
         if (oEdytor != null) return true;
@@ -453,7 +447,7 @@ public class RadGridView : Control
         return true;
     }
 
-    /// <summary>Commits the open editor; false when the value does not convert or CellValidating cancels.</summary>
+    // Commits the open editor; false when the value does not convert or CellValidating cancels.
     public bool EndEdit()
     {
         if (oEdytor == null || bKoniec) return true;
@@ -485,7 +479,7 @@ public class RadGridView : Control
         return true;
     }
 
-    /// <summary>Closes the open editor without storing its value.</summary>
+    // Closes the open editor without storing its value.
     public void CancelEdit()
     {
         if (oEdytor == null) return;
@@ -535,7 +529,7 @@ public class RadGridView : Control
         return true;
     }
 
-    /// <summary>Moves the current cell: commits the editor, validates (and commits) the row left.</summary>
+    // Moves the current cell: commits the editor, validates (and commits) the row left.
     internal bool ZmienBiezacy(GridViewRowInfo w, GridViewDataColumn k)
     {
         if (w == oBiezacy && k == oKolumna) return true;
@@ -619,7 +613,7 @@ public class RadGridView : Control
         Wywolaj(nameof(RowsChanged), new GridViewCollectionChangedEventArgs(NotifyCollectionChangedAction.Batch, null, null));
     }
 
-    /// <summary>Loads a saved layout: the XML text itself, or the name of a file holding it.</summary>
+    // Loads a saved layout: the XML text itself, or the name of a file holding it.
     public void LoadLayout(string xml)
     {
         XmlDocument d = new XmlDocument();
@@ -633,12 +627,9 @@ public class RadGridView : Control
         d.Load(reader);
         Uklad(d);
     }
-
-    /// <summary>
-    /// MasterTemplate attributes set the template's properties of those names (AllowAddNewRow,
-    /// ReadOnly...); each Columns child makes a column of its element type with its attributes
-    /// (Name, FieldName, HeaderText, Width, IsVisible, FormatString, ReadOnly); other attributes are ignored.
-    /// </summary>
+    // MasterTemplate attributes set the template's properties of those names (AllowAddNewRow,
+    // ReadOnly...); each Columns child makes a column of its element type with its attributes
+    // (Name, FieldName, HeaderText, Width, IsVisible, FormatString, ReadOnly); other attributes are ignored.
     private void Uklad(XmlDocument d)
     {
         XmlElement mt = d.DocumentElement?["MasterTemplate"];
@@ -697,7 +688,7 @@ public class RadGridView : Control
         Odswiez();
     }
 
-    /// <summary>Brings the DataGridView's rows, error marks and current cell in line with the model.</summary>
+    // Brings the DataGridView's rows, error marks and current cell in line with the model.
     internal void Odswiez()
     {
         if (bWstrzymaj) return;
@@ -723,7 +714,7 @@ public class RadGridView : Control
 
     internal void Przerysuj() => dgv.Invalidate();
 
-    /// <summary>The current cell as (column, row) of the DataGridView, (-1, -1) when none is shown.</summary>
+    // The current cell as (column, row) of the DataGridView, (-1, -1) when none is shown.
     private Point Adres()
     {
         int r = oBiezacy == null ? -1 : oBiezacy == Nowy ? (PokazNowy ? Rows.Count : -1) : Rows.IndexOf(oBiezacy);
@@ -761,7 +752,7 @@ public class RadGridView : Control
         else if (BeginEdit()) oEdytor.EditorElement.Wpisz(e.KeyChar);
     }
 
-    /// <summary>Toggles a check-box cell through the editing path (events as for an edit).</summary>
+    // Toggles a check-box cell through the editing path (events as for an edit).
     private void Przelacz()
     {
         if (!BeginEdit()) return;
@@ -808,7 +799,7 @@ public class RadGridView : Control
         base.OnLeave(e);
     }
 
-    /// <summary>The inner DataGridView; every move of its current cell goes through the grid's model.</summary>
+    // The inner DataGridView; every move of its current cell goes through the grid's model.
     private class WidokSiatki : DataGridView
     {
         private readonly RadGridView g;

@@ -27,6 +27,7 @@ namespace i_Serwis.Tests
                 }
                 try
                 {
+                    Ustawienia.Domyslne();
                     Dialogi.Start();
                     oTest.Invoke(Activator.CreateInstance(oTest.DeclaringType), null);
                     Dialogi.Koniec();
