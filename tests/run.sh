@@ -3,6 +3,6 @@
 set -euo pipefail
 cd "$(dirname "$0")/.."
 [ -n "${SKIP_START:-}" ] || bash stubs/SqlServer/start.sh
-dotnet build iSerwis.slnx -v q -nologo
+flock /tmp/iserwis-build.lock dotnet build iSerwis.slnx -v q -nologo
 export HOME="$(mktemp -d)" SFERA_WYDRUKI="$(mktemp -d)" MONO_IOMAP=all
 xvfb-run -a -s "-screen 0 1280x1024x24" mono tests/i_Serwis.Tests/bin/Debug/net48/i_Serwis.Tests.exe "$@"

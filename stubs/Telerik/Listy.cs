@@ -1,6 +1,5 @@
 // Stand-in for Telerik UI for WinForms: drop-down list, text-box element and the autocomplete token box.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Data;
@@ -18,19 +17,20 @@ public class RadListDataItem
     public RadListDataItem(string text, object value) { Text = text; Value = value; }
     public string Text { get; set; }
     public object Value { get; set; }
-    public override string ToString() { return Text ?? ""; }
+    public override string ToString() => Text ?? "";
 }
 
 public class RadListDataItemCollection : Collection<RadListDataItem>
 {
-    private readonly RadDropDownList oLista;
-    internal RadListDataItemCollection(RadDropDownList oLista) { this.oLista = oLista; }
+    private readonly RadDropDownList l;
+    internal RadListDataItemCollection(RadDropDownList l) { this.l = l; }
     public RadListDataItem Add(string text) { RadListDataItem o = new RadListDataItem(text); Add(o); return o; }
-    protected override void InsertItem(int index, RadListDataItem item) { base.InsertItem(index, item); oLista.PoZmianieListy(); }
-    protected override void SetItem(int index, RadListDataItem item) { base.SetItem(index, item); oLista.PoZmianieListy(); }
-    protected override void RemoveItem(int index) { base.RemoveItem(index); oLista.PoZmianieListy(); }
-    protected override void ClearItems() { base.ClearItems(); oLista.PoZmianieListy(); }
+    protected override void InsertItem(int index, RadListDataItem item) { base.InsertItem(index, item); l.PoZmianieListy(); }
+    protected override void SetItem(int index, RadListDataItem item) { base.SetItem(index, item); l.PoZmianieListy(); }
+    protected override void RemoveItem(int index) { base.RemoveItem(index); l.PoZmianieListy(); }
+    protected override void ClearItems() { base.ClearItems(); l.PoZmianieListy(); }
 }
+
 // A drop-down list of RadListDataItem, filled by code or from a DataTable/DataView (DataSource,
 // ValueMember, DisplayMember; binding selects the first item). SelectedValue = x selects the
 // item whose Value equals x (directly, after conversion to the item's value type, or as text);
@@ -48,11 +48,7 @@ public class RadDropDownList : Control
         Items = new RadListDataItemCollection(this);
         Controls.Add(cbLista);
         Size = new Size(125, 21);
-        cbLista.SelectedIndexChanged += (s, e) =>
-        {
-            if (bKod) return;
-            if (ReadOnly) Pokaz(); else iWybrany = cbLista.SelectedIndex;
-        };
+        cbLista.SelectedIndexChanged += (s, e) => { if (bKod) return; if (ReadOnly) Pokaz(); else iWybrany = cbLista.SelectedIndex; };
         cbLista.KeyDown += (s, e) => { if (ReadOnly) e.SuppressKeyPress = true; };
     }
 
@@ -60,44 +56,14 @@ public class RadDropDownList : Control
     public bool ReadOnly { get; set; }
     public RadDropDownStyle DropDownStyle { get; set; } = RadDropDownStyle.DropDownList;
     public RadListDataItemCollection Items { get; }
-
-    public int SelectedIndex
-    {
-        get { return iWybrany; }
-        set { iWybrany = value >= 0 && value < Items.Count ? value : -1; Pokaz(); }
-    }
-
-    public RadListDataItem SelectedItem
-    {
-        get { return iWybrany >= 0 ? Items[iWybrany] : null; }
-        set { SelectedIndex = value == null ? -1 : Items.IndexOf(value); }
-    }
-
-    public object SelectedValue
-    {
-        get { return SelectedItem?.Value; }
-        set { SelectedIndex = Znajdz(value); }
-    }
-
-    public string SelectedText
-    {
-        get { return SelectedItem?.Text ?? ""; }
-        set
-        {
-            int i = -1;
-            for (int j = 0; j < Items.Count && i < 0; j++)
-            {
-                if (Items[j].Text == value) i = j;
-            }
-            SelectedIndex = i;
-        }
-    }
-
+    public int SelectedIndex { get => iWybrany; set { iWybrany = value >= 0 && value < Items.Count ? value : -1; Pokaz(); } }
+    public RadListDataItem SelectedItem { get => iWybrany >= 0 ? Items[iWybrany] : null; set => SelectedIndex = value == null ? -1 : Items.IndexOf(value); }
+    public object SelectedValue { get => SelectedItem?.Value; set => SelectedIndex = Znajdz(value); }
+    public string SelectedText { get => SelectedItem?.Text ?? ""; set => SelectedIndex = Items.IndexOf(Items.FirstOrDefault(o => o.Text == value)); }
     public override string Text { get => cbLista == null ? "" : SelectedText; set { if (cbLista != null) SelectedText = value; } }
-
-    public object DataSource { get { return oZrodlo; } set { oZrodlo = value; Powiaz(); } }
-    public string ValueMember { get { return sWartosc; } set { sWartosc = value ?? ""; Powiaz(); } }
-    public string DisplayMember { get { return sWyswietl; } set { sWyswietl = value ?? ""; Powiaz(); } }
+    public object DataSource { get => oZrodlo; set { oZrodlo = value; Powiaz(); } }
+    public string ValueMember { get => sWartosc; set { sWartosc = value ?? ""; Powiaz(); } }
+    public string DisplayMember { get => sWyswietl; set { sWyswietl = value ?? ""; Powiaz(); } }
 
     private int Znajdz(object oSzukana)
     {
@@ -107,8 +73,7 @@ public class RadDropDownList : Control
             object v = Items[i].Value;
             if (v == null) continue;
             if (v.Equals(oSzukana)) return i;
-            try { if (v.Equals(Convert.ChangeType(oSzukana, v.GetType(), CultureInfo.InvariantCulture))) return i; }
-            catch (Exception) { }
+            try { if (v.Equals(Convert.ChangeType(oSzukana, v.GetType(), CultureInfo.InvariantCulture))) return i; } catch (Exception) { }
             if (Convert.ToString(v, CultureInfo.InvariantCulture) == Convert.ToString(oSzukana, CultureInfo.InvariantCulture)) return i;
         }
         return -1;
@@ -117,44 +82,29 @@ public class RadDropDownList : Control
     private void Powiaz()
     {
         DataView dv = oZrodlo as DataView ?? (oZrodlo as DataTable)?.DefaultView;
-        if (oZrodlo == null) return;
+        if (dv == null) return;
         bWstrzymaj = true;
         try
         {
             Items.Clear();
-            if (dv != null)
-            {
-                DataColumn kTekst = Kolumna(dv.Table, sWyswietl), kWartosc = Kolumna(dv.Table, sWartosc);
-                foreach (DataRowView r in dv)
-                {
-                    Items.Add(new RadListDataItem(Convert.ToString(kTekst == null ? null : r.Row[kTekst]), kWartosc == null || r.Row[kWartosc] is DBNull ? null : r.Row[kWartosc]));
-                }
-            }
-            else if (oZrodlo is IEnumerable)
-            {
-                foreach (object o in (IEnumerable)oZrodlo) Items.Add(new RadListDataItem(Convert.ToString(o), o));
-            }
+            DataColumn kTekst = Kolumna(dv.Table, sWyswietl), kWartosc = Kolumna(dv.Table, sWartosc);
+            foreach (DataRowView r in dv) Items.Add(new RadListDataItem(Convert.ToString(kTekst == null ? null : r.Row[kTekst]), Pole(r, kWartosc)));
         }
         finally { bWstrzymaj = false; }
         iWybrany = Items.Count > 0 ? 0 : -1;
         PoZmianieListy();
     }
 
-    internal static DataColumn Kolumna(DataTable t, string sNazwa)
-    {
-        if (String.IsNullOrEmpty(sNazwa)) return t.Columns.Count > 0 ? t.Columns[0] : null;
-        return t.Columns.Cast<DataColumn>().FirstOrDefault(c => String.Equals(c.ColumnName, sNazwa, StringComparison.OrdinalIgnoreCase));
-    }
+    // The column of that name ignoring case; the first column when the name is empty.
+    internal static DataColumn Kolumna(DataTable t, string sNazwa) => String.IsNullOrEmpty(sNazwa) ? t.Columns.Cast<DataColumn>().FirstOrDefault()
+        : t.Columns.Cast<DataColumn>().FirstOrDefault(c => String.Equals(c.ColumnName, sNazwa, StringComparison.OrdinalIgnoreCase));
+    internal static object Pole(DataRowView r, DataColumn k) => k == null || r.Row[k] is DBNull ? null : r.Row[k];
 
     internal void PoZmianieListy()
     {
         if (bWstrzymaj) return;
         bKod = true;
-        try
-        {
-            cbLista.Items.Clear();
-            foreach (RadListDataItem o in Items) cbLista.Items.Add(o);
-        }
+        try { cbLista.Items.Clear(); cbLista.Items.AddRange(Items.ToArray<object>()); }
         finally { bKod = false; }
         if (iWybrany >= Items.Count) iWybrany = -1;
         Pokaz();
@@ -172,7 +122,7 @@ public class RadDropDownList : Control
 public class RadElement : Control
 {
     public string ThemeName { get; set; }
-    internal virtual void UstawFokus() { Focus(); }
+    internal virtual void UstawFokus() => Focus();
     internal virtual void Wpisz(char c) { }
 }
 
@@ -194,7 +144,7 @@ public class RadTextBoxControlElement : RadElement
 
     public override string Text
     {
-        get { return tbPole == null ? "" : tbPole.Text; }
+        get => tbPole == null ? "" : tbPole.Text;
         set
         {
             if (tbPole == null) return;
@@ -205,18 +155,18 @@ public class RadTextBoxControlElement : RadElement
     }
 
     internal virtual void PoZmianieTekstu(bool bZKodu) { }
-    internal virtual bool Klawisz(Keys k) { return false; }
-    internal virtual bool Znak(char c) { return false; }
+    internal virtual bool Klawisz(Keys k) => false;
+    internal virtual bool Znak(char c) => false;
     internal override void UstawFokus() { tbPole.Focus(); tbPole.SelectAll(); }
-    internal override void Wpisz(char c) { tbPole.Text = c.ToString(); tbPole.SelectionStart = tbPole.Text.Length; }
+    internal override void Wpisz(char c) { tbPole.Text = c.ToString(); tbPole.SelectionStart = 1; }
 }
 
 internal class PoleTekstowe : TextBox
 {
-    private readonly RadTextBoxControlElement oElement;
-    internal PoleTekstowe(RadTextBoxControlElement oElement) { this.oElement = oElement; }
-    protected override bool ProcessCmdKey(ref Message msg, Keys keyData) { return oElement.Klawisz(keyData) || base.ProcessCmdKey(ref msg, keyData); }
-    protected override void OnKeyPress(KeyPressEventArgs e) { if (oElement.Znak(e.KeyChar)) e.Handled = true; else base.OnKeyPress(e); }
+    private readonly RadTextBoxControlElement el;
+    internal PoleTekstowe(RadTextBoxControlElement el) { this.el = el; }
+    protected override bool ProcessCmdKey(ref Message msg, Keys keyData) => el.Klawisz(keyData) || base.ProcessCmdKey(ref msg, keyData);
+    protected override void OnKeyPress(KeyPressEventArgs e) { if (el.Znak(e.KeyChar)) e.Handled = true; else base.OnKeyPress(e); }
 }
 
 public class RadTokenizedTextItem
@@ -224,13 +174,14 @@ public class RadTokenizedTextItem
     internal RadTokenizedTextItem(string text, object value) { Text = text; Value = value; }
     public string Text { get; }
     public object Value { get; }
-    public override string ToString() { return Text; }
+    public override string ToString() => Text;
 }
 
 public class RadTokenizedTextItemCollection : ReadOnlyCollection<RadTokenizedTextItem>
 {
-    internal RadTokenizedTextItemCollection(IList<RadTokenizedTextItem> oLista) : base(oLista) { }
+    internal RadTokenizedTextItemCollection(IList<RadTokenizedTextItem> l) : base(l) { }
 }
+
 // Token box. Text is the whole text ("Pompa;" or free text); Items are its delimiter-terminated
 // parts, each with Text (trimmed, without the delimiter) and Value (the value member of the
 // source row whose display member equals the text, null for free text). Typing suggests the
@@ -253,47 +204,27 @@ public class RadAutoCompleteBoxElement : RadTextBoxControlElement
     {
         get
         {
-            List<RadTokenizedTextItem> oLista = new List<RadTokenizedTextItem>();
-            string t = Text;
-            int p = 0;
-            for (int i = 0; i < t.Length; i++)
+            List<RadTokenizedTextItem> l = new List<RadTokenizedTextItem>();
+            string[] t = Text.Split(Delimiter);
+            for (int i = 0; i < t.Length - 1; i++)
             {
-                if (t[i] != Delimiter) continue;
-                string s = t.Substring(p, i - p).Trim();
-                if (s.Length > 0)
-                {
-                    object v = null;
-                    foreach (KeyValuePair<string, object> k in Pozycje())
-                    {
-                        if (k.Key == s) { v = k.Value; break; }
-                    }
-                    oLista.Add(new RadTokenizedTextItem(s, v));
-                }
-                p = i + 1;
+                string s = t[i].Trim();
+                if (s.Length > 0) l.Add(new RadTokenizedTextItem(s, Pozycje().FirstOrDefault(k => k.Key == s).Value));
             }
-            return new RadTokenizedTextItemCollection(oLista);
+            return new RadTokenizedTextItemCollection(l);
         }
     }
 
     // Adds the text (e.g. "Name;") at the end, as a token when it ends with the delimiter.
-    public void Insert(string text) { Text = Text + text; }
+    public void Insert(string text) => Text = Text + text;
 
     private IEnumerable<KeyValuePair<string, object>> Pozycje()
     {
         DataView dv = AutoCompleteDataSource as DataView ?? (AutoCompleteDataSource as DataTable)?.DefaultView;
-        if (dv != null)
-        {
-            DataColumn kTekst = RadDropDownList.Kolumna(dv.Table, AutoCompleteDisplayMember), kWartosc = RadDropDownList.Kolumna(dv.Table, AutoCompleteValueMember);
-            if (kTekst == null) yield break;
-            foreach (DataRowView r in dv)
-            {
-                yield return new KeyValuePair<string, object>(Convert.ToString(r.Row[kTekst]), kWartosc == null || r.Row[kWartosc] is DBNull ? null : r.Row[kWartosc]);
-            }
-        }
-        else if (AutoCompleteDataSource is IEnumerable && !(AutoCompleteDataSource is string))
-        {
-            foreach (object o in (IEnumerable)AutoCompleteDataSource) yield return new KeyValuePair<string, object>(Convert.ToString(o), null);
-        }
+        DataColumn kTekst = dv == null ? null : RadDropDownList.Kolumna(dv.Table, AutoCompleteDisplayMember);
+        if (kTekst == null) yield break;
+        DataColumn kWartosc = RadDropDownList.Kolumna(dv.Table, AutoCompleteValueMember);
+        foreach (DataRowView r in dv) yield return new KeyValuePair<string, object>(Convert.ToString(r.Row[kTekst]), RadDropDownList.Pole(r, kWartosc));
     }
 
     internal override void PoZmianieTekstu(bool bZKodu)
@@ -302,35 +233,20 @@ public class RadAutoCompleteBoxElement : RadTextBoxControlElement
         bool bKas = bKasowanie;
         bKasowanie = false;
         sDopelnienie = null;
-        int iPoczatek = Text.LastIndexOf(Delimiter) + 1;
-        string sFragment = Text.Substring(iPoczatek).TrimStart();
-        if (bZKodu || IsReadOnly || sFragment.Length == 0)
-        {
-            Ukryj();
-            return;
-        }
-        List<string> oPasujace = Pozycje().Select(k => k.Key).Where(s => s.StartsWith(sFragment, StringComparison.OrdinalIgnoreCase)).Distinct().Take(12).ToList();
-        if ((AutoCompleteMode == AutoCompleteMode.Append || AutoCompleteMode == AutoCompleteMode.SuggestAppend) && !bKas
-            && oPasujace.Count > 0 && tbPole.SelectionStart == Text.Length)
+        string sFragment = Text.Substring(Text.LastIndexOf(Delimiter) + 1).TrimStart();
+        List<string> oPasujace = bZKodu || IsReadOnly || sFragment.Length == 0 ? new List<string>()
+            : Pozycje().Select(k => k.Key).Where(s => s.StartsWith(sFragment, StringComparison.OrdinalIgnoreCase)).Distinct().Take(12).ToList();
+        bool bDopisz = AutoCompleteMode == AutoCompleteMode.Append || AutoCompleteMode == AutoCompleteMode.SuggestAppend;
+        if (bDopisz && !bKas && oPasujace.Count > 0 && tbPole.SelectionStart == Text.Length)
         {
             sDopelnienie = oPasujace[0];
             string sReszta = sDopelnienie.Substring(sFragment.Length);
-            if (sReszta.Length > 0)
-            {
-                int p = Text.Length;
-                bCichy = true;
-                try { tbPole.Text = Text + sReszta; tbPole.Select(p, sReszta.Length); }
-                finally { bCichy = false; }
-            }
+            int p = Text.Length;
+            bCichy = true;
+            try { tbPole.Text = Text + sReszta; tbPole.Select(p, sReszta.Length); }
+            finally { bCichy = false; }
         }
-        if ((AutoCompleteMode == AutoCompleteMode.Suggest || AutoCompleteMode == AutoCompleteMode.SuggestAppend) && oPasujace.Count > 0)
-        {
-            Pokaz(oPasujace);
-        }
-        else
-        {
-            Ukryj();
-        }
+        if (AutoCompleteMode != AutoCompleteMode.Append && oPasujace.Count > 0) Pokaz(oPasujace); else Ukryj();
     }
 
     private void Wybierz(string s)
@@ -345,33 +261,22 @@ public class RadAutoCompleteBoxElement : RadTextBoxControlElement
 
     internal override bool Klawisz(Keys k)
     {
-        if (k == Keys.Back || k == Keys.Delete)
-        {
-            bKasowanie = true;
-            return false;
-        }
+        if (k == Keys.Back || k == Keys.Delete) bKasowanie = true;
+        bool bWybor = k == Keys.Enter || k == Keys.Tab;
         if (oLista != null && oLista.Visible)
         {
             if (k == Keys.Down || k == Keys.Up) { oLista.Przesun(k == Keys.Down ? 1 : -1); return true; }
             if (k == Keys.Escape) { Ukryj(); return true; }
-            if ((k == Keys.Enter || k == Keys.Tab) && oLista.Wybrany != null) { Wybierz(oLista.Wybrany); return true; }
+            if (bWybor && oLista.Wybrany != null) { Wybierz(oLista.Wybrany); return true; }
         }
-        if ((k == Keys.Enter || k == Keys.Tab) && sDopelnienie != null && tbPole.SelectionLength > 0)
-        {
-            Wybierz(sDopelnienie);
-            return true;
-        }
-        return false;
+        return bWybor && Znak(Delimiter);
     }
 
     internal override bool Znak(char c)
     {
-        if (c == Delimiter && sDopelnienie != null && tbPole.SelectionLength > 0)
-        {
-            Wybierz(sDopelnienie);
-            return true;
-        }
-        return false;
+        if (c != Delimiter || sDopelnienie == null || tbPole.SelectionLength == 0) return false;
+        Wybierz(sDopelnienie);
+        return true;
     }
 
     private void Pokaz(List<string> oPasujace)
@@ -391,10 +296,9 @@ public class RadAutoCompleteBoxElement : RadTextBoxControlElement
     }
 
     private void Ukryj() { if (oLista != null) oLista.Visible = false; }
-
     protected override void OnLeave(EventArgs e) { Ukryj(); base.OnLeave(e); }
     protected override void OnParentChanged(EventArgs e) { if (Parent == null) Ukryj(); base.OnParentChanged(e); }
-    protected override void Dispose(bool disposing) { if (disposing && oLista != null) oLista.Dispose(); base.Dispose(disposing); }
+    protected override void Dispose(bool disposing) { if (disposing) oLista?.Dispose(); base.Dispose(disposing); }
 }
 
 // Suggestion list drawn on the form; it never takes the focus from the box.
@@ -441,7 +345,7 @@ public class RadAutoCompleteBox : Control
         AutoCompleteBoxElement = new RadAutoCompleteBoxElement { Dock = DockStyle.Fill };
         Controls.Add(AutoCompleteBoxElement);
         Size = new Size(200, 22);
-        AutoCompleteBoxElement.TextChanged += (s, e) => OnTextChanged(e);
+        E.TextChanged += (s, e) => OnTextChanged(e);
     }
 
     public string ThemeName { get; set; }
@@ -455,10 +359,5 @@ public class RadAutoCompleteBox : Control
     public bool IsReadOnly { get => E.IsReadOnly; set => E.IsReadOnly = value; }
     public RadTokenizedTextItemCollection Items => E.Items;
     public void Insert(string text) => E.Insert(text);
-
-    public override string Text
-    {
-        get => E == null ? "" : E.Text;
-        set { if (E != null) E.Text = value; }
-    }
+    public override string Text { get => E == null ? "" : E.Text; set { if (E != null) E.Text = value; } }
 }
