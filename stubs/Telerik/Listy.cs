@@ -246,7 +246,7 @@ public class RadAutoCompleteBoxElement : RadTextBoxControlElement
             try { tbPole.Text = Text + sReszta; tbPole.Select(p, sReszta.Length); }
             finally { bCichy = false; }
         }
-        if (AutoCompleteMode != AutoCompleteMode.Append && oPasujace.Count > 0) Pokaz(oPasujace); else Ukryj();
+        if ((AutoCompleteMode == AutoCompleteMode.Suggest || AutoCompleteMode == AutoCompleteMode.SuggestAppend) && oPasujace.Count > 0) Pokaz(oPasujace); else Ukryj();
     }
 
     private void Wybierz(string s)
@@ -274,7 +274,7 @@ public class RadAutoCompleteBoxElement : RadTextBoxControlElement
 
     internal override bool Znak(char c)
     {
-        if (c != Delimiter || sDopelnienie == null || tbPole.SelectionLength == 0) return false;
+        if (c != Delimiter || sDopelnienie == null || tbPole.SelectionStart + tbPole.SelectionLength != Text.Length) return false;
         Wybierz(sDopelnienie);
         return true;
     }

@@ -15,11 +15,7 @@ public class StateChangedEventArgs : EventArgs
 
 public class StateChangingEventArgs : CancelEventArgs
 {
-    public StateChangingEventArgs(ToggleState oldValue, ToggleState newValue, bool cancel) : base(cancel)
-    {
-        OldValue = oldValue;
-        NewValue = newValue;
-    }
+    public StateChangingEventArgs(ToggleState oldValue, ToggleState newValue, bool cancel) : base(cancel) { OldValue = oldValue; NewValue = newValue; }
     public ToggleState OldValue { get; }
     public ToggleState NewValue { get; }
 }
@@ -37,8 +33,8 @@ public class RadCheckBox : CheckBox
 
     public ToggleState ToggleState
     {
-        get { return CheckState == CheckState.Checked ? ToggleState.On : CheckState == CheckState.Indeterminate ? ToggleState.Indeterminate : ToggleState.Off; }
-        set { CheckState = value == ToggleState.On ? CheckState.Checked : value == ToggleState.Indeterminate ? CheckState.Indeterminate : CheckState.Unchecked; }
+        get => CheckState == CheckState.Checked ? ToggleState.On : CheckState == CheckState.Indeterminate ? ToggleState.Indeterminate : ToggleState.Off;
+        set => CheckState = value == ToggleState.On ? CheckState.Checked : value == ToggleState.Indeterminate ? CheckState.Indeterminate : CheckState.Unchecked;
     }
 
     protected override void OnCheckStateChanged(EventArgs e)
@@ -47,11 +43,11 @@ public class RadCheckBox : CheckBox
         ToggleStateChanged?.Invoke(this, new StateChangedEventArgs(ToggleState));
     }
 }
+
 // Radio buttons of one parent exclude each other, also when checked by code. ReadOnly stops the
 // user, not code.
 public class RadRadioButton : RadioButton
 {
-
     public string ThemeName { get; set; }
     public bool ReadOnly { get; set; }
     public bool IsChecked { get => Checked; set => Checked = value; }
@@ -59,32 +55,18 @@ public class RadRadioButton : RadioButton
     public ToggleState ToggleState { get => Checked ? ToggleState.On : ToggleState.Off; set => Checked = value == ToggleState.On; }
     public event StateChangedEventHandler ToggleStateChanged;
 
-    protected override void OnClick(EventArgs e)
-    {
-        if (!ReadOnly) base.OnClick(e);
-    }
-
-    protected override void OnEnter(EventArgs e)
-    {
-        if (!ReadOnly) base.OnEnter(e);
-    }
+    protected override void OnClick(EventArgs e) { if (!ReadOnly) base.OnClick(e); }
+    protected override void OnEnter(EventArgs e) { if (!ReadOnly) base.OnEnter(e); }
 
     protected override void OnCheckedChanged(EventArgs e)
     {
         if (Checked && Parent != null)
-        {
-            foreach (Control oKontrolka in Parent.Controls)
-            {
-                if (oKontrolka != this && oKontrolka is RadRadioButton)
-                {
-                    ((RadRadioButton)oKontrolka).Checked = false;
-                }
-            }
-        }
+            foreach (Control o in Parent.Controls) if (o != this && o is RadRadioButton r) r.Checked = false;
         base.OnCheckedChanged(e);
         ToggleStateChanged?.Invoke(this, new StateChangedEventArgs(ToggleState));
     }
 }
+
 // Date picker with an optional check box. Value keeps any DateTime, DateTime.MinValue included
 // (shown blank). Text is empty while there is no date: box unchecked, or Value is MinValue.
 // Changing Checked, by a click or by code, raises ToggleStateChanging (Cancel keeps the old
@@ -104,15 +86,7 @@ public class RadDateTimePicker : Control
         Controls.Add(cbPole);
         Size = new Size(160, 22);
         cbPole.Click += (s, e) => { if (!bTylkoOdczyt) Checked = !Checked; };
-        dtpData.ValueChanged += (s, e) =>
-        {
-            if (!bKod && !bTylkoOdczyt)
-            {
-                dWartosc = dtpData.Value;
-                Pokaz();
-                ValueChanged?.Invoke(this, EventArgs.Empty);
-            }
-        };
+        dtpData.ValueChanged += (s, e) => { if (!bKod && !bTylkoOdczyt) { dWartosc = dtpData.Value; Pokaz(); ValueChanged?.Invoke(this, EventArgs.Empty); } };
         Pokaz();
     }
 
@@ -121,27 +95,20 @@ public class RadDateTimePicker : Control
     public event StateChangedEventHandler ToggleStateChanged;
     public event EventHandler ValueChanged;
 
-    public bool ShowCheckBox { get { return bPokazPole; } set { bPokazPole = value; cbPole.Visible = value; Pokaz(); } }
-    public bool ReadOnly { get { return bTylkoOdczyt; } set { bTylkoOdczyt = value; Pokaz(); } }
-    public DateTimePickerFormat Format { get { return oFormat; } set { oFormat = value; Pokaz(); } }
-    public string CustomFormat { get { return sFormat; } set { sFormat = value; Pokaz(); } }
+    public bool ShowCheckBox { get => bPokazPole; set { bPokazPole = value; cbPole.Visible = value; Pokaz(); } }
+    public bool ReadOnly { get => bTylkoOdczyt; set { bTylkoOdczyt = value; Pokaz(); } }
+    public DateTimePickerFormat Format { get => oFormat; set { oFormat = value; Pokaz(); } }
+    public string CustomFormat { get => sFormat; set { sFormat = value; Pokaz(); } }
 
     public bool Checked
     {
-        get { return bZaznaczony; }
+        get => bZaznaczony;
         set
         {
-            if (value == bZaznaczony)
-            {
-                return;
-            }
+            if (value == bZaznaczony) return;
             StateChangingEventArgs oZmiana = new StateChangingEventArgs(Stan(bZaznaczony), Stan(value), false);
             ToggleStateChanging?.Invoke(this, oZmiana);
-            if (oZmiana.Cancel)
-            {
-                Pokaz();
-                return;
-            }
+            if (oZmiana.Cancel) { Pokaz(); return; }
             bZaznaczony = value;
             Pokaz();
             ToggleStateChanged?.Invoke(this, new StateChangedEventArgs(Stan(value)));
@@ -150,13 +117,10 @@ public class RadDateTimePicker : Control
 
     public DateTime Value
     {
-        get { return dWartosc; }
+        get => dWartosc;
         set
         {
-            if (value == dWartosc)
-            {
-                return;
-            }
+            if (value == dWartosc) return;
             dWartosc = value;
             Pokaz();
             ValueChanged?.Invoke(this, EventArgs.Empty);
@@ -167,24 +131,14 @@ public class RadDateTimePicker : Control
     {
         get
         {
-            if (dtpData == null || (bPokazPole && !bZaznaczony) || dWartosc == DateTime.MinValue)
-            {
-                return "";
-            }
+            if (dtpData == null || (bPokazPole && !bZaznaczony) || dWartosc == DateTime.MinValue) return "";
             return dWartosc.ToString(oFormat == DateTimePickerFormat.Long ? "D" : oFormat == DateTimePickerFormat.Time ? "T"
                 : oFormat == DateTimePickerFormat.Custom && !String.IsNullOrEmpty(sFormat) ? sFormat : "d");
         }
-        set
-        {
-            DateTime d;
-            if (dtpData != null && DateTime.TryParse(value, out d))
-            {
-                Value = d;
-            }
-        }
+        set { if (dtpData != null && DateTime.TryParse(value, out DateTime d)) Value = d; }
     }
 
-    private static ToggleState Stan(bool b) { return b ? ToggleState.On : ToggleState.Off; }
+    private static ToggleState Stan(bool b) => b ? ToggleState.On : ToggleState.Off;
 
     private void Pokaz()
     {

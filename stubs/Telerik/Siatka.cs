@@ -67,8 +67,7 @@ public class GridViewTextBoxColumn : GridViewDataColumn { public GridViewTextBox
 
 public class GridViewDecimalColumn : GridViewDataColumn
 {
-    public GridViewDecimalColumn() { }
-    public GridViewDecimalColumn(string name) : base(name) { }
+    public GridViewDecimalColumn() { }  public GridViewDecimalColumn(string name) : base(name) { }
     internal override object Konwertuj(object v)
     {
         if (Pusty(v)) return null;
@@ -80,15 +79,13 @@ public class GridViewDecimalColumn : GridViewDataColumn
 
 public class GridViewCheckBoxColumn : GridViewDataColumn
 {
-    public GridViewCheckBoxColumn() { }
-    public GridViewCheckBoxColumn(string name) : base(name) { }
+    public GridViewCheckBoxColumn() { }  public GridViewCheckBoxColumn(string name) : base(name) { }
     internal override object Konwertuj(object v) => Pusty(v) ? (object)null : Convert.ToBoolean(v);
 }
 
 public class GridViewDateTimeColumn : GridViewDataColumn
 {
-    public GridViewDateTimeColumn() { }
-    public GridViewDateTimeColumn(string name) : base(name) { }
+    public GridViewDateTimeColumn() { }  public GridViewDateTimeColumn(string name) : base(name) { }
     internal override object Konwertuj(object v) => Pusty(v) ? (object)null : Convert.ToDateTime(v);
 }
 
@@ -159,7 +156,7 @@ public class GridViewRowInfo
     public bool IsCurrent => Siatka.CurrentRow == this;
     public string ErrorText { get => sBlad; set { sBlad = value ?? ""; Siatka.Odswiez(); } }
 
-    internal object Pobierz(GridViewDataColumn k) => Wartosci.TryGetValue(k, out object v) ? v : null;
+    internal object Pobierz(GridViewDataColumn k) => k != null && Wartosci.TryGetValue(k, out object v) ? v : null;
     internal void Ustaw(GridViewDataColumn k, object v) { Wartosci[k] = v is DBNull ? null : v; Siatka.Przerysuj(); }
 }
 
@@ -254,11 +251,7 @@ public delegate void GridViewCollectionChangedEventHandler(object sender, GridVi
 
 public class GridViewCellEventArgs : EventArgs
 {
-    public GridViewCellEventArgs(GridViewRowInfo row, GridViewDataColumn column, BaseGridEditor editor)
-    {
-        Row = row; Column = column; ActiveEditor = editor;
-        Value = row != null && column != null ? row.Pobierz(column) : null;
-    }
+    public GridViewCellEventArgs(GridViewRowInfo row, GridViewDataColumn column, BaseGridEditor editor) { Row = row; Column = column; ActiveEditor = editor; Value = row?.Pobierz(column); }
     public GridViewRowInfo Row { get; }
     public GridViewDataColumn Column { get; }
     public BaseGridEditor ActiveEditor { get; }
@@ -272,10 +265,7 @@ public class EditorRequiredEventArgs : EventArgs { public BaseGridEditor Editor 
 
 public class CellValidatingEventArgs : CancelEventArgs
 {
-    public CellValidatingEventArgs(GridViewRowInfo row, GridViewDataColumn column, object value, object oldValue, BaseGridEditor editor)
-    {
-        Row = row; Column = column; Value = value; OldValue = oldValue; ActiveEditor = editor;
-    }
+    public CellValidatingEventArgs(GridViewRowInfo row, GridViewDataColumn column, object value, object oldValue, BaseGridEditor editor) { Row = row; Column = column; Value = value; OldValue = oldValue; ActiveEditor = editor; }
     public GridViewRowInfo Row { get; }
     public GridViewDataColumn Column { get; }
     public object Value { get; }
@@ -427,12 +417,7 @@ public class RadGridView : Control
         GridViewDataColumn k = oKolumna ?? PierwszaWidoczna();
         if (w == null || k == null || bTylkoOdczyt || k.ReadOnly || (w == Nowy && !PokazNowy)) return false;
         oKolumna = k;
-        if (w == Nowy && !bNowyRozpoczety)
-        {
-            bNowyRozpoczety = true;
-            Wywolaj(nameof(DefaultValuesNeeded), new GridViewRowEventArgs(w));
-            Przerysuj();
-        }
+        if (w == Nowy && !bNowyRozpoczety) { bNowyRozpoczety = true; Wywolaj(nameof(DefaultValuesNeeded), new GridViewRowEventArgs(w)); Przerysuj(); }
         EditorRequiredEventArgs a = new EditorRequiredEventArgs { Editor = new RadTextBoxEditor() };
         Wywolaj(nameof(EditorRequired), a);
         oEdytor = oAktywny = a.Editor ?? new RadTextBoxEditor();
@@ -480,13 +465,7 @@ public class RadGridView : Control
     }
 
     // Closes the open editor without storing its value.
-    public void CancelEdit()
-    {
-        if (oEdytor == null) return;
-        BaseGridEditor ed = oEdytor;
-        oEdytor = oAktywny = null;
-        ZamknijElement(ed);
-    }
+    public void CancelEdit() { BaseGridEditor ed = oEdytor; oEdytor = oAktywny = null; if (ed != null) ZamknijElement(ed); }
 
     private void ZamknijElement(BaseGridEditor ed)
     {
@@ -500,34 +479,32 @@ public class RadGridView : Control
     internal void AnulujNowy()
     {
         if (oBiezacy == Nowy) CancelEdit();
-        Nowy.Wartosci.Clear();
-        Nowy.sBlad = "";
-        bNowyRozpoczety = false;
+        WyczyscNowy();
         Odswiez();
     }
+
+    private void WyczyscNowy() { Nowy.Wartosci.Clear(); Nowy.sBlad = ""; bNowyRozpoczety = false; }
 
     internal bool ZatwierdzNowy()
     {
         if (oBiezacy == Nowy && !EndEdit()) return false;
         if (!NowyZaczety) return true;
-        RowValidatingEventArgs rv = new RowValidatingEventArgs(Nowy);
-        Wywolaj(nameof(RowValidating), rv);
-        if (rv.Cancel) return false;
+        if (!Waliduj(Nowy)) return false;
         if (!NowyZaczety) return true;
         GridViewRowCancelEventArgs ua = new GridViewRowCancelEventArgs(Nowy);
         Wywolaj(nameof(UserAddingRow), ua);
         if (ua.Cancel) return false;
         GridViewRowInfo r = new GridViewRowInfo(this) { sBlad = Nowy.sBlad };
         foreach (KeyValuePair<GridViewDataColumn, object> p in Nowy.Wartosci) r.Wartosci[p.Key] = p.Value;
-        Nowy.Wartosci.Clear();
-        Nowy.sBlad = "";
-        bNowyRozpoczety = false;
+        WyczyscNowy();
         Rows.Lista.Add(r);
         Odswiez();
         Wywolaj(nameof(UserAddedRow), new GridViewRowEventArgs(r));
         Wywolaj(nameof(RowsChanged), new GridViewCollectionChangedEventArgs(NotifyCollectionChangedAction.Add, new[] { r }, null));
         return true;
     }
+
+    private bool Waliduj(GridViewRowInfo w) { RowValidatingEventArgs a = new RowValidatingEventArgs(w); Wywolaj(nameof(RowValidating), a); return !a.Cancel; }
 
     // Moves the current cell: commits the editor, validates (and commits) the row left.
     internal bool ZmienBiezacy(GridViewRowInfo w, GridViewDataColumn k)
@@ -537,9 +514,7 @@ public class RadGridView : Control
         if (w != oBiezacy && oBiezacy == Nowy && NowyZaczety && !ZatwierdzNowy()) return false;
         if (w != oBiezacy && oBiezacy != null && oBiezacy != Nowy && oBiezacy.bZmieniony && Rows.IndexOf(oBiezacy) >= 0)
         {
-            RowValidatingEventArgs rv = new RowValidatingEventArgs(oBiezacy);
-            Wywolaj(nameof(RowValidating), rv);
-            if (rv.Cancel) return false;
+            if (!Waliduj(oBiezacy)) return false;
             oBiezacy.bZmieniony = false;
         }
         oBiezacy = w;
@@ -549,11 +524,7 @@ public class RadGridView : Control
 
     internal void PoZmianieWierszy(NotifyCollectionChangedAction a, GridViewRowInfo w, int i)
     {
-        if (oBiezacy != null && oBiezacy != Nowy && Rows.IndexOf(oBiezacy) < 0)
-        {
-            CancelEdit();
-            oBiezacy = Rows.Count > 0 ? Rows[Math.Max(0, Math.Min(i, Rows.Count - 1))] : null;
-        }
+        if (oBiezacy != null && oBiezacy != Nowy && Rows.IndexOf(oBiezacy) < 0) { CancelEdit(); oBiezacy = Rows.Count > 0 ? Rows[Math.Max(0, Math.Min(i, Rows.Count - 1))] : null; }
         Odswiez();
         IList l = w == null ? null : new[] { w };
         Wywolaj(nameof(RowsChanged), new GridViewCollectionChangedEventArgs(a, a == NotifyCollectionChangedAction.Add ? l : null, a == NotifyCollectionChangedAction.Remove ? l : null));
@@ -561,11 +532,7 @@ public class RadGridView : Control
 
     private void PoZmianieNowego()
     {
-        if (!PokazNowy && oBiezacy == Nowy)
-        {
-            CancelEdit();
-            oBiezacy = Rows.Count > 0 ? Rows[0] : null;
-        }
+        if (!PokazNowy && oBiezacy == Nowy) { CancelEdit(); oBiezacy = Rows.Count > 0 ? Rows[0] : null; }
         Odswiez();
     }
 
@@ -578,8 +545,7 @@ public class RadGridView : Control
     private void Zaladuj()
     {
         CancelEdit();
-        Nowy.Wartosci.Clear();
-        bNowyRozpoczety = false;
+        WyczyscNowy();
         Rows.Lista.Clear();
         DataView dv = oZrodlo as DataView ?? (oZrodlo as DataTable)?.DefaultView;
         if (dv != null)
@@ -614,19 +580,8 @@ public class RadGridView : Control
     }
 
     // Loads a saved layout: the XML text itself, or the name of a file holding it.
-    public void LoadLayout(string xml)
-    {
-        XmlDocument d = new XmlDocument();
-        if (xml.TrimStart().StartsWith("<")) d.LoadXml(xml); else d.Load(xml);
-        Uklad(d);
-    }
-
-    public void LoadLayout(XmlReader reader)
-    {
-        XmlDocument d = new XmlDocument();
-        d.Load(reader);
-        Uklad(d);
-    }
+    public void LoadLayout(string xml) { XmlDocument d = new XmlDocument(); if (xml.TrimStart().StartsWith("<")) d.LoadXml(xml); else d.Load(xml); Uklad(d); }
+    public void LoadLayout(XmlReader reader) { XmlDocument d = new XmlDocument(); d.Load(reader); Uklad(d); }
     // MasterTemplate attributes set the template's properties of those names (AllowAddNewRow,
     // ReadOnly...); each Columns child makes a column of its element type with its attributes
     // (Name, FieldName, HeaderText, Width, IsVisible, FormatString, ReadOnly); other attributes are ignored.
