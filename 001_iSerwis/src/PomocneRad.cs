@@ -1,4 +1,5 @@
 using System;
+using System.Data;
 using System.Data.SqlClient;
 using System.Globalization;
 using System.Xml.Linq;
@@ -34,48 +35,51 @@ namespace PomocneRad
         }
 
         /// <summary>
-        /// Replaces the grid's rows with the rows of XML written by DajXMLDlaGV. Values are converted
-        /// to the type of their column; elements without a column are skipped. Empty text leaves the
-        /// grid empty.
+        /// Replaces the grid's rows with the rows of XML written by DajXMLDlaGV, in one batch (the grid
+        /// raises RowsChanged once, as Batch). Values are converted to the type of their column;
+        /// elements without a column are skipped. Empty text leaves the grid empty.
         /// </summary>
         public static void ZasilGVZXML(ref RadGridView radGv, string sXml)
         {
-            while (radGv.Rows.Count > 0)
+            DataTable dtWiersze = new DataTable();
+            foreach (GridViewDataColumn oKolumna in radGv.Columns)
             {
-                radGv.Rows.RemoveAt(0);
+                dtWiersze.Columns.Add(oKolumna.Name, oKolumna is GridViewDecimalColumn ? typeof(decimal) : oKolumna is GridViewCheckBoxColumn ? typeof(bool)
+                    : oKolumna is GridViewDateTimeColumn ? typeof(DateTime) : typeof(string));
             }
-            if (String.IsNullOrEmpty(sXml))
+            if (!String.IsNullOrEmpty(sXml))
             {
-                return;
-            }
-            foreach (XElement oWiersz in XElement.Parse(sXml).Elements())
-            {
-                GridViewRowInfo oRow = radGv.Rows.AddNew();
-                foreach (XElement oPole in oWiersz.Elements())
+                foreach (XElement oWiersz in XElement.Parse(sXml).Elements())
                 {
-                    GridViewDataColumn oKolumna = radGv.Columns[oPole.Name.LocalName];
-                    if (oKolumna == null)
+                    DataRow oRow = dtWiersze.NewRow();
+                    foreach (XElement oPole in oWiersz.Elements())
                     {
-                        continue;
+                        DataColumn oKolumna = dtWiersze.Columns[oPole.Name.LocalName];
+                        if (oKolumna == null)
+                        {
+                            continue;
+                        }
+                        if (oKolumna.DataType == typeof(decimal))
+                        {
+                            oRow[oKolumna] = Decimal.Parse(oPole.Value, CultureInfo.InvariantCulture);
+                        }
+                        else if (oKolumna.DataType == typeof(bool))
+                        {
+                            oRow[oKolumna] = Boolean.Parse(oPole.Value);
+                        }
+                        else if (oKolumna.DataType == typeof(DateTime))
+                        {
+                            oRow[oKolumna] = DateTime.Parse(oPole.Value, CultureInfo.InvariantCulture, DateTimeStyles.RoundtripKind);
+                        }
+                        else
+                        {
+                            oRow[oKolumna] = oPole.Value;
+                        }
                     }
-                    if (oKolumna is GridViewDecimalColumn)
-                    {
-                        oRow.Cells[oKolumna.Name].Value = Decimal.Parse(oPole.Value, CultureInfo.InvariantCulture);
-                    }
-                    else if (oKolumna is GridViewCheckBoxColumn)
-                    {
-                        oRow.Cells[oKolumna.Name].Value = Boolean.Parse(oPole.Value);
-                    }
-                    else if (oKolumna is GridViewDateTimeColumn)
-                    {
-                        oRow.Cells[oKolumna.Name].Value = DateTime.Parse(oPole.Value, CultureInfo.InvariantCulture, DateTimeStyles.RoundtripKind);
-                    }
-                    else
-                    {
-                        oRow.Cells[oKolumna.Name].Value = oPole.Value;
-                    }
+                    dtWiersze.Rows.Add(oRow);
                 }
             }
+            radGv.DataSource = dtWiersze;
         }
     }
 

@@ -33,8 +33,9 @@ public class RadListDataItemCollection : Collection<RadListDataItem>
 
 // A drop-down list of RadListDataItem, filled by code or from a DataTable/DataView (DataSource,
 // ValueMember, DisplayMember; binding selects the first item). SelectedValue = x selects the
-// item whose Value equals x (directly, after conversion to the item's value type, or as text);
-// SelectedText = s selects the item with that text; no match selects nothing (-1).
+// item whose Value equals x (directly, after conversion to the item's value type, or as text),
+// else the item whose Text equals x (the form falls back to a stored name); SelectedText = s
+// selects the item with that text; no match selects nothing (-1).
 public class RadDropDownList : Control
 {
     private readonly ComboBox cbLista = new ComboBox { Dock = DockStyle.Fill, DropDownStyle = ComboBoxStyle.DropDownList };
@@ -76,7 +77,7 @@ public class RadDropDownList : Control
             try { if (v.Equals(Convert.ChangeType(oSzukana, v.GetType(), CultureInfo.InvariantCulture))) return i; } catch (Exception) { }
             if (Convert.ToString(v, CultureInfo.InvariantCulture) == Convert.ToString(oSzukana, CultureInfo.InvariantCulture)) return i;
         }
-        return -1;
+        return Items.IndexOf(Items.FirstOrDefault(o => o.Text == Convert.ToString(oSzukana, CultureInfo.InvariantCulture)));
     }
 
     private void Powiaz()
@@ -215,8 +216,14 @@ public class RadAutoCompleteBoxElement : RadTextBoxControlElement
         }
     }
 
-    // Adds the text (e.g. "Name;") at the end, as a token when it ends with the delimiter.
-    public void Insert(string text) => Text = Text + text;
+    // Adds the text (e.g. "Name;") at the end, as a token when it ends with the delimiter; empty
+    // tokens are dropped, so Insert("Name;;") gives the same "Name;" (the form inserts a stored Text + ";").
+    public void Insert(string text)
+    {
+        string s = Text + text, d = Delimiter.ToString();
+        while (s.Contains(d + d)) s = s.Replace(d + d, d);
+        Text = s.StartsWith(d) ? s.Substring(1) : s;
+    }
 
     private IEnumerable<KeyValuePair<string, object>> Pozycje()
     {

@@ -37,9 +37,15 @@ public class RadCheckBox : CheckBox
         set => CheckState = value == ToggleState.On ? CheckState.Checked : value == ToggleState.Indeterminate ? CheckState.Indeterminate : CheckState.Unchecked;
     }
 
-    protected override void OnCheckStateChanged(EventArgs e)
+    // Mono raises only CheckedChanged when Checked is set by code, only CheckStateChanged for some
+    // CheckState changes: both report here, once per change of state.
+    private ToggleState oZgloszony;
+    protected override void OnCheckedChanged(EventArgs e) { base.OnCheckedChanged(e); Zglos(); }
+    protected override void OnCheckStateChanged(EventArgs e) { base.OnCheckStateChanged(e); Zglos(); }
+    private void Zglos()
     {
-        base.OnCheckStateChanged(e);
+        if (ToggleState == oZgloszony) return;
+        oZgloszony = ToggleState;
         ToggleStateChanged?.Invoke(this, new StateChangedEventArgs(ToggleState));
     }
 }
@@ -67,15 +73,15 @@ public class RadRadioButton : RadioButton
     }
 }
 
-// Date picker with an optional check box. Value keeps any DateTime, DateTime.MinValue included
-// (shown blank). Text is empty while there is no date: box unchecked, or Value is MinValue.
+// Date picker with an optional check box. Value keeps any DateTime and starts at DateTime.MinValue,
+// "no date" (shown blank). Text is empty while there is no date: box unchecked, or Value is MinValue.
 // Changing Checked, by a click or by code, raises ToggleStateChanging (Cancel keeps the old
 // state) and then ToggleStateChanged. ReadOnly stops the user, not code.
 public class RadDateTimePicker : Control
 {
     private readonly CheckBox cbPole = new CheckBox { AutoCheck = false, Dock = DockStyle.Left, Width = 18, Visible = false };
     private readonly DateTimePicker dtpData = new DateTimePicker { Dock = DockStyle.Fill };
-    private DateTime dWartosc = DateTime.Now;
+    private DateTime dWartosc = DateTime.MinValue;
     private bool bZaznaczony, bPokazPole, bTylkoOdczyt, bKod;
     private DateTimePickerFormat oFormat = DateTimePickerFormat.Short;
     private string sFormat;
