@@ -51,7 +51,18 @@ namespace i_Serwis.Tests
                 obsluzone.Add(oOkno);
                 Teksty.Add(Tekst(oOkno));
                 Action<Form> oAkcja = kolejka.Dequeue().Value;
-                oOkno.BeginInvoke(new Action(() => oAkcja(oOkno)));
+                oOkno.BeginInvoke(new Action(() =>
+                {
+                    try
+                    {
+                        oAkcja(oOkno);
+                    }
+                    catch (Exception ex)
+                    {
+                        nieoczekiwane.Add(oOkno.Text + ": " + ex.Message);
+                        oOkno.Close();
+                    }
+                }));
                 return;
             }
             oOkno = aOkna.LastOrDefault(f => f.Modal);

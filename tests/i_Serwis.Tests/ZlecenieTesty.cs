@@ -339,27 +339,22 @@ namespace i_Serwis.Tests
             Assert.AreEqual("Pole nie może być puste!", g.MasterView.TableAddNewRow.ErrorText);
         }
 
-        /// <summary>The delivery and issue dates cannot be unchecked once their documents exist.</summary>
+        /// <summary>The issue date cannot be unchecked once the issue document exists (the delivery date: DokumentyTesty).</summary>
         [Test]
-        public void DatyZDokumentemNieDajaSieWylaczyc()
+        public void DataWydaniaZDokumentemNieDajeSieWylaczyc()
         {
             ZlecenieSerwisowe oForma = Sesja.Otworz();
             Wymagane(oForma);
-            Zaznacz(D(oForma, "radDtpDataDostarczenia"));
             Zaznacz(D(oForma, "radDtpDataWydania"));
             int id = Zapisz(oForma);
             oForma.Close();
-            Sesja.Zapytaj("UPDATE __ZleceniaSerwisowe SET id_przyjecia=@p1, id_wydania=@p1 WHERE id_zlecenia_serwisowego=@p0", id, 999999);
+            Sesja.Zapytaj("UPDATE __ZleceniaSerwisowe SET id_wydania=@p1 WHERE id_zlecenia_serwisowego=@p0", id, 999999);
             oForma = Sesja.Otworz(id);
-            foreach (string s in new[] { "radDtpDataDostarczenia", "radDtpDataWydania" })
-            {
-                Dialogi.Odpowiedz("Uwaga", "btnOK");
-                Zaznacz(D(oForma, s));
-                Assert.IsTrue(D(oForma, s).Checked, s);
-            }
-            StringAssert.StartsWith("Nie możesz wyłączyć przyjęcie", Dialogi.Teksty[Dialogi.Teksty.Count - 2]);
+            Dialogi.Odpowiedz("Uwaga", "btnOK");
+            Zaznacz(D(oForma, "radDtpDataWydania"));
+            Assert.IsTrue(D(oForma, "radDtpDataWydania").Checked);
             StringAssert.StartsWith("Nie możesz wyłączyć wydania", Dialogi.Teksty.Last());
-            Assert.IsTrue(P<Control>(oForma, "radGBDostarczoneSkladniki").Enabled && P<Control>(oForma, "radGBWydaneSkladniki").Enabled);
+            Assert.IsTrue(P<Control>(oForma, "radGBWydaneSkladniki").Enabled);
         }
 
         private static string[] Bledy(ZlecenieSerwisowe oForma)
