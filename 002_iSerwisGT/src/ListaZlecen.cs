@@ -35,6 +35,8 @@ namespace i_SerwisGT
             gvDane.Name = "gvDane";
             gvDane.Dock = DockStyle.Fill;
             gvDane.LoadLayout(Properties.Settings.Default.gvDane_Default);
+            // The table has more columns than the layout; only the layout's columns are shown.
+            gvDane.AutoGenerateColumns = false;
             gvDane.CellDoubleClick += gvDane_CellDoubleClick;
 
             FlowLayoutPanel panelPrzyciski = new FlowLayoutPanel();
@@ -134,11 +136,15 @@ namespace i_SerwisGT
         }
 
         /// <summary>
-        /// A double-click edits the order when DBClickEdit is on, otherwise it opens it for viewing.
+        /// A double-click on an order edits it when DBClickEdit is on, otherwise it opens it for viewing.
         /// </summary>
         private void gvDane_CellDoubleClick(object sender, GridViewCellEventArgs e)
         {
-            OtworzWybrane(!Properties.Settings.Default.DBClickEdit);
+            if (e.Row != null && e.RowIndex > -1)
+            {
+                gvDane.CurrentRow = e.Row;
+                OtworzWybrane(!Properties.Settings.Default.DBClickEdit);
+            }
         }
 
         private void radBtnParametry_Click(object sender, EventArgs e)

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data.SqlClient;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -16,14 +17,24 @@ namespace i_Serwis.Tests
     {
         private Exception oBlad;
 
-        /// <summary>Runs a dialog's answer; a failure is kept for the test and the window still closes.</summary>
+        /// <summary>
+        /// Runs a dialog's answer; a failure is kept for the test and the window still closes, also when
+        /// an unexpected box just closed has left it disabled (it is closed again from the queue then).
+        /// </summary>
         private Action<Form> Bezpiecznie(Action<Form> oAkcja)
         {
             return f =>
             {
                 try { oAkcja(f); }
                 catch (Exception ex) { oBlad = oBlad ?? ex; }
-                finally { if (!f.IsDisposed) f.Close(); }
+                finally
+                {
+                    f.Close();
+                    if (f.Visible)
+                    {
+                        f.BeginInvoke(new Action(() => { if (!f.IsDisposed) { f.Enabled = true; f.Close(); } }));
+                    }
+                }
             };
         }
 
@@ -42,11 +53,10 @@ namespace i_Serwis.Tests
             Sesja.Wyjdz(radACTKlient);
         }
 
-        /// <summary>A stored order received on dData, made through the order form.</summary>
-        private static int NoweZlecenie(DateTime dData)
+        /// <summary>A stored order received today, made through the order form.</summary>
+        private static int NoweZlecenie()
         {
             ZlecenieSerwisowe z = Sesja.Otworz();
-            Dialogi.Pole<RadDateTimePicker>(z, "radDtDataPrzyjecia").Value = dData;
             Wypelnij(z);
             Dialogi.Odpowiedz("Zapis", "btnOK");
             Dialogi.Kliknij(z, "radBtnZapisz");
@@ -130,7 +140,7 @@ namespace i_Serwis.Tests
         [Test]
         public void PodwojneKlikniecieEdytujeLubPokazuje()
         {
-            int id = NoweZlecenie(DateTime.Today);
+            int id = NoweZlecenie();
             ListaZlecen oLista = Lista();
             RadGridView gvDane = Dialogi.Pole<RadGridView>(oLista, "gvDane");
             DataGridView dgv = gvDane.Controls.OfType<DataGridView>().Single();
@@ -205,6 +215,14 @@ namespace i_Serwis.Tests
         [Test]
         public void ParametryZapisujaKontrolkiDoObuMagazynowUstawien()
         {
+            // A first start: no stored settings yet, every value at its default.
+            string sKatalog = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "i_Serwis.Tests");
+            if (Directory.Exists(sKatalog))
+            {
+                Directory.Delete(sKatalog, true);
+            }
+            Ustawienia.Program.Reload();
+            Ustawienia.Zlecenie.Reload();
             Parametry oParametry = new Parametry();
             InsERT.Baza oBaza = Sesja.Subiekt().Baza;
             using (SqlConnection connection = (SqlConnection)oBaza.PolaczenieAdoNet)
