@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
+using System.Configuration;
 using System.Linq;
 using System.Data;
 using System.Data.SqlClient;
@@ -28,6 +30,20 @@ namespace Pomocne
                 }
             }
             return dtWynik;
+        }
+
+        /// <summary>
+        /// Handler for a settings store's SettingsSaving. Under Mono, Save writes an empty value for
+        /// every setting still at its default (not set since the store was loaded), and the next start
+        /// loads that empty value; giving every setting its current value first writes each one as it is.
+        /// </summary>
+        public static void UstawKazdePrzedZapisem(object sender, CancelEventArgs e)
+        {
+            ApplicationSettingsBase oUstawienia = (ApplicationSettingsBase)sender;
+            foreach (SettingsProperty oWlasciwosc in oUstawienia.Properties)
+            {
+                oUstawienia[oWlasciwosc.Name] = oUstawienia[oWlasciwosc.Name];
+            }
         }
     }
 

@@ -2,6 +2,7 @@ using System;
 using System.Data;
 using System.Data.SqlClient;
 using System.Globalization;
+using System.Windows.Forms;
 using System.Xml.Linq;
 using Telerik.WinControls.UI;
 
@@ -132,6 +133,33 @@ namespace PomocneRad
         {
             get { return ((RadAutoCompleteBoxElement)EditorElement).Text; }
             set { ((RadAutoCompleteBoxElement)EditorElement).Text = Convert.ToString(value); }
+        }
+    }
+
+    /// <summary>
+    /// Layout helpers that the forms' InitializeComponent share.
+    /// </summary>
+    public static class Uklad
+    {
+        /// <summary>
+        /// Creates a control, names it, captions it (null keeps its own text), places it on its parent.
+        /// </summary>
+        public static T D<T>(Control oRodzic, string sNazwa, string sTekst, int x, int y, int w, int h) where T : Control, new()
+        {
+            T o = new T();
+            o.Name = sNazwa;
+            if (sTekst != null) o.Text = sTekst;
+            o.Location = new System.Drawing.Point(x, y);
+            o.Size = new System.Drawing.Size(w, h);
+            oRodzic.Controls.Add(o);
+            return o;
+        }
+
+        public static RadGroupBox G(Control oRodzic, string sNazwa, string sTekst, int x, int y, int w, int h)
+        {
+            RadGroupBox o = D<RadGroupBox>(oRodzic, sNazwa, sTekst, x, y, w, h);
+            o.HeaderText = sTekst;
+            return o;
         }
     }
 }

@@ -1,5 +1,6 @@
 using System.Windows.Forms;
 using Telerik.WinControls.UI;
+using static PomocneRad.Uklad;
 
 namespace i_Serwis
 {
@@ -142,23 +143,6 @@ namespace i_Serwis
             Text = "Zlecenie serwisowe";
             ClientSize = new System.Drawing.Size(984, 681);
             StartPosition = FormStartPosition.CenterScreen;
-            // Creates a control, names it, captions it (null keeps its own text), places it on its parent.
-            T D<T>(Control oRodzic, string sNazwa, string sTekst, int x, int y, int w, int h) where T : Control, new()
-            {
-                T o = new T();
-                o.Name = sNazwa;
-                if (sTekst != null) o.Text = sTekst;
-                o.Location = new System.Drawing.Point(x, y);
-                o.Size = new System.Drawing.Size(w, h);
-                oRodzic.Controls.Add(o);
-                return o;
-            }
-            RadGroupBox G(Control oRodzic, string sNazwa, string sTekst, int x, int y, int w, int h)
-            {
-                RadGroupBox o = D<RadGroupBox>(oRodzic, sNazwa, sTekst, x, y, w, h);
-                o.HeaderText = sTekst;
-                return o;
-            }
             // Creates a control that fills its parent.
             T F<T>(Control oRodzic, string sNazwa) where T : Control, new()
             {

@@ -1,5 +1,6 @@
 using System.Windows.Forms;
 using Telerik.WinControls.UI;
+using static PomocneRad.Uklad;
 
 namespace i_SerwisGT
 {
@@ -17,23 +18,6 @@ namespace i_SerwisGT
             Text = "Parametry";
             ClientSize = new System.Drawing.Size(704, 481);
             StartPosition = FormStartPosition.CenterParent;
-            // Creates a control, names it, captions it (null keeps its own text), places it on its parent.
-            T D<T>(Control oRodzic, string sNazwa, string sTekst, int x, int y, int w, int h) where T : Control, new()
-            {
-                T o = new T();
-                o.Name = sNazwa;
-                if (sTekst != null) o.Text = sTekst;
-                o.Location = new System.Drawing.Point(x, y);
-                o.Size = new System.Drawing.Size(w, h);
-                oRodzic.Controls.Add(o);
-                return o;
-            }
-            RadGroupBox G(Control oRodzic, string sNazwa, string sTekst, int x, int y, int w, int h)
-            {
-                RadGroupBox o = D<RadGroupBox>(oRodzic, sNazwa, sTekst, x, y, w, h);
-                o.HeaderText = sTekst;
-                return o;
-            }
             RadPageView W(Control oRodzic, string sNazwa)
             {
                 RadPageView o = new RadPageView();

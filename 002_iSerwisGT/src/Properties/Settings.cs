@@ -1,23 +1,13 @@
-using System.Configuration;
-
 namespace i_SerwisGT.Properties
 {
     /// <summary>
-    /// Under Mono, Save writes an empty value for every setting still at its default (not set since the
-    /// store was loaded), and the next start loads that empty value (list layout, caption, date range).
-    /// Before saving, every setting is given its current value, so each one is written as it is.
+    /// Every setting is written on Save, also one still at its default (see Pomocne.UstawKazdePrzedZapisem).
     /// </summary>
     internal sealed partial class Settings
     {
         public Settings()
         {
-            SettingsSaving += (sender, e) =>
-            {
-                foreach (SettingsProperty oWlasciwosc in Properties)
-                {
-                    this[oWlasciwosc.Name] = this[oWlasciwosc.Name];
-                }
-            };
+            SettingsSaving += Pomocne.Pomocne.UstawKazdePrzedZapisem;
         }
     }
 }
