@@ -161,5 +161,17 @@ namespace PomocneRad
             o.HeaderText = sTekst;
             return o;
         }
+
+        /// <summary>
+        /// Adds a named, captioned page to a page view.
+        /// </summary>
+        public static RadPageViewPage S(RadPageView oWidok, string sNazwa, string sTekst)
+        {
+            RadPageViewPage o = new RadPageViewPage();
+            o.Name = sNazwa;
+            o.Text = sTekst;
+            oWidok.Pages.Add(o);
+            return o;
+        }
     }
 }

@@ -164,14 +164,6 @@ namespace i_Serwis
                 oRodzic.Controls.Add(o);
                 return o;
             }
-            RadPageViewPage S(RadPageView oWidok, string sNazwa, string sTekst)
-            {
-                RadPageViewPage o = new RadPageViewPage();
-                o.Name = sNazwa;
-                o.Text = sTekst;
-                oWidok.Pages.Add(o);
-                return o;
-            }
             // Adds a grid column; its name is also its field name.
             void K(RadGridView oGrid, GridViewDataColumn oKolumna, string sNaglowek, int iSzerokosc, bool bWidoczna = true)
             {

@@ -26,14 +26,6 @@ namespace i_SerwisGT
                 oRodzic.Controls.Add(o);
                 return o;
             }
-            RadPageViewPage S(RadPageView oWidok, string sNazwa, string sTekst)
-            {
-                RadPageViewPage o = new RadPageViewPage();
-                o.Name = sNazwa;
-                o.Text = sTekst;
-                oWidok.Pages.Add(o);
-                return o;
-            }
 
             radPageView1 = new RadPageView();
             radPageView1.Name = "radPageView1";
