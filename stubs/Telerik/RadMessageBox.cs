@@ -1,7 +1,7 @@
 // Stand-in for Telerik UI for WinForms: RadMessageBox, a real modal dialog.
 // The dialog is a RadForm with the given caption, the text in a Label named "lblTekst" and buttons named
-// btnOK ("OK"), btnYes ("Tak"), btnNo ("Nie"), btnCancel ("Anuluj"), btnAbort ("Przerwij"), btnRetry
-// ("Ponów"), btnIgnore ("Ignoruj"); clicking one closes the dialog and Show returns its DialogResult.
+// btnOK ("OK") or btnYes ("Tak") and btnNo ("Nie"), the buttons the callers ask for; clicking one closes
+// the dialog and Show returns its DialogResult.
 using System;
 using System.Drawing;
 using System.Windows.Forms;
@@ -46,16 +46,7 @@ public static class RadMessageBox
             oOkno.Controls.Add(lblTekst);
             Size oRozmiar = lblTekst.PreferredSize;
 
-            string[][] tPrzyciski;
-            switch (buttons)
-            {
-                case MessageBoxButtons.OKCancel: tPrzyciski = new[] { P("btnOK", "OK"), P("btnCancel", "Anuluj") }; break;
-                case MessageBoxButtons.YesNo: tPrzyciski = new[] { P("btnYes", "Tak"), P("btnNo", "Nie") }; break;
-                case MessageBoxButtons.YesNoCancel: tPrzyciski = new[] { P("btnYes", "Tak"), P("btnNo", "Nie"), P("btnCancel", "Anuluj") }; break;
-                case MessageBoxButtons.RetryCancel: tPrzyciski = new[] { P("btnRetry", "Ponów"), P("btnCancel", "Anuluj") }; break;
-                case MessageBoxButtons.AbortRetryIgnore: tPrzyciski = new[] { P("btnAbort", "Przerwij"), P("btnRetry", "Ponów"), P("btnIgnore", "Ignoruj") }; break;
-                default: tPrzyciski = new[] { P("btnOK", "OK") }; break;
-            }
+            string[][] tPrzyciski = buttons == MessageBoxButtons.YesNo ? new[] { P("btnYes", "Tak"), P("btnNo", "Nie") } : new[] { P("btnOK", "OK") };
             int iSzerokosc = Math.Max(Math.Max(iLewa + oRozmiar.Width + 16, tPrzyciski.Length * 88 + 16), 260);
             int iGora = Math.Max(16 + oRozmiar.Height, oIkona != null ? 44 : 0) + 16;
             int x = iSzerokosc - tPrzyciski.Length * 88 - 4;
@@ -68,7 +59,7 @@ public static class RadMessageBox
                 {
                     oOkno.AcceptButton = oPrzycisk;
                 }
-                if (oPrzycisk.DialogResult == DialogResult.Cancel || oPrzycisk.DialogResult == DialogResult.No || tPrzyciski.Length == 1)
+                if (oPrzycisk.DialogResult == DialogResult.No || tPrzyciski.Length == 1)
                 {
                     oOkno.CancelButton = oPrzycisk;
                 }
