@@ -889,6 +889,8 @@ namespace i_Serwis
                     if (oKontrahent.Identyfikator != System.DBNull.Value && Convert.ToInt32(oKontrahent.Identyfikator) > 0)
                     {
                         id_klienta = Convert.ToInt32(oKontrahent.Identyfikator);
+                        // The lists are loaded again, so the new client's token has its id on Leave.
+                        ZasilAutoCompleate();
                         radACTKlient.Insert(oKontrahent.Nazwa.ToString() + ";");
                     }
                     else if (id_klienta > 0)
@@ -1822,36 +1824,34 @@ namespace i_Serwis
 
         /// <summary>
         /// Replaces the labour rows with one row per work row. id_uslugi and the cost are copied,
-        /// the name comes from RodzajUslugi, and quantity and unit are set to 1 and "szt". It asks
-        /// first. Errors are swallowed, leaving whatever rows were copied so far.
+        /// the name comes from RodzajUslugi, and quantity and unit are set to 1 and "szt". With
+        /// labour rows present it asks first. Errors are swallowed, leaving whatever rows were
+        /// copied so far.
         /// </summary>
         private void radLlPobierzZNaprawy_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
             try
             {
-                if(radGvRoboczogodziny.RowCount > 0)
+                if(radGvRoboczogodziny.RowCount == 0 || RadMessageBox.Show("Czy chcesz usunąć roboczogodziny i pobrać jeszcze raz z naprawy?", "Pytanie", MessageBoxButtons.YesNo, RadMessageIcon.Question)== DialogResult.Yes)
                 {
-                    if(RadMessageBox.Show("Czy chcesz usunąć roboczogodziny i pobrać jeszcze raz z naprawy?", "Pytanie", MessageBoxButtons.YesNo, RadMessageIcon.Question)== DialogResult.Yes)
+                    // Removing index 0 as many times as there were rows empties the grid. The
+                    // count is read once, before the first removal.
+                    for (int i = radGvRoboczogodziny.RowCount; i > 0; i--)
                     {
-                        // Removing index 0 as many times as there were rows empties the grid. The
-                        // count is read once, before the first removal.
-                        for (int i = radGvRoboczogodziny.RowCount; i > 0; i--)
-                        {
-                            radGvRoboczogodziny.Rows.RemoveAt(0);
-                        }
-                        for (int i = 0; i < radGvZakresWykonanychPrac.RowCount; i++)
-                        {
-                            radGvRoboczogodziny.Rows.AddNew();
-                            // AddNew appends, so the new row is the last one.
-                            int iLastRowIdx = radGvRoboczogodziny.Rows.Count - 1;
-                            radGvRoboczogodziny.Rows[iLastRowIdx].Cells["Lp"].Value = i + 1;
-                            radGvRoboczogodziny.Rows[iLastRowIdx].Cells["id_uslugi"].Value = radGvZakresWykonanychPrac.Rows[i].Cells["id_uslugi"].Value;
-                            radGvRoboczogodziny.Rows[iLastRowIdx].Cells["Usluga"].Value = radGvZakresWykonanychPrac.Rows[i].Cells["RodzajUslugi"].Value;
-                            radGvRoboczogodziny.Rows[iLastRowIdx].Cells["Ilosc"].Value = 1;
-                            radGvRoboczogodziny.Rows[iLastRowIdx].Cells["JM"].Value ="szt";
-                            radGvRoboczogodziny.Rows[iLastRowIdx].Cells["Koszt"].Value = radGvZakresWykonanychPrac.Rows[i].Cells["Koszt"].Value;
-                            radGvRoboczogodziny.Rows[iLastRowIdx].Cells["Uwagi"].Value = radGvZakresWykonanychPrac.Rows[i].Cells["Uwagi"].Value;
-                        }
+                        radGvRoboczogodziny.Rows.RemoveAt(0);
+                    }
+                    for (int i = 0; i < radGvZakresWykonanychPrac.RowCount; i++)
+                    {
+                        radGvRoboczogodziny.Rows.AddNew();
+                        // AddNew appends, so the new row is the last one.
+                        int iLastRowIdx = radGvRoboczogodziny.Rows.Count - 1;
+                        radGvRoboczogodziny.Rows[iLastRowIdx].Cells["Lp"].Value = i + 1;
+                        radGvRoboczogodziny.Rows[iLastRowIdx].Cells["id_uslugi"].Value = radGvZakresWykonanychPrac.Rows[i].Cells["id_uslugi"].Value;
+                        radGvRoboczogodziny.Rows[iLastRowIdx].Cells["Usluga"].Value = radGvZakresWykonanychPrac.Rows[i].Cells["RodzajUslugi"].Value;
+                        radGvRoboczogodziny.Rows[iLastRowIdx].Cells["Ilosc"].Value = 1;
+                        radGvRoboczogodziny.Rows[iLastRowIdx].Cells["JM"].Value ="szt";
+                        radGvRoboczogodziny.Rows[iLastRowIdx].Cells["Koszt"].Value = radGvZakresWykonanychPrac.Rows[i].Cells["Koszt"].Value;
+                        radGvRoboczogodziny.Rows[iLastRowIdx].Cells["Uwagi"].Value = radGvZakresWykonanychPrac.Rows[i].Cells["Uwagi"].Value;
                     }
                 }
             }
@@ -2295,9 +2295,9 @@ namespace i_Serwis
         }
 
         /// <summary>
-        /// Adds one position per parts row, with the row's quantity, remarks and cost. Rows with a
-        /// null or non-positive id_tw become one-off services named by the Material cell. Failures
-        /// are rethrown with message and trace.
+        /// Adds one position per parts row, with the row's quantity and remarks, and quantity × cost
+        /// as its value. Rows with a null or non-positive id_tw become one-off services named by the
+        /// Material cell. Failures are rethrown with message and trace.
         /// </summary>
         private void DodajKosztyMaterialow(ref InsERT.SuPozycje oPozycje)
         {
@@ -2346,7 +2346,7 @@ namespace i_Serwis
                     }
                     if (radGvPodzespoly.Rows[j].Cells["Koszt"].Value != null)
                     {
-                        oPozycja.WartoscBruttoPoRabacie = Convert.ToDecimal(radGvPodzespoly.Rows[j].Cells["Koszt"].Value);
+                        oPozycja.WartoscBruttoPoRabacie = Convert.ToDecimal(radGvPodzespoly.Rows[j].Cells["Ilosc"].Value) * Convert.ToDecimal(radGvPodzespoly.Rows[j].Cells["Koszt"].Value);
                     }
 
                     if (oPozycja != null)
@@ -2430,7 +2430,7 @@ namespace i_Serwis
                     }
                     if (radGvRoboczogodziny.Rows[j].Cells["Koszt"].Value != null)
                     {
-                        oPozycja.WartoscBruttoPoRabacie = Convert.ToDecimal(radGvRoboczogodziny.Rows[j].Cells["Koszt"].Value);
+                        oPozycja.WartoscBruttoPoRabacie = Convert.ToDecimal(radGvRoboczogodziny.Rows[j].Cells["Ilosc"].Value) * Convert.ToDecimal(radGvRoboczogodziny.Rows[j].Cells["Koszt"].Value);
                     }
 
                     if (oPozycja != null)
@@ -2707,7 +2707,7 @@ namespace i_Serwis
 
                 if (oDok != null)
                 {
-                    if (radDdlFormaAkceptacji.SelectedIndex > -1)
+                    if (radDdlFormaZaplaty.SelectedIndex > -1)
                     {
                         MapujFormePlatnosci(ref oDok, radDdlFormaZaplaty.SelectedItem.Text);
                     }
@@ -2898,7 +2898,7 @@ namespace i_Serwis
 
                 if (oDok != null)
                 {
-                    if (radDdlFormaAkceptacji.SelectedIndex > -1)
+                    if (radDdlFormaZaplaty.SelectedIndex > -1)
                     {
                         MapujFormePlatnosci(ref oDok, radDdlFormaZaplaty.SelectedItem.Text);
                     }
@@ -3312,14 +3312,14 @@ namespace i_Serwis
         }
 
         /// <summary>
-        /// Recalculates only when rows are added, removed or loaded as a batch. Editing quantity or
-        /// cost in an existing row does not trigger it here.
+        /// Recalculates when rows are added, removed, loaded as a batch or have a cell changed.
         /// </summary>
         private void MasterTemplate_RowsChanged(object sender, GridViewCollectionChangedEventArgs e)
         {
             if(e.Action == Telerik.WinControls.Data.NotifyCollectionChangedAction.Batch
                 || e.Action == Telerik.WinControls.Data.NotifyCollectionChangedAction.Add
-                || e.Action == Telerik.WinControls.Data.NotifyCollectionChangedAction.Remove)
+                || e.Action == Telerik.WinControls.Data.NotifyCollectionChangedAction.Remove
+                || e.Action == Telerik.WinControls.Data.NotifyCollectionChangedAction.ItemChanged)
             {
                 WyliczKosztyLaczneMaterialow();
             }
@@ -3329,7 +3329,8 @@ namespace i_Serwis
         {
             if (e.Action == Telerik.WinControls.Data.NotifyCollectionChangedAction.Batch
                 || e.Action == Telerik.WinControls.Data.NotifyCollectionChangedAction.Add
-                || e.Action == Telerik.WinControls.Data.NotifyCollectionChangedAction.Remove)
+                || e.Action == Telerik.WinControls.Data.NotifyCollectionChangedAction.Remove
+                || e.Action == Telerik.WinControls.Data.NotifyCollectionChangedAction.ItemChanged)
             {
                 WyliczKosztyLaczneUslug();
             }

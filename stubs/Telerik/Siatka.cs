@@ -13,8 +13,8 @@
 //                                  // UserAddingRow (Cancel keeps the line), row appended, UserAddedRow, RowsChanged(Add)
 // Moving CurrentRow off a started new-row line commits it the same way; TableAddNewRow.CancelAddNewRow()
 // drops it. Leaving an edited row raises RowValidating (Cancel keeps it current). Values set by code
-// (Cells[..].Value) raise no events. RowsChanged: Add (AddNew, Add, a committed new row), Remove (RemoveAt,
-// Remove, Delete key), Reset (Clear), Batch (DataSource).
+// (Cells[..].Value) raise only RowsChanged. RowsChanged: Add (AddNew, Add, a committed new row), Remove (RemoveAt,
+// Remove, Delete key), Reset (Clear), Batch (DataSource), ItemChanged (a cell of a row in Rows changed, by code or edit).
 // By the user: click a current cell, type, F2 or double-click to edit (a click on a check-box cell toggles it);
 // Enter commits the cell and a new row, Esc cancels, Tab moves right; leaving a started new-row line or the
 // grid commits that row.
@@ -157,7 +157,13 @@ public class GridViewRowInfo
     public string ErrorText { get => sBlad; set { sBlad = value ?? ""; Siatka.Odswiez(); } }
 
     internal object Pobierz(GridViewDataColumn k) => k != null && Wartosci.TryGetValue(k, out object v) ? v : null;
-    internal void Ustaw(GridViewDataColumn k, object v) { Wartosci[k] = v is DBNull ? null : v; Siatka.Przerysuj(); }
+    internal void Ustaw(GridViewDataColumn k, object v)
+    {
+        object oStara = Pobierz(k);
+        Wartosci[k] = v is DBNull ? null : v;
+        Siatka.Przerysuj();
+        if (!Equals(oStara, Pobierz(k))) Siatka.PoZmianieKomorki(this);
+    }
 }
 
 // The grid's new-row line (MasterView.TableAddNewRow).
@@ -456,6 +462,7 @@ public class RadGridView : Control
                 w.bZmieniony = true;
                 Przerysuj();
                 Wywolaj(nameof(CellValueChanged), new GridViewCellEventArgs(w, k, ed));
+                PoZmianieKomorki(w);
             }
         }
         finally { bKoniec = false; }
@@ -528,6 +535,11 @@ public class RadGridView : Control
         Odswiez();
         IList l = w == null ? null : new[] { w };
         Wywolaj(nameof(RowsChanged), new GridViewCollectionChangedEventArgs(a, a == NotifyCollectionChangedAction.Add ? l : null, a == NotifyCollectionChangedAction.Remove ? l : null));
+    }
+
+    internal void PoZmianieKomorki(GridViewRowInfo w)
+    {
+        if (Rows.IndexOf(w) >= 0) Wywolaj(nameof(RowsChanged), new GridViewCollectionChangedEventArgs(NotifyCollectionChangedAction.ItemChanged, new[] { w }, null));
     }
 
     private void PoZmianieNowego()

@@ -20,6 +20,7 @@ namespace i_Serwis.Tests
             string sNazwa = "Klient " + SN();
             Dialogi.Gdy("Kontrahent - Firma", f => { Pole(f, "txtNazwa").Text = sNazwa; Dialogi.Kliknij(f, "btnZapisz"); });
             Dialogi.Kliknij(oForma, "radLlDodajKontrahenta");
+            Sesja.Wyjdz(radACTKlient);
             Assert.AreEqual(Sesja.Wartosc("SELECT adr_IdObiektu FROM adr__Ewid WHERE adr_Nazwa=@p0", sNazwa), P<int>(oForma, "id_klienta"));
             Assert.AreEqual(sNazwa + ";", radACTKlient.Text);
 
@@ -257,6 +258,11 @@ namespace i_Serwis.Tests
                     Dialogi.Kliknij(oForma, "radBtnFakturaPro");
                     Assert.AreEqual(a[1] + " " + 247m.ToString("N2"), aPlatnosci[0], a[0]);
                 }
+                // An acceptance form without a payment form maps no payment, and is no error.
+                P<RadDropDownList>(oForma, "radDdlFormaZaplaty").SelectedIndex = -1;
+                string[] aBezFormy = Odczytaj("Zamówienie od klienta", "btnZamknij", "txtPlatnosci");
+                Dialogi.Kliknij(oForma, "radBtnFakturaPro");
+                Assert.AreEqual("", aBezFormy[0]);
             }
             finally
             {
@@ -269,6 +275,7 @@ namespace i_Serwis.Tests
         {
             ZlecenieSerwisowe oForma = ZleceniePZ(SN());
             Koszty(oForma, "gotówka");
+            P<RadDropDownList>(oForma, "radDdlFormaAkceptacji").SelectedIndex = -1;
             string sNr = P<string>(oForma, "sNrZleceniaSerwisowego");
             string[] aNaglowek = Odczytaj("Faktura VAT sprzedaży", "btnZapisz", "txtPodtytul", "txtKontrahent", "txtPlatnosci", "txtRazem");
             Dialogi.Kliknij(oForma, "radBtnFaktura");
@@ -347,7 +354,7 @@ namespace i_Serwis.Tests
 
         private const string KOLUMNY = "ob_Nazwa, ob_KodDostawy, ob_Ilosc, CASE WHEN ob_TowId IS NULL THEN '' ELSE 'tw' END";
         private const string KOLUMNY_KOSZTOW = "ob_Nazwa, ob_Ilosc, ob_WartoscBrutto, ob_Jm";
-        private static readonly string[] POZYCJE_KOSZTOW = { "Pompa wodna|1|120|szt.", "Uszczelka;|1|5|szt.", "Diagnoza|1|80|godz.",
+        private static readonly string[] POZYCJE_KOSZTOW = { "Pompa wodna|2|120|szt.", "Uszczelka;|1|5|szt.", "Diagnoza|2|80|godz.",
             "Koszty przesyłki|1|15|szt.", "Koszty dojazdu|1|20|szt.", "Utylizacja|1|7|szt." };
 
         private static T P<T>(object oObiekt, string sNazwa) { return Dialogi.Pole<T>(oObiekt, sNazwa); }
@@ -418,13 +425,13 @@ namespace i_Serwis.Tests
             return radGvWydane;
         }
 
-        /// <summary>Parts 120 + 5, labour 80, shipping 15, travel 20, other 7 (total 247), accepted, paid by the given form.</summary>
+        /// <summary>Parts 2 × 60 + 5, labour 2 × 40, shipping 15, travel 20, other 7 (total 247), accepted, paid by the given form.</summary>
         private static void Koszty(ZlecenieSerwisowe oForma, string sFormaZaplaty)
         {
             RadGridView radGvPodzespoly = P<RadGridView>(oForma, "radGvPodzespoly");
-            Wiersz(radGvPodzespoly, "Material", "Pompa wodna;", "Koszt", 120);
+            Wiersz(radGvPodzespoly, "Material", "Pompa wodna;", "Ilosc", 2, "Koszt", 60);
             Wiersz(radGvPodzespoly, "Material", "Uszczelka;", "Koszt", 5);
-            Wiersz(P<RadGridView>(oForma, "radGvRoboczogodziny"), "Usluga", "Diagnoza;", "JM", "godz.", "Koszt", 80);
+            Wiersz(P<RadGridView>(oForma, "radGvRoboczogodziny"), "Usluga", "Diagnoza;", "Ilosc", 2, "JM", "godz.", "Koszt", 40);
             P<RadMaskedEditBox>(oForma, "radMebKosztPrzesylki").Text = "15";
             P<RadMaskedEditBox>(oForma, "radMebKosztDojazdu").Text = "20";
             P<RadMaskedEditBox>(oForma, "radMebKosztInne").Text = "7";

@@ -131,10 +131,13 @@ namespace i_Serwis.Tests
             M(oForma, "radMebKosztPrzesylki").Text = "15";
             M(oForma, "radMebKosztInne").Text = "5";
             Assert.AreEqual(new[] { 81m, 150m, 251m }, Koszty(oForma));
+            S(oForma, 3).CurrentRow = S(oForma, 3).Rows[0];
+            Wpisz(S(oForma, 3), "Koszt", 40m);
+            Assert.AreEqual(new[] { 90m, 150m, 260m }, Koszty(oForma), "koszt zmieniony w wierszu");
             int id = Zapisz(oForma);
             DataRow oZapis = Sesja.Zapytaj("SELECT KosztPodzespolow, KosztUslugi, KosztPrzesylki, KosztDojazdu, KosztInny, LacznyKosztNaprawy " +
                 "FROM __ZleceniaSerwisowe WHERE id_zlecenia_serwisowego=@p0", id).Rows[0];
-            Assert.AreEqual(new[] { 81m, 150m, 15m, 0m, 5m, 251m }, oZapis.ItemArray.Select(Convert.ToDecimal).ToArray());
+            Assert.AreEqual(new[] { 90m, 150m, 15m, 0m, 5m, 260m }, oZapis.ItemArray.Select(Convert.ToDecimal).ToArray());
         }
 
         /// <summary>Job 14: in every grid the name editor sets the catalog id, and new rows get their defaults.</summary>
@@ -284,7 +287,7 @@ namespace i_Serwis.Tests
             Assert.AreEqual(new[] { 10m, 10m, 27m }, Koszty(oForma));
         }
 
-        /// <summary>The labour copy asks first; Yes replaces the labour rows with one row per repair row.</summary>
+        /// <summary>The labour copy fills an empty labour grid at once, else asks; Yes replaces the labour rows with one row per repair row.</summary>
         [Test]
         public void PobierzZNaprawyZastepujeRoboczogodziny()
         {
@@ -296,10 +299,12 @@ namespace i_Serwis.Tests
             Dodaj(S(oForma, 2), "RodzajUslugi", "Diagnoza;", "Koszt", 100m, "Uwagi", "pomiar");
             Dodaj(S(oForma, 2), "RodzajUslugi", "Naprawa u klienta;", "Koszt", 150m);
             Assert.IsTrue(oLink.Visible);
+            Dialogi.KliknijLink(oLink);
+            Assert.AreEqual(new[] { 0m, 250m, 250m }, Koszty(oForma), "skopiowane bez pytania, z sumą");
             Dodaj(S(oForma, 4), "Usluga", "Dojazd do klienta;", "Koszt", 80m);
             Dialogi.Odpowiedz("Pytanie", "btnNo");
             Dialogi.KliknijLink(oLink);
-            Assert.AreEqual(new object[] { "Dojazd do klienta;" }, S(oForma, 4).Rows.Select(r => r.Cells["Usluga"].Value).ToArray());
+            Assert.AreEqual(new object[] { "Diagnoza;", "Naprawa u klienta;", "Dojazd do klienta;" }, S(oForma, 4).Rows.Select(r => r.Cells["Usluga"].Value).ToArray());
             Dialogi.Odpowiedz("Pytanie", "btnYes");
             Dialogi.KliknijLink(oLink);
             string[] k = { "Lp", "id_uslugi", "Usluga", "Ilosc", "JM", "Koszt", "Uwagi" };
