@@ -97,13 +97,14 @@ namespace Telerik.WinControls.UI
         public bool IsReadOnly { get => ReadOnly; set => ReadOnly = value; }
     }
 
-    // A NumericUpDown whose Value is clamped to Minimum..Maximum instead of throwing.
+    // A NumericUpDown whose Value is clamped to Minimum..Maximum instead of throwing, and takes the
+    // typed text first, even while the box has focus (Mono's NumericUpDown leaves it until Leave).
     public class RadSpinEditor : NumericUpDown
     {
         public string ThemeName { get; set; }
         public new decimal Value
         {
-            get { return base.Value; }
+            get { ValidateEditText(); return base.Value; }
             set { base.Value = Math.Max(Minimum, Math.Min(Maximum, value)); }
         }
     }

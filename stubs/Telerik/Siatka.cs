@@ -337,12 +337,12 @@ public class RadGridView : Control
         dgv.KeyPress += Siatka_KeyPress;
         dgv.CellDoubleClick += (s, e) =>
         {
-            if (e.RowIndex < 0 || e.ColumnIndex < 0 || e.RowIndex > Rows.Count) return;
-            Wywolaj(nameof(CellDoubleClick), new GridViewCellEventArgs(Wiersz(e.RowIndex), Columns[e.ColumnIndex], null));
+            if (e.RowIndex < 0 || Kolumna(e.ColumnIndex) == null || e.RowIndex > Rows.Count) return;
+            Wywolaj(nameof(CellDoubleClick), new GridViewCellEventArgs(Wiersz(e.RowIndex), Kolumna(e.ColumnIndex), null));
             if (oEdytor == null && !(oKolumna is GridViewCheckBoxColumn)) BeginEdit();
         };
         dgv.Scroll += (s, e) => UlozEdytor();
-        dgv.ColumnWidthChanged += (s, e) => { if (!bSync && e.Column.Index < Columns.Count) Columns[e.Column.Index].UstawSzerokosc(e.Column.Width); UlozEdytor(); };
+        dgv.ColumnWidthChanged += (s, e) => { if (!bSync) ((GridViewDataColumn)e.Column.Tag)?.UstawSzerokosc(e.Column.Width); UlozEdytor(); };
         Controls.Add(dgv);
         Size = new Size(240, 150);
     }
@@ -640,13 +640,16 @@ public class RadGridView : Control
             dgv.CurrentCell = null;
             dgv.Rows.Clear();
             dgv.Columns.Clear();
+            // Hidden columns stay out of the DataGridView: Mono's scrolling counts their widths and
+            // so stops short of the last visible columns. Tag links each shown column to its model.
             foreach (GridViewDataColumn k in Columns)
             {
+                if (!k.IsVisible) continue;
                 DataGridViewColumn c = k is GridViewCheckBoxColumn ? new DataGridViewCheckBoxColumn() : (DataGridViewColumn)new DataGridViewTextBoxColumn();
                 c.Name = k.Name;
                 c.HeaderText = k.HeaderText;
                 c.Width = Math.Max(k.Width, 10);
-                c.Visible = k.IsVisible;
+                c.Tag = k;
                 c.SortMode = DataGridViewColumnSortMode.NotSortable;
                 dgv.Columns.Add(c);
             }
@@ -654,6 +657,10 @@ public class RadGridView : Control
         finally { bSync = false; }
         Odswiez();
     }
+
+    // The model column shown at a DataGridView column index (null when none), and back (-1 when hidden).
+    internal GridViewDataColumn Kolumna(int i) => i >= 0 && i < dgv.Columns.Count ? (GridViewDataColumn)dgv.Columns[i].Tag : null;
+    private int Indeks(GridViewDataColumn k) { for (int i = 0; i < dgv.Columns.Count; i++) if (dgv.Columns[i].Tag == k) return i; return -1; }
 
     // Brings the DataGridView's rows, error marks and current cell in line with the model.
     internal void Odswiez()
@@ -669,6 +676,7 @@ public class RadGridView : Control
                 if (n == 0) dgv.Rows.Clear(); else dgv.RowCount = n;
             }
             for (int i = 0; i < n; i++) if (dgv.Rows[i].ErrorText != Wiersz(i).sBlad) dgv.Rows[i].ErrorText = Wiersz(i).sBlad;
+            dgv.UkryjBlad();
             Point p = Adres();
             if (p.Y >= 0) { if (dgv.CurrentCellAddress != p) dgv.CurrentCell = dgv[p.X, p.Y]; }
             else if (dgv.CurrentCell != null) dgv.CurrentCell = null;
@@ -686,7 +694,7 @@ public class RadGridView : Control
     {
         int r = oBiezacy == null ? -1 : oBiezacy == Nowy ? (PokazNowy ? Rows.Count : -1) : Rows.IndexOf(oBiezacy);
         GridViewDataColumn k = oKolumna != null && oKolumna.IsVisible ? oKolumna : PierwszaWidoczna();
-        int c = k == null || !k.IsVisible ? -1 : Columns.IndexOf(k);
+        int c = k == null ? -1 : Indeks(k);
         return r < 0 || c < 0 || r >= dgv.RowCount ? new Point(-1, -1) : new Point(c, r);
     }
 
@@ -694,7 +702,7 @@ public class RadGridView : Control
     {
         if (oEdytor == null) return;
         Point p = Adres();
-        Rectangle r = p.Y >= 0 && oKolumna.IsVisible ? dgv.GetCellDisplayRectangle(Columns.IndexOf(oKolumna), p.Y, false) : Rectangle.Empty;
+        Rectangle r = p.Y >= 0 && Indeks(oKolumna) >= 0 ? dgv.GetCellDisplayRectangle(Indeks(oKolumna), p.Y, false) : Rectangle.Empty;
         if (r.Width <= 0 || r.Height <= 0) r = new Rectangle(dgv.RowHeadersWidth, dgv.ColumnHeadersHeight, 150, 22);
         r.Offset(dgv.Location);
         oEdytor.EditorElement.Bounds = r;
@@ -702,9 +710,9 @@ public class RadGridView : Control
 
     private void Siatka_CellValueNeeded(object sender, DataGridViewCellValueEventArgs e)
     {
-        if (e.RowIndex > Rows.Count || e.ColumnIndex < 0 || e.ColumnIndex >= Columns.Count) return;
+        GridViewDataColumn k = Kolumna(e.ColumnIndex);
+        if (e.RowIndex > Rows.Count || k == null) return;
         GridViewRowInfo w = Wiersz(e.RowIndex);
-        GridViewDataColumn k = Columns[e.ColumnIndex];
         object v = w.Pobierz(k);
         if (k is GridViewCheckBoxColumn) e.Value = v is bool b && b;
         else if (w == Nowy && !NowyZaczety && k == PierwszaWidoczna()) e.Value = "Kliknij tutaj, aby dodać nowy wiersz";
@@ -772,12 +780,29 @@ public class RadGridView : Control
         private readonly RadGridView g;
         internal WidokSiatki(RadGridView g) { this.g = g; }
 
+        // Mono shows a row's ErrorText when the pointer stops on its error icon, but hides it only on
+        // another icon: here it goes once the pointer leaves that row or the row has no error any more.
+        private static readonly System.Reflection.BindingFlags bfPrywatne = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+        private static readonly System.Reflection.FieldInfo oPokazany = typeof(DataGridView).GetField("tooltip_currently_showing", bfPrywatne);
+        private static readonly System.Reflection.MethodInfo oUkryj = typeof(DataGridView).GetMethod("MouseLeftErrorIcon", bfPrywatne);
+
+        internal void UkryjBlad()
+        {
+            if (!(oPokazany?.GetValue(this) is DataGridViewCell c) || oUkryj == null) return;
+            Point p = PointToClient(MousePosition);
+            int w = ClientRectangle.Contains(p) ? HitTest(p.X, p.Y).RowIndex : -1;
+            if (w != c.RowIndex || w >= RowCount || Rows[w].ErrorText.Length == 0) oUkryj.Invoke(this, new object[] { c });
+        }
+
+        protected override void OnMouseMove(MouseEventArgs e) { base.OnMouseMove(e); UkryjBlad(); }
+        protected override void OnMouseLeave(EventArgs e) { base.OnMouseLeave(e); UkryjBlad(); }
+
         protected override bool SetCurrentCellAddressCore(int columnIndex, int rowIndex, bool setAnchorCellAddress, bool validateCurrentCell, bool throughMouseClick)
         {
-            if (!g.bSync && rowIndex >= 0 && columnIndex >= 0 && columnIndex < g.Columns.Count && rowIndex <= g.Rows.Count
+            if (!g.bSync && rowIndex >= 0 && g.Kolumna(columnIndex) != null && rowIndex <= g.Rows.Count
                 && (rowIndex != CurrentCellAddress.Y || columnIndex != CurrentCellAddress.X))
             {
-                if (!g.ZmienBiezacy(g.Wiersz(rowIndex), g.Columns[columnIndex])) return false;
+                if (!g.ZmienBiezacy(g.Wiersz(rowIndex), g.Kolumna(columnIndex))) return false;
                 if (rowIndex >= RowCount) { g.Odswiez(); return false; }
             }
             return base.SetCurrentCellAddressCore(columnIndex, rowIndex, setAnchorCellAddress, validateCurrentCell, throughMouseClick);

@@ -243,7 +243,7 @@ namespace i_Serwis.Tests
                 ((RadioButton)K(s)).Checked = true;
             }
             ((RadSpinEditor)K("radSpinDataOd")).Value = -3;
-            ((RadSpinEditor)K("radSpinDataDo")).Value = 4;
+            K("radSpinDataDo").Controls.OfType<TextBox>().Single().Text = "4"; // typed, and saved while the box has focus
             ((RadSpinEditor)K("radZlecenieIleSztuk")).Value = 2;
             ((RadSpinEditor)K("radFS_IleSztuk")).Value = 3;
             K("radZlecenieDrukarka").Text = "Drukarka zleceń";
