@@ -291,7 +291,7 @@ namespace i_Serwis
             radCbZgodnoscZZestawem.ReadOnly = true;
             radCbZgodaNaWyslaniePomimoNiezgodnosci.Visible = !radCbZgodnoscZZestawem.Checked;
             radCbZgodnoscZZestawem.Visible = !i_Serwis.Properties.Settings.Default.CzyPomijacKontroleWydania;
-            radCbZgodaNaWyslaniePomimoNiezgodnosci.Visible = !i_Serwis.Properties.Settings.Default.CzyPomijacKontroleWydania;
+            radCbZgodaNaWyslaniePomimoNiezgodnosci.Visible = !radCbZgodnoscZZestawem.Checked && !i_Serwis.Properties.Settings.Default.CzyPomijacKontroleWydania;
             // Once the issue document exists, the issued list is frozen so it stays equal to that
             // document. Removing the document through radLIUsunWydanie unlocks it.
             radGvWydaneSkladnikiZestawu.ReadOnly = id_wydania > 0;
@@ -3441,7 +3441,7 @@ namespace i_Serwis
             radLlKontrolaWydania.Enabled = bLogicznaWartosc;
             radCbZgodnoscZZestawem.Enabled = bLogicznaWartosc;
             radCbZgodaNaWyslaniePomimoNiezgodnosci.Enabled = bLogicznaWartosc;
-            radBtnWydanie.Enabled = bLogicznaWartosc && (radCbZgodaNaWyslaniePomimoNiezgodnosci.Checked || radCbZgodnoscZZestawem.Checked);
+            radBtnWydanie.Enabled = bLogicznaWartosc && (radCbZgodaNaWyslaniePomimoNiezgodnosci.Checked || radCbZgodnoscZZestawem.Checked || i_Serwis.Properties.Settings.Default.CzyPomijacKontroleWydania);
             radLlDrukujWydanieZSerwisu.Enabled = bLogicznaWartosc;
         }
 

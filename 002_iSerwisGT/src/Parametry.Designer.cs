@@ -108,6 +108,8 @@ namespace i_SerwisGT
             radRbPriorytetWysoki = D<RadRadioButton>(radGBPriorytet, "radRbPriorytetWysoki", "Wysoki", 15, 50, 250, 20);
             label6 = D<Label>(p, "label6", "Status:", 320, 113, 60, 20);
             radDropDownList6 = D<RadDropDownList>(p, "radDropDownList6", null, 385, 110, 235, 22);
+            // No list fills it: the default status is typed.
+            radDropDownList6.DropDownStyle = Telerik.WinControls.RadDropDownStyle.DropDown;
             radGBRodzajNaprawy = G(radPageViewPage2, "radGBRodzajNaprawy", "Rodzaj naprawy", 10, 10, 300, 110);
             radCBGwarancyjna = D<RadCheckBox>(radGBRodzajNaprawy, "radCBGwarancyjna", "Gwarancyjna", 15, 25, 250, 20);
             radCBPogwarancyjna = D<RadCheckBox>(radGBRodzajNaprawy, "radCBPogwarancyjna", "Pogwarancyjna", 15, 51, 250, 20);

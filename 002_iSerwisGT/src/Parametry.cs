@@ -175,7 +175,7 @@ namespace i_SerwisGT
             this.radRbPriorytetWysoki.IsChecked = !i_Serwis.Properties.Settings.Default.Nowe_PriortetNormalny;
             // The default status is kept as display text, not as an ID. A list entry whose text
             // has changed will no longer be matched on load.
-            this.radDropDownList6.SelectedText = i_Serwis.Properties.Settings.Default.Nowe_Status;
+            this.radDropDownList6.Text = i_Serwis.Properties.Settings.Default.Nowe_Status;
             this.radCBGwarancyjna.IsChecked = i_Serwis.Properties.Settings.Default.Nowe_ExprertyzaGwarancyjna;
             this.radCBPogwarancyjna.IsChecked = i_Serwis.Properties.Settings.Default.Nowe_ExprertyzaPogwarancyjna;
             this.radCBPrzeglad.IsChecked = i_Serwis.Properties.Settings.Default.Nowe_ExprertyzaPrzeglad;
@@ -338,7 +338,7 @@ namespace i_SerwisGT
             i_Serwis.Properties.Settings.Default.Nowe_DataDzisiejsza = this.radRBDataAktualna.IsChecked;
             i_Serwis.Properties.Settings.Default.Nowe_PrzyjmujacyZalogowwny = this.radRBPrzyjmujacyZalogowany.IsChecked;
             i_Serwis.Properties.Settings.Default.Nowe_PriortetNormalny = this.radRBPriorytetNormalny.IsChecked;
-            i_Serwis.Properties.Settings.Default.Nowe_Status = this.radDropDownList6.SelectedText;
+            i_Serwis.Properties.Settings.Default.Nowe_Status = this.radDropDownList6.Text;
             i_Serwis.Properties.Settings.Default.Nowe_ExprertyzaGwarancyjna = this.radCBGwarancyjna.IsChecked;
             i_Serwis.Properties.Settings.Default.Nowe_ExprertyzaPogwarancyjna = this.radCBPogwarancyjna.IsChecked;
             i_Serwis.Properties.Settings.Default.Nowe_ExprertyzaPrzeglad = this.radCBPrzeglad.IsChecked;

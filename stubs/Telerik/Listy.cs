@@ -34,8 +34,9 @@ public class RadListDataItemCollection : Collection<RadListDataItem>
 // A drop-down list of RadListDataItem, filled by code or from a DataTable/DataView (DataSource,
 // ValueMember, DisplayMember; binding selects the first item). SelectedValue = x selects the
 // item whose Value equals x (directly, after conversion to the item's value type, or as text),
-// else the item whose Text equals x (the form falls back to a stored name); SelectedText = s
-// selects the item with that text; no match selects nothing (-1).
+// else the item whose Text equals x (the form falls back to a stored name); Text = s selects the
+// item with that text, and in DropDown style the text is typed too; no match selects nothing (-1).
+// SelectedText is the highlighted part of the typed text, none in DropDownList style, where it starts.
 public class RadDropDownList : Control
 {
     private readonly ComboBox cbLista = new ComboBox { Dock = DockStyle.Fill, DropDownStyle = ComboBoxStyle.DropDownList };
@@ -55,13 +56,26 @@ public class RadDropDownList : Control
 
     public string ThemeName { get; set; }
     public bool ReadOnly { get; set; }
-    public RadDropDownStyle DropDownStyle { get; set; } = RadDropDownStyle.DropDownList;
+    public RadDropDownStyle DropDownStyle
+    {
+        get => cbLista.DropDownStyle == ComboBoxStyle.DropDown ? RadDropDownStyle.DropDown : RadDropDownStyle.DropDownList;
+        set => cbLista.DropDownStyle = value == RadDropDownStyle.DropDown ? ComboBoxStyle.DropDown : ComboBoxStyle.DropDownList;
+    }
     public RadListDataItemCollection Items { get; }
     public int SelectedIndex { get => iWybrany; set { iWybrany = value >= 0 && value < Items.Count ? value : -1; Pokaz(); } }
     public RadListDataItem SelectedItem { get => iWybrany >= 0 ? Items[iWybrany] : null; set => SelectedIndex = value == null ? -1 : Items.IndexOf(value); }
     public object SelectedValue { get => SelectedItem?.Value; set => SelectedIndex = Znajdz(value); }
-    public string SelectedText { get => SelectedItem?.Text ?? ""; set => SelectedIndex = Items.IndexOf(Items.FirstOrDefault(o => o.Text == value)); }
-    public override string Text { get => cbLista == null ? "" : SelectedText; set { if (cbLista != null) SelectedText = value; } }
+    public string SelectedText { get => cbLista.SelectedText; set => cbLista.SelectedText = value; }
+    public override string Text
+    {
+        get => cbLista == null ? "" : DropDownStyle == RadDropDownStyle.DropDown ? cbLista.Text : SelectedItem?.Text ?? "";
+        set
+        {
+            if (cbLista == null) return;
+            SelectedIndex = Items.IndexOf(Items.FirstOrDefault(o => o.Text == value));
+            if (DropDownStyle == RadDropDownStyle.DropDown) cbLista.Text = value;
+        }
+    }
     public object DataSource { get => oZrodlo; set { oZrodlo = value; Powiaz(); } }
     public string ValueMember { get => sWartosc; set { sWartosc = value ?? ""; Powiaz(); } }
     public string DisplayMember { get => sWyswietl; set { sWyswietl = value ?? ""; Powiaz(); } }

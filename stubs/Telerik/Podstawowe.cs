@@ -7,7 +7,7 @@ using System.Windows.Forms;
 
 namespace Telerik.WinControls
 {
-    // Style of RadDropDownList; settable, the list always picks from its items.
+    // Style of RadDropDownList: DropDown lets the user type the text, DropDownList only picks an item.
     public enum RadDropDownStyle { DropDown, DropDownList }
 }
 

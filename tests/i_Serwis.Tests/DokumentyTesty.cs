@@ -156,6 +156,13 @@ namespace i_Serwis.Tests
             CollectionAssert.AreEqual(new[] { true, true, true }, radGvWydane.Rows.Select(r => r.Cells["OK"].Value));
             Assert.IsTrue(radCbZgodnosc.Checked);
             Assert.IsTrue(P<RadButton>(oForma, "radBtnWydanie").Enabled);
+            // Opened again, the passed check keeps the consent box hidden.
+            Dialogi.Odpowiedz("Zapis", "btnOK");
+            Dialogi.Kliknij(oForma, "radBtnZapisz");
+            ZlecenieSerwisowe oPonownie = Sesja.Otworz(Sesja.IdZlecenia(oForma));
+            P<RadPageView>(oPonownie, "radZakladkiZlecenia").SelectedPage = P<RadPageViewPage>(oPonownie, "radPageViewPage5");
+            Assert.IsFalse(P<RadCheckBox>(oPonownie, "radCbZgodaNaWyslaniePomimoNiezgodnosci").Visible);
+            oPonownie.Close();
 
             // Serials are compared as typed: the product's upper-cased no longer matches.
             Wpisz(radGvWydane, radGvWydane.Rows[0], "SN", sSN.ToUpper());
@@ -185,7 +192,7 @@ namespace i_Serwis.Tests
             int idPZ = P<int>(oForma, "id_przyjecia");
             P<RadPageView>(oForma, "radZakladkiZlecenia").SelectedPage = P<RadPageViewPage>(oForma, "radPageViewPage5");
             P<RadTextBoxControl>(oForma, "radTxtOdbierajacy").Text = "Anna Odbiorca";
-            P<RadDropDownList>(oForma, "radDdlSposobDostarczeniaProduktu").SelectedText = "kurier";
+            P<RadDropDownList>(oForma, "radDdlSposobDostarczeniaProduktu").Text = "kurier";
             // The product's serial is issued upper-cased; the pilot has none.
             RadGridView radGvWydane = Wydane(oForma, sSN.ToUpper(), sSN);
             Dialogi.Kliknij(oForma, "radCbZgodaNaWyslaniePomimoNiezgodnosci");
@@ -253,7 +260,7 @@ namespace i_Serwis.Tests
                 Koszty(oForma, "przelew");
                 foreach (string[] a in new[] { new[] { "przelew", "kredyt" }, new[] { "pobranie", "przelew" }, new[] { "gotówka", "gotówka" }, new[] { "karta", "gotówka" } })
                 {
-                    P<RadDropDownList>(oForma, "radDdlFormaZaplaty").SelectedText = a[0];
+                    P<RadDropDownList>(oForma, "radDdlFormaZaplaty").Text = a[0];
                     string[] aPlatnosci = Odczytaj("Zamówienie od klienta", "btnZamknij", "txtPlatnosci");
                     Dialogi.Kliknij(oForma, "radBtnFakturaPro");
                     Assert.AreEqual(a[1] + " " + 247m.ToString("N2"), aPlatnosci[0], a[0]);
@@ -438,7 +445,7 @@ namespace i_Serwis.Tests
             P<RadTextBoxControl>(oForma, "radTxtInne").Text = "Utylizacja";
             P<RadDateTimePicker>(oForma, "radDtpDataAkceptacjiKosztowNaprawy").Checked = true;
             P<RadDropDownList>(oForma, "radDdlFormaAkceptacji").SelectedIndex = 0;
-            P<RadDropDownList>(oForma, "radDdlFormaZaplaty").SelectedText = sFormaZaplaty;
+            P<RadDropDownList>(oForma, "radDdlFormaZaplaty").Text = sFormaZaplaty;
         }
 
         /// <summary>The user types a new row into a grid, column by column.</summary>

@@ -248,6 +248,7 @@ namespace i_Serwis.Tests
             ((RadSpinEditor)K("radFS_IleSztuk")).Value = 3;
             K("radZlecenieDrukarka").Text = "Drukarka zleceń";
             K("radFS_Drukarka").Text = "Drukarka faktur";
+            K("radDropDownList6").Controls.OfType<ComboBox>().Single().Text = "W realizacji"; // typed, nothing highlighted
             RadDropDownList radDDLMagazyny = (RadDropDownList)K("radDDLMagazyny");
             radDDLMagazyny.SelectedIndex = radDDLMagazyny.Items.Count - 1;
             ((RadDropDownList)K("radDDLFS_Wzorzec")).SelectedIndex = 0;
@@ -269,7 +270,7 @@ namespace i_Serwis.Tests
             oOczekiwane = new Dictionary<string, object>
             {
                 { "CzyZamykacZleceniePoZapisie", true }, { "CzyTowaryNieaktywneJakoUslJednorazowa", true }, { "CzyPomijacKontroleWydania", true },
-                { "Nowe_DataDzisiejsza", false }, { "Nowe_PrzyjmujacyZalogowwny", false }, { "Nowe_PriortetNormalny", false },
+                { "Nowe_Status", "W realizacji" }, { "Nowe_DataDzisiejsza", false }, { "Nowe_PrzyjmujacyZalogowwny", false }, { "Nowe_PriortetNormalny", false },
                 { "Nowe_ExprertyzaGwarancyjna", true }, { "Nowe_ExprertyzaPogwarancyjna", true }, { "Nowe_ExprertyzaPrzeglad", true },
                 { "Nowe_NaprawaWlasna", false }, { "Nowe_NaprawaZewnetrzna", true }, { "Wydruki_Zlecenie_IleSztuk", 2 },
                 { "Wydruki_Zlecenie_Drukarka", "Drukarka zleceń" }, { "Wydruki_FS_Wlasne", true }, { "Wydruki_FS_IleSztuk", 3 },

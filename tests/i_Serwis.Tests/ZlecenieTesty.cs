@@ -48,7 +48,7 @@ namespace i_Serwis.Tests
             {
                 T(oForma, f.Name).Text = f.Name.Substring(6) + " – ąż " + sZnak;
             }
-            L(oForma, "radDdlStatus").SelectedText = "W realizacji";
+            L(oForma, "radDdlStatus").Text = "W realizacji";
             Dialogi.Kliknij(oForma, "radRbPriorytetWysoki");
             Podpowiedz(oForma, "radACTProdukt", "pomp");
             Podpowiedz(oForma, "radACTKlient", "Tech");
@@ -61,9 +61,9 @@ namespace i_Serwis.Tests
                 Zaznacz(D(oForma, aDaty[i]));
                 D(oForma, aDaty[i]).Value = new DateTime(2026, 1, 2 + i);
             }
-            L(oForma, "radDdlFormaAkceptacji").SelectedText = "e-mail";
-            L(oForma, "radDdlFormaZaplaty").SelectedText = "gotówka";
-            L(oForma, "radDdlSposobDostarczeniaProduktu").SelectedText = "kurier";
+            L(oForma, "radDdlFormaAkceptacji").Text = "e-mail";
+            L(oForma, "radDdlFormaZaplaty").Text = "gotówka";
+            L(oForma, "radDdlSposobDostarczeniaProduktu").Text = "kurier";
             Dodaj(S(oForma, 0), "Skladnik", "Kabel zasilający;", "Ilosc", 2.5m, "SN", "K<1> & \"2\"", "Uwagi", "zużyty");
             Dodaj(S(oForma, 1), "Usterka", "Zatarty wirnik");
             Dodaj(S(oForma, 2), "RodzajUslugi", "Wymiana podzespołu;", "Koszt", 150.25m, "Uwagi", "wirnik");
@@ -210,6 +210,13 @@ namespace i_Serwis.Tests
             Dialogi.Odpowiedz("Zamykanie", "btnYes");
             Dialogi.Kliknij(oForma, "radBtnZamknij");
             Assert.IsTrue(oForma.IsDisposed);
+
+            // With the check skipped, the issue date alone enables issuing.
+            Ustawienia.Zlecenie.CzyPomijacKontroleWydania = true;
+            oForma = Sesja.Otworz();
+            Zaznacz(D(oForma, "radDtpDataWydania"));
+            Assert.IsTrue(P<RadButton>(oForma, "radBtnWydanie").Enabled);
+            oForma.Dispose();
         }
 
         /// <summary>CzyDanePoprawne lists every problem in one box: date, status, product, client, more than one product or client.</summary>
@@ -242,14 +249,14 @@ namespace i_Serwis.Tests
             string[] aWybor = { "W realizacji", "osobiście", "pobranie", "poczta" };
             for (int i = 0; i < aListy.Length; i++)
             {
-                L(oForma, aListy[i]).SelectedText = aWybor[i];
+                L(oForma, aListy[i]).Text = aWybor[i];
             }
             int id = Zapisz(oForma);
             oForma.Close();
             Func<string[]> Wybrane = () =>
             {
                 ZlecenieSerwisowe f = Sesja.Otworz(id);
-                string[] a = aListy.Select(s => L(f, s).SelectedText).ToArray();
+                string[] a = aListy.Select(s => L(f, s).Text).ToArray();
                 f.Close();
                 return a;
             };
@@ -452,7 +459,7 @@ namespace i_Serwis.Tests
                 object o = f.GetValue(oForma);
                 CultureInfo ci = CultureInfo.InvariantCulture;
                 oStan[f.Name] = o is RadTextBoxControl || o is RadAutoCompleteBox ? ((Control)o).Text : o is RadDateTimePicker d ? d.Checked + " " + d.Value.ToString("s")
-                    : o is RadCheckBox c ? c.Checked.ToString() : o is RadRadioButton r ? r.Checked.ToString() : o is RadDropDownList l ? l.SelectedText
+                    : o is RadCheckBox c ? c.Checked.ToString() : o is RadRadioButton r ? r.Checked.ToString() : o is RadDropDownList l ? l.Text
                     : o is RadMaskedEditBox m ? Convert.ToDecimal(m.Value).ToString("0.00", ci) : o is RadGridView g ? g.RowCount.ToString() : null;
                 for (int w = 0; o is RadGridView && w < ((RadGridView)o).RowCount; w++)
                 {
