@@ -26,7 +26,7 @@ su_psql -c "SET client_min_messages=warning" -c "DO \$\$BEGIN IF NOT EXISTS (SEL
         -c "DROP DATABASE IF EXISTS iserwis WITH (FORCE)" \
         -c "CREATE DATABASE iserwis OWNER iserwis ENCODING 'UTF8' TEMPLATE template0 LC_COLLATE 'C.UTF-8' LC_CTYPE 'C.UTF-8'"
 
-for f in "$TU/host.sql" "$REPO/stubs/InsERT/sfera.sql" "$REPO/001_iSerwis/sql/iSerwis.sql"; do
+for f in "$TU/host.sql" "$REPO/stubs/InsERT/sfera.sql" "$REPO/i_Serwis/sql/iSerwis.sql"; do
     [ -f "$f" ] || continue
     PGPASSWORD=iserwis PGCLIENTENCODING=UTF8 psql -h 127.0.0.1 -p "$PGPORT" -U iserwis -d iserwis -v ON_ERROR_STOP=1 -q -f "$f" >/dev/null \
         || { echo "Loading $f failed" >&2; exit 1; }
