@@ -834,7 +834,7 @@ namespace i_Serwis
                         if(command.ExecuteNonQuery()>0)
                         {
                             id_zlecenia_serwisowego = Convert.ToInt32(inputId_zlecenia_serwisowego.Value);
-                        };
+                        }
                                
                         bPowodzenie = true;
                     }
@@ -1682,7 +1682,7 @@ namespace i_Serwis
                     for (int i = 0; i < radGvStwierdzoneUsterki.RowCount; i++)
                     {
                         oPozycja = (InsERT.SuPozycja)oPozycje.DodajUslugeJednorazowa();
-                        oPozycja.UslJednNazwa = radGvStwierdzoneUsterki.Rows[i].Cells["Usterka"].Value; ;
+                        oPozycja.UslJednNazwa = radGvStwierdzoneUsterki.Rows[i].Cells["Usterka"].Value;
                         if (oPozycja != null)
                         {
                             Marshal.ReleaseComObject(oPozycja);
@@ -1923,9 +1923,9 @@ namespace i_Serwis
                 bZgodnoscPozycji = SprawdzPozycjeWPrzyjeciach(radGvWydaneSkladnikiZestawu.Rows[j]);
                 radGvWydaneSkladnikiZestawu.Rows[j].Cells["OK"].Value = bZgodnoscPozycji;
                 
-                // Continues past the first mismatch so every row still gets its own mark. The
-                // final value equals bOk && bZgodnoscPozycji over all rows.
-                bOk = !bOk ? false : bZgodnoscPozycji;
+                // Continues past the first mismatch so every row still gets its own mark. bOk
+                // stays true only while every row so far matches.
+                bOk = bOk && bZgodnoscPozycji;
             }
 
             string sInformacja = "Kontrola pozytywna. \nWszystkie składniki wydania zgodne z przyjęciem.";
@@ -2062,7 +2062,7 @@ namespace i_Serwis
                                     oDostawy = oPozycja.PodajDostepneDostawy();
                                     foreach (SuDostawa oDostawa in oDostawy.Dostawy)
                                     {
-                                        if ((oDostawa.KodDostawy.ToString().ToUpper()) == (sKodDostawy.ToUpper()))
+                                        if (oDostawa.KodDostawy.ToString().ToUpper() == sKodDostawy.ToUpper())
                                         {
                                             iDostawaId = Convert.ToInt32(oDostawa.DostawaId);
                                             decMax = Convert.ToDecimal(oDostawa.Pozostalo);
@@ -2472,20 +2472,19 @@ namespace i_Serwis
             {
                 oTowaryManager = oNavireo != null ? oNavireo.TowaryManager : oSubiekt.TowaryManager;
 
-                int id_tw_sql = -1;
-                int id_tw = id_tw_sql;
+                int id_tw = -1;
                 if (id_tw > 0 && oTowaryManager.Istnieje(id_tw))
                 {
                     try
                     {
-                        oPozycja = (InsERT.SuPozycja)oPozycje.Dodaj((object)id_tw);
+                        oPozycja = (InsERT.SuPozycja)oPozycje.Dodaj(id_tw);
                     }
                     catch (Exception ex)
                     {
                         if (ex.Message.Contains("Towar jest zablokowany") && i_Serwis.Properties.Settings.Default.CzyTowaryNieaktywneJakoUslJednorazowa)
                         {
                             oPozycja = (InsERT.SuPozycja)oPozycje.DodajUslugeJednorazowa();
-                            oPozycja.UslJednNazwa = (object)"Koszty przesyłki";
+                            oPozycja.UslJednNazwa = "Koszty przesyłki";
                         }
                         else
                         {
@@ -2496,9 +2495,9 @@ namespace i_Serwis
                 else
                 {
                     oPozycja = (InsERT.SuPozycja)oPozycje.DodajUslugeJednorazowa();
-                    oPozycja.UslJednNazwa = (object)"Koszty przesyłki";
+                    oPozycja.UslJednNazwa = "Koszty przesyłki";
                 }
-                oPozycja.WartoscBruttoPoRabacie = (object)Convert.ToDecimal(radMebKosztPrzesylki.Value);
+                oPozycja.WartoscBruttoPoRabacie = Convert.ToDecimal(radMebKosztPrzesylki.Value);
             }
             catch (Exception ex)
             {
@@ -2531,13 +2530,12 @@ namespace i_Serwis
             {
                 oTowaryManager = oNavireo != null ? oNavireo.TowaryManager : oSubiekt.TowaryManager;
 
-                int id_tw_sql = -1;
-                int id_tw = id_tw_sql;
+                int id_tw = -1;
                 if (id_tw > 0 && oTowaryManager.Istnieje(id_tw))
                 {
                     try
                     {
-                        oPozycja = (InsERT.SuPozycja)oPozycje.Dodaj((object)id_tw);
+                        oPozycja = (InsERT.SuPozycja)oPozycje.Dodaj(id_tw);
                     }
                     catch (Exception ex)
                     {
@@ -2555,9 +2553,9 @@ namespace i_Serwis
                 else
                 {
                     oPozycja = (InsERT.SuPozycja)oPozycje.DodajUslugeJednorazowa();
-                    oPozycja.UslJednNazwa = (object)"Koszty dojazdu";
+                    oPozycja.UslJednNazwa = "Koszty dojazdu";
                 }
-                oPozycja.WartoscBruttoPoRabacie = (object)Convert.ToDecimal(radMebKosztDojazdu.Value);
+                oPozycja.WartoscBruttoPoRabacie = Convert.ToDecimal(radMebKosztDojazdu.Value);
             }
             catch (Exception ex)
             {
@@ -2590,13 +2588,12 @@ namespace i_Serwis
             {
                 oTowaryManager = oNavireo != null ? oNavireo.TowaryManager : oSubiekt.TowaryManager;
 
-                int id_tw_sql = -1;
-                int id_tw = id_tw_sql;
+                int id_tw = -1;
                 if (id_tw > 0 && oTowaryManager.Istnieje(id_tw))
                 {
                     try
                     {
-                        oPozycja = (InsERT.SuPozycja)oPozycje.Dodaj((object)id_tw);
+                        oPozycja = (InsERT.SuPozycja)oPozycje.Dodaj(id_tw);
                     }
                     catch (Exception ex)
                     {
@@ -2614,9 +2611,9 @@ namespace i_Serwis
                 else
                 {
                     oPozycja = (InsERT.SuPozycja)oPozycje.DodajUslugeJednorazowa();
-                    oPozycja.UslJednNazwa = (object)radTxtInne.Text;
+                    oPozycja.UslJednNazwa = radTxtInne.Text;
                 }
-                oPozycja.WartoscBruttoPoRabacie = (object)Convert.ToDecimal(radMebKosztInne.Value);
+                oPozycja.WartoscBruttoPoRabacie = Convert.ToDecimal(radMebKosztInne.Value);
             }
             catch (Exception ex)
             {
