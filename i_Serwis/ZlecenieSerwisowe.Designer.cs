@@ -456,20 +456,20 @@ namespace i_Serwis
             radGvPodzespoly.EditorRequired += radGvPodzespoly_EditorRequired;
             radGvPodzespoly.CellValueChanged += radGvPodzespoly_CellValueChanged;
             radGvPodzespoly.DefaultValuesNeeded += radGvPodzespoly_DefaultValuesNeeded;
-            radGvPodzespoly.RowsChanged += MasterTemplate_RowsChanged;
+            radGvPodzespoly.RowsChanged += radGvPodzespoly_RowsChanged;
             radGvRoboczogodziny.CellEditorInitialized += radGvRoboczogodziny_CellEditorInitialized;
             radGvRoboczogodziny.EditorRequired += radGvRoboczogodziny_EditorRequired;
             radGvRoboczogodziny.CellValueChanged += radGvRoboczogodziny_CellValueChanged;
             radGvRoboczogodziny.DefaultValuesNeeded += radGvRoboczogodziny_DefaultValuesNeeded;
-            radGvRoboczogodziny.RowsChanged += MasterTemplate_RowsChanged_1;
+            radGvRoboczogodziny.RowsChanged += radGvRoboczogodziny_RowsChanged;
             radGvWydaneSkladnikiZestawu.CellEditorInitialized += radGvWydaneSkladnikiZestawu_CellEditorInitialized;
             radGvWydaneSkladnikiZestawu.EditorRequired += radGvWydaneSkladnikiZestawu_EditorRequired;
             radGvWydaneSkladnikiZestawu.CellValueChanged += radGvWydaneSkladnikiZestawu_CellValueChanged;
             radGvWydaneSkladnikiZestawu.CellValidating += radGvWydaneSkladnikiZestawu_CellValidating;
             radGvWydaneSkladnikiZestawu.RowValidating += radGvWydaneSkladnikiZestawu_RowValidating;
             radGvWydaneSkladnikiZestawu.DefaultValuesNeeded += radGvWydaneSkladnikiZestawu_DefaultValuesNeeded;
-            radGvWydaneSkladnikiZestawu.UserAddingRow += MasterTemplate_UserAddingRow;
-            radGvWydaneSkladnikiZestawu.UserAddedRow += MasterTemplate_UserAddedRow;
+            radGvWydaneSkladnikiZestawu.UserAddingRow += radGvWydaneSkladnikiZestawu_UserAddingRow;
+            radGvWydaneSkladnikiZestawu.UserAddedRow += radGvWydaneSkladnikiZestawu_UserAddedRow;
         }
 
         protected override void Dispose(bool disposing)

@@ -881,8 +881,8 @@ namespace i_Serwis
                     oKontrahent = oKontrahenciManager.DodajKontrahenta();
                     
                     sOkienko = "Kontrahent - Firma";
-                    Thread pobierzDane = new Thread(UstawOkienkoAktywne);
-                    pobierzDane.Start();
+                    Thread watekOkienka = new Thread(UstawOkienkoAktywne);
+                    watekOkienka.Start();
                     oKontrahent.Wyswietl(false);
                                         
                     // An identifier that is DBNull or not above 0 means no client was saved.
@@ -955,8 +955,8 @@ namespace i_Serwis
                     {
                         oKontrahent = (Kontrahent)oKontrahenciManager.WczytajKontrahenta(id_klienta);
                         sOkienko = oKontrahent.Osoba ? "Kontrahent - Osoba":"Kontrahent - Firma";
-                        Thread pobierzDane = new Thread(UstawOkienkoAktywne);
-                        pobierzDane.Start();
+                        Thread watekOkienka = new Thread(UstawOkienkoAktywne);
+                        watekOkienka.Start();
                         oKontrahent.Wyswietl(true);
                         oKontrahent.Zamknij();
                     }
@@ -1018,8 +1018,8 @@ namespace i_Serwis
                     oKontrahenciLista.FiltrRodzaj = FiltrKontrahentRodzajEnum.gtaFiltrKontrahentRodzajWszyscy;
                     oKontrahenciLista.MultiSelekcja = false;
                     sOkienko = "Lista kontrahentów";
-                    Thread pobierzDane = new Thread(UstawOkienkoAktywne);
-                    pobierzDane.Start();
+                    Thread watekOkienka = new Thread(UstawOkienkoAktywne);
+                    watekOkienka.Start();
                     oKontrahenciLista.Wyswietl();
                     oIterator = oKontrahenciLista.ZaznaczoneId();
                     foreach (int id in oIterator)
@@ -1330,8 +1330,8 @@ namespace i_Serwis
                     if (oDok != null)
                     {
                         sOkienko = "Przyjęcie zewnętrzne";
-                        Thread pobierzDane = new Thread(UstawOkienkoAktywne);
-                        pobierzDane.Start();
+                        Thread watekOkienka = new Thread(UstawOkienkoAktywne);
+                        watekOkienka.Start();
                         oDok.Wyswietl(bDoOdczytu);
                         if (oDok.Identyfikator != System.DBNull.Value)
                         {
@@ -1508,8 +1508,8 @@ namespace i_Serwis
                         else
                         {
                             sOkienko = "Drukuj";
-                            Thread pobierzDane = new Thread(UstawOkienkoAktywne);
-                            pobierzDane.Start();
+                            Thread watekOkienka = new Thread(UstawOkienkoAktywne);
+                            watekOkienka.Start();
                             oDok.Drukuj(true);
                         }
                     }
@@ -1602,8 +1602,8 @@ namespace i_Serwis
                     }
                 }
                 sOkienko = "Przyjęcie zewnętrzne";
-                Thread pobierzDane = new Thread(UstawOkienkoAktywne);
-                pobierzDane.Start();
+                Thread watekOkienka = new Thread(UstawOkienkoAktywne);
+                watekOkienka.Start();
                 oDok.Wyswietl(bDoOdczytu);
                 if (oDok.Identyfikator != System.DBNull.Value)
                 {
@@ -1695,8 +1695,8 @@ namespace i_Serwis
                 {
                     // Customer orders open under this caption; the proforma uses it too.
                     sOkienko = "Zamówienie od klienta";
-                    Thread pobierzDane = new Thread(UstawOkienkoAktywne);
-                    pobierzDane.Start();
+                    Thread watekOkienka = new Thread(UstawOkienkoAktywne);
+                    watekOkienka.Start();
                     oDok.Wyswietl(bDoOdczytu);
                     if (oDok.Identyfikator != System.DBNull.Value)
                     {
@@ -1778,8 +1778,8 @@ namespace i_Serwis
                         else
                         {
                             sOkienko = "Drukuj";
-                            Thread pobierzDane = new Thread(UstawOkienkoAktywne);
-                            pobierzDane.Start();
+                            Thread watekOkienka = new Thread(UstawOkienkoAktywne);
+                            watekOkienka.Start();
                             oDok.Drukuj(true);
                         }
                     }
@@ -2103,8 +2103,8 @@ namespace i_Serwis
                     if (oDok != null)
                     {
                         sOkienko = "Wydanie zewnętrzne";
-                        Thread pobierzDane = new Thread(UstawOkienkoAktywne);
-                        pobierzDane.Start();
+                        Thread watekOkienka = new Thread(UstawOkienkoAktywne);
+                        watekOkienka.Start();
                         oDok.Wyswietl(bDoOdczytu);
                         if (oDok.Identyfikator != System.DBNull.Value)
                         {
@@ -2192,8 +2192,8 @@ namespace i_Serwis
                         else
                         {
                             sOkienko = "Drukuj";
-                            Thread pobierzDane = new Thread(UstawOkienkoAktywne);
-                            pobierzDane.Start();
+                            Thread watekOkienka = new Thread(UstawOkienkoAktywne);
+                            watekOkienka.Start();
                             oDok.Drukuj(true);
                         }
                     }
@@ -2712,8 +2712,8 @@ namespace i_Serwis
                     // dialog opens.
                     oDok.Przelicz();
                     sOkienko = "Zamówienie od klienta";
-                    Thread pobierzDane = new Thread(UstawOkienkoAktywne);
-                    pobierzDane.Start();
+                    Thread watekOkienka = new Thread(UstawOkienkoAktywne);
+                    watekOkienka.Start();
                     oDok.Wyswietl(bDoOdczytu);
                     if (oDok.Identyfikator != System.DBNull.Value)
                     {
@@ -2789,8 +2789,8 @@ namespace i_Serwis
                         else
                         {
                             sOkienko = "Drukuj";
-                            Thread pobierzDane = new Thread(UstawOkienkoAktywne);
-                            pobierzDane.Start();
+                            Thread watekOkienka = new Thread(UstawOkienkoAktywne);
+                            watekOkienka.Start();
                             oDok.Drukuj(true);
                         }
                     }
@@ -2905,8 +2905,8 @@ namespace i_Serwis
                     oDok.Przelicz();
                     
                     sOkienko = "Faktura VAT sprzedaży";
-                    Thread pobierzDane = new Thread(UstawOkienkoAktywne);
-                    pobierzDane.Start();
+                    Thread watekOkienka = new Thread(UstawOkienkoAktywne);
+                    watekOkienka.Start();
                     oDok.Wyswietl(bDoOdczytu);
                     if (oDok.Identyfikator != System.DBNull.Value)
                     {
@@ -3000,8 +3000,8 @@ namespace i_Serwis
                         else
                         {
                             sOkienko = "Drukuj";
-                            Thread pobierzDane = new Thread(UstawOkienkoAktywne);
-                            pobierzDane.Start();
+                            Thread watekOkienka = new Thread(UstawOkienkoAktywne);
+                            watekOkienka.Start();
                             oDok.Drukuj(true);
                         }
                     }
@@ -3028,7 +3028,7 @@ namespace i_Serwis
             }
         }
 
-        private void MasterTemplate_UserAddingRow(object sender, GridViewRowCancelEventArgs e)
+        private void radGvWydaneSkladnikiZestawu_UserAddingRow(object sender, GridViewRowCancelEventArgs e)
         {
         
         }
@@ -3274,9 +3274,9 @@ namespace i_Serwis
                 decimal decKoszt = 0.00m;
                 for (int i = 0; i < radGvPodzespoly.RowCount; i++)
                 {
-                    decimal decKosztRobocizny = 0.00m;
-                    decKosztRobocizny = Convert.ToDecimal(radGvPodzespoly.Rows[i].Cells["Ilosc"].Value) * Convert.ToDecimal(radGvPodzespoly.Rows[i].Cells["Koszt"].Value);
-                    decKoszt += decKosztRobocizny;
+                    decimal decKosztMaterialu = 0.00m;
+                    decKosztMaterialu = Convert.ToDecimal(radGvPodzespoly.Rows[i].Cells["Ilosc"].Value) * Convert.ToDecimal(radGvPodzespoly.Rows[i].Cells["Koszt"].Value);
+                    decKoszt += decKosztMaterialu;
                 }
                 radMebKosztMaterialow.Value = decKoszt;
             }
@@ -3311,7 +3311,7 @@ namespace i_Serwis
         /// <summary>
         /// Recalculates when rows are added, removed, loaded as a batch or have a cell changed.
         /// </summary>
-        private void MasterTemplate_RowsChanged(object sender, GridViewCollectionChangedEventArgs e)
+        private void radGvPodzespoly_RowsChanged(object sender, GridViewCollectionChangedEventArgs e)
         {
             if(e.Action == Telerik.WinControls.Data.NotifyCollectionChangedAction.Batch
                 || e.Action == Telerik.WinControls.Data.NotifyCollectionChangedAction.Add
@@ -3322,7 +3322,7 @@ namespace i_Serwis
             }
         }
         
-        private void MasterTemplate_RowsChanged_1(object sender, GridViewCollectionChangedEventArgs e)
+        private void radGvRoboczogodziny_RowsChanged(object sender, GridViewCollectionChangedEventArgs e)
         {
             if (e.Action == Telerik.WinControls.Data.NotifyCollectionChangedAction.Batch
                 || e.Action == Telerik.WinControls.Data.NotifyCollectionChangedAction.Add
@@ -3370,8 +3370,8 @@ namespace i_Serwis
                         else
                         {
                             sOkienko = "Drukuj";
-                            Thread pobierzDane = new Thread(UstawOkienkoAktywne);
-                            pobierzDane.Start();
+                            Thread watekOkienka = new Thread(UstawOkienkoAktywne);
+                            watekOkienka.Start();
                             oDok.Drukuj(true);
                         }
                     }
@@ -3666,7 +3666,7 @@ namespace i_Serwis
         /// Adding a row invalidates an earlier check, so compliance has to be checked again before
         /// issuing.
         /// </summary>
-        private void MasterTemplate_UserAddedRow(object sender, GridViewRowEventArgs e)
+        private void radGvWydaneSkladnikiZestawu_UserAddedRow(object sender, GridViewRowEventArgs e)
         {
             radCbZgodnoscZZestawem.Checked = false;
         }

@@ -14,7 +14,7 @@ namespace i_SerwisGT
         private Telerik.WinControls.UI.RadCheckBox radCBAutoStart;
         private Telerik.WinControls.UI.RadSpinEditor radSpinDataDo;
         private Telerik.WinControls.UI.RadSpinEditor radSpinDataOd;
-        private System.Windows.Forms.Panel panelDaty_DIPP;
+        private System.Windows.Forms.Panel panelDaty_DIFF;
         private Telerik.WinControls.UI.RadLabel radLabel2;
         private Telerik.WinControls.UI.RadLabel radLabel1;
         private Telerik.WinControls.UI.RadDropDownList radDDLMagazyny;
@@ -116,7 +116,7 @@ namespace i_SerwisGT
         private System.Windows.Forms.Panel panelWydanie;
         private Telerik.WinControls.UI.RadSpinEditor radWydanie_IleSztuk;
         private System.Windows.Forms.Label label17;
-        private Telerik.WinControls.UI.RadButton radBrn_Wydanie_Drukarka;
+        private Telerik.WinControls.UI.RadButton radBtn_Wydanie_Drukarka;
         private System.Windows.Forms.Label label18;
         private Telerik.WinControls.UI.RadTextBox radWydanie_Drukarka;
         private System.Windows.Forms.Label label19;
@@ -400,7 +400,7 @@ namespace i_SerwisGT
         /// </summary>
         private void radCBPamietanieDaty_ToggleStateChanged(object sender, global::Telerik.WinControls.UI.StateChangedEventArgs args)
         {
-            panelDaty_DIPP.Enabled = radCBPamietanieDaty.Checked;
+            panelDaty_DIFF.Enabled = radCBPamietanieDaty.Checked;
         }
 
         /// <summary>
@@ -450,7 +450,7 @@ namespace i_SerwisGT
             this.panelWydanie.Enabled = this.radCBWlasneWydanie.Checked;
         }
 
-        private void radBrn_Wydanie_Drukarka_Click(object sender, EventArgs e)
+        private void radBtn_Wydanie_Drukarka_Click(object sender, EventArgs e)
         {
             if (this.printDialogWydanie.ShowDialog() == System.Windows.Forms.DialogResult.OK)
             {
