@@ -144,7 +144,7 @@ namespace PomocneRad
         /// <summary>
         /// Creates a control, names it, captions it (null keeps its own text), places it on its parent.
         /// </summary>
-        public static T D<T>(Control oRodzic, string sNazwa, string sTekst, int x, int y, int w, int h) where T : Control, new()
+        public static T DodajKontrolke<T>(Control oRodzic, string sNazwa, string sTekst, int x, int y, int w, int h) where T : Control, new()
         {
             T o = new T();
             o.Name = sNazwa;
@@ -155,9 +155,9 @@ namespace PomocneRad
             return o;
         }
 
-        public static RadGroupBox G(Control oRodzic, string sNazwa, string sTekst, int x, int y, int w, int h)
+        public static RadGroupBox DodajGrupe(Control oRodzic, string sNazwa, string sTekst, int x, int y, int w, int h)
         {
-            RadGroupBox o = D<RadGroupBox>(oRodzic, sNazwa, sTekst, x, y, w, h);
+            RadGroupBox o = DodajKontrolke<RadGroupBox>(oRodzic, sNazwa, sTekst, x, y, w, h);
             o.HeaderText = sTekst;
             return o;
         }
@@ -165,7 +165,7 @@ namespace PomocneRad
         /// <summary>
         /// Adds a named, captioned page to a page view.
         /// </summary>
-        public static RadPageViewPage S(RadPageView oWidok, string sNazwa, string sTekst)
+        public static RadPageViewPage DodajStrone(RadPageView oWidok, string sNazwa, string sTekst)
         {
             RadPageViewPage o = new RadPageViewPage();
             o.Name = sNazwa;

@@ -144,7 +144,7 @@ namespace i_Serwis
             ClientSize = new System.Drawing.Size(984, 681);
             StartPosition = FormStartPosition.CenterScreen;
             // Creates a control that fills its parent.
-            T F<T>(Control oRodzic, string sNazwa) where T : Control, new()
+            T DodajWypelniajaca<T>(Control oRodzic, string sNazwa) where T : Control, new()
             {
                 T o = new T();
                 o.Name = sNazwa;
@@ -153,7 +153,7 @@ namespace i_Serwis
                 return o;
             }
             // A multi-line text box inside a group box, sized to it (docking keeps it one line high under Mono).
-            RadTextBoxControl M(Control oRodzic, string sNazwa)
+            RadTextBoxControl DodajPoleWielowierszowe(Control oRodzic, string sNazwa)
             {
                 RadTextBoxControl o = new RadTextBoxControl();
                 o.Multiline = true;
@@ -165,7 +165,7 @@ namespace i_Serwis
                 return o;
             }
             // Adds a grid column; its name is also its field name.
-            void K(RadGridView oGrid, GridViewDataColumn oKolumna, string sNaglowek, int iSzerokosc, bool bWidoczna = true)
+            void DodajKolumne(RadGridView oGrid, GridViewDataColumn oKolumna, string sNaglowek, int iSzerokosc, bool bWidoczna = true)
             {
                 oKolumna.FieldName = oKolumna.Name;
                 oKolumna.HeaderText = sNaglowek;
@@ -173,153 +173,153 @@ namespace i_Serwis
                 oKolumna.IsVisible = bWidoczna;
                 oGrid.Columns.Add(oKolumna);
             }
-            GridViewTextBoxColumn Tk(string sNazwa) { return new GridViewTextBoxColumn(sNazwa); }
-            GridViewDecimalColumn Nk(string sNazwa) { return new GridViewDecimalColumn(sNazwa); }
+            GridViewTextBoxColumn KolumnaTekstowa(string sNazwa) { return new GridViewTextBoxColumn(sNazwa); }
+            GridViewDecimalColumn KolumnaLiczbowa(string sNazwa) { return new GridViewDecimalColumn(sNazwa); }
 
-            radZakladkiZlecenia = F<RadPageView>(this, "radZakladkiZlecenia");
-            radPageViewPage1 = S(radZakladkiZlecenia, "radPageViewPage1", "Przyjęcie");
-            radPageViewPage2 = S(radZakladkiZlecenia, "radPageViewPage2", "Rodzaj naprawy / Ekspertyza");
-            radPageViewPage3 = S(radZakladkiZlecenia, "radPageViewPage3", "Naprawa");
-            radPageViewPage4 = S(radZakladkiZlecenia, "radPageViewPage4", "Koszty");
-            radPageViewPage5 = S(radZakladkiZlecenia, "radPageViewPage5", "Wydanie");
-            radPageViewPage6 = S(radZakladkiZlecenia, "radPageViewPage6", "Faktura");
+            radZakladkiZlecenia = DodajWypelniajaca<RadPageView>(this, "radZakladkiZlecenia");
+            radPageViewPage1 = DodajStrone(radZakladkiZlecenia, "radPageViewPage1", "Przyjęcie");
+            radPageViewPage2 = DodajStrone(radZakladkiZlecenia, "radPageViewPage2", "Rodzaj naprawy / Ekspertyza");
+            radPageViewPage3 = DodajStrone(radZakladkiZlecenia, "radPageViewPage3", "Naprawa");
+            radPageViewPage4 = DodajStrone(radZakladkiZlecenia, "radPageViewPage4", "Koszty");
+            radPageViewPage5 = DodajStrone(radZakladkiZlecenia, "radPageViewPage5", "Wydanie");
+            radPageViewPage6 = DodajStrone(radZakladkiZlecenia, "radPageViewPage6", "Faktura");
 
             // Page 1: Przyjęcie
             Control p = radPageViewPage1;
-            label16 = D<Label>(p, "label16", "Data przyjęcia:", 10, 15, 120, 20);
-            radDtDataPrzyjecia = D<RadDateTimePicker>(p, "radDtDataPrzyjecia", null, 135, 12, 200, 22);
-            label26 = D<Label>(p, "label26", "Przyjmujący:", 10, 45, 120, 20);
-            radTxtPrzyjmujacy = D<RadTextBoxControl>(p, "radTxtPrzyjmujacy", null, 135, 42, 320, 22);
-            label8 = D<Label>(p, "label8", "Status:", 10, 75, 120, 20);
-            radDdlStatus = D<RadDropDownList>(p, "radDdlStatus", null, 135, 72, 320, 22);
-            radGBPriorytet = G(p, "radGBPriorytet", "Priorytet", 10, 100, 445, 52);
-            radRbPriorytetNormalny = D<RadRadioButton>(radGBPriorytet, "radRbPriorytetNormalny", "Normalny", 15, 22, 130, 20);
-            radRbPriorytetWysoki = D<RadRadioButton>(radGBPriorytet, "radRbPriorytetWysoki", "Wysoki", 160, 22, 130, 20);
+            label16 = DodajKontrolke<Label>(p, "label16", "Data przyjęcia:", 10, 15, 120, 20);
+            radDtDataPrzyjecia = DodajKontrolke<RadDateTimePicker>(p, "radDtDataPrzyjecia", null, 135, 12, 200, 22);
+            label26 = DodajKontrolke<Label>(p, "label26", "Przyjmujący:", 10, 45, 120, 20);
+            radTxtPrzyjmujacy = DodajKontrolke<RadTextBoxControl>(p, "radTxtPrzyjmujacy", null, 135, 42, 320, 22);
+            label8 = DodajKontrolke<Label>(p, "label8", "Status:", 10, 75, 120, 20);
+            radDdlStatus = DodajKontrolke<RadDropDownList>(p, "radDdlStatus", null, 135, 72, 320, 22);
+            radGBPriorytet = DodajGrupe(p, "radGBPriorytet", "Priorytet", 10, 100, 445, 52);
+            radRbPriorytetNormalny = DodajKontrolke<RadRadioButton>(radGBPriorytet, "radRbPriorytetNormalny", "Normalny", 15, 22, 130, 20);
+            radRbPriorytetWysoki = DodajKontrolke<RadRadioButton>(radGBPriorytet, "radRbPriorytetWysoki", "Wysoki", 160, 22, 130, 20);
             radRbPriorytetNormalny.IsChecked = true;
-            label1 = D<Label>(p, "label1", "Produkt:", 10, 165, 120, 20);
-            radACTProdukt = D<RadAutoCompleteBox>(p, "radACTProdukt", null, 135, 162, 320, 24);
-            label2 = D<Label>(p, "label2", "Numer seryjny:", 10, 195, 120, 20);
-            radTxtNumerSeryjny = D<RadTextBoxControl>(p, "radTxtNumerSeryjny", null, 135, 192, 320, 22);
-            label7 = D<Label>(p, "label7", "Klient:", 10, 225, 120, 20);
-            radACTKlient = D<RadAutoCompleteBox>(p, "radACTKlient", null, 135, 222, 320, 24);
-            radLlDodajKontrahenta = D<LinkLabel>(p, "radLlDodajKontrahenta", "Dodaj kontrahenta", 135, 250, 110, 18);
-            radLlSzukajKontrahenta = D<LinkLabel>(p, "radLlSzukajKontrahenta", "Szukaj kontrahenta", 250, 250, 110, 18);
-            radLlPokazKontrahenta = D<LinkLabel>(p, "radLlPokazKontrahenta", "Pokaż kontrahenta", 365, 250, 110, 18);
-            label45 = D<Label>(p, "label45", "Osoba zlecająca:", 10, 279, 120, 20);
-            radTxtZlecajacy = D<RadTextBoxControl>(p, "radTxtZlecajacy", null, 135, 276, 320, 22);
-            label15 = D<Label>(p, "label15", "Kontakt:", 10, 309, 120, 20);
-            radTxtKontakt = D<RadTextBoxControl>(p, "radTxtKontakt", null, 135, 306, 320, 22);
-            radGroupBox3 = G(p, "radGroupBox3", "Opis usterki", 10, 340, 445, 200);
-            radTxtOpisUsterki = M(radGroupBox3, "radTxtOpisUsterki");
-            label21 = D<Label>(p, "label21", "Data dostarczenia:", 480, 15, 120, 20);
-            radDtpDataDostarczenia = D<RadDateTimePicker>(p, "radDtpDataDostarczenia", null, 605, 12, 200, 22);
-            label17 = D<Label>(p, "label17", "Dostarczył:", 480, 45, 120, 20);
-            radTxtDostarczyl = D<RadTextBoxControl>(p, "radTxtDostarczyl", null, 605, 42, 345, 22);
-            radGBDostarczoneSkladniki = G(p, "radGBDostarczoneSkladniki", "Dostarczone składniki", 480, 72, 470, 420);
-            radGvDostarczoneSkladniki = F<RadGridView>(radGBDostarczoneSkladniki, "radGvDostarczoneSkladniki");
-            radBtnPrzyjecie = D<RadButton>(p, "radBtnPrzyjecie", "Przyjęcie (PZ)", 480, 505, 140, 30);
-            radLBDrukujPrzyjecie = D<LinkLabel>(p, "radLBDrukujPrzyjecie", "Drukuj przyjęcie", 635, 512, 110, 18);
-            radLBWyczyscPrzyjecie = D<LinkLabel>(p, "radLBWyczyscPrzyjecie", "Wyczyść przyjęcie", 755, 512, 120, 18);
+            label1 = DodajKontrolke<Label>(p, "label1", "Produkt:", 10, 165, 120, 20);
+            radACTProdukt = DodajKontrolke<RadAutoCompleteBox>(p, "radACTProdukt", null, 135, 162, 320, 24);
+            label2 = DodajKontrolke<Label>(p, "label2", "Numer seryjny:", 10, 195, 120, 20);
+            radTxtNumerSeryjny = DodajKontrolke<RadTextBoxControl>(p, "radTxtNumerSeryjny", null, 135, 192, 320, 22);
+            label7 = DodajKontrolke<Label>(p, "label7", "Klient:", 10, 225, 120, 20);
+            radACTKlient = DodajKontrolke<RadAutoCompleteBox>(p, "radACTKlient", null, 135, 222, 320, 24);
+            radLlDodajKontrahenta = DodajKontrolke<LinkLabel>(p, "radLlDodajKontrahenta", "Dodaj kontrahenta", 135, 250, 110, 18);
+            radLlSzukajKontrahenta = DodajKontrolke<LinkLabel>(p, "radLlSzukajKontrahenta", "Szukaj kontrahenta", 250, 250, 110, 18);
+            radLlPokazKontrahenta = DodajKontrolke<LinkLabel>(p, "radLlPokazKontrahenta", "Pokaż kontrahenta", 365, 250, 110, 18);
+            label45 = DodajKontrolke<Label>(p, "label45", "Osoba zlecająca:", 10, 279, 120, 20);
+            radTxtZlecajacy = DodajKontrolke<RadTextBoxControl>(p, "radTxtZlecajacy", null, 135, 276, 320, 22);
+            label15 = DodajKontrolke<Label>(p, "label15", "Kontakt:", 10, 309, 120, 20);
+            radTxtKontakt = DodajKontrolke<RadTextBoxControl>(p, "radTxtKontakt", null, 135, 306, 320, 22);
+            radGroupBox3 = DodajGrupe(p, "radGroupBox3", "Opis usterki", 10, 340, 445, 200);
+            radTxtOpisUsterki = DodajPoleWielowierszowe(radGroupBox3, "radTxtOpisUsterki");
+            label21 = DodajKontrolke<Label>(p, "label21", "Data dostarczenia:", 480, 15, 120, 20);
+            radDtpDataDostarczenia = DodajKontrolke<RadDateTimePicker>(p, "radDtpDataDostarczenia", null, 605, 12, 200, 22);
+            label17 = DodajKontrolke<Label>(p, "label17", "Dostarczył:", 480, 45, 120, 20);
+            radTxtDostarczyl = DodajKontrolke<RadTextBoxControl>(p, "radTxtDostarczyl", null, 605, 42, 345, 22);
+            radGBDostarczoneSkladniki = DodajGrupe(p, "radGBDostarczoneSkladniki", "Dostarczone składniki", 480, 72, 470, 420);
+            radGvDostarczoneSkladniki = DodajWypelniajaca<RadGridView>(radGBDostarczoneSkladniki, "radGvDostarczoneSkladniki");
+            radBtnPrzyjecie = DodajKontrolke<RadButton>(p, "radBtnPrzyjecie", "Przyjęcie (PZ)", 480, 505, 140, 30);
+            radLBDrukujPrzyjecie = DodajKontrolke<LinkLabel>(p, "radLBDrukujPrzyjecie", "Drukuj przyjęcie", 635, 512, 110, 18);
+            radLBWyczyscPrzyjecie = DodajKontrolke<LinkLabel>(p, "radLBWyczyscPrzyjecie", "Wyczyść przyjęcie", 755, 512, 120, 18);
 
             // Page 2: Rodzaj naprawy / Ekspertyza
             p = radPageViewPage2;
-            radGBRodzajNaprawy = G(p, "radGBRodzajNaprawy", "Rodzaj naprawy", 10, 10, 300, 110);
-            radCbGwarancyjna = D<RadCheckBox>(radGBRodzajNaprawy, "radCbGwarancyjna", "Gwarancyjna", 15, 24, 200, 20);
-            radCbPogwarancyjna = D<RadCheckBox>(radGBRodzajNaprawy, "radCbPogwarancyjna", "Pogwarancyjna", 15, 50, 200, 20);
-            radCbPrzeglad = D<RadCheckBox>(radGBRodzajNaprawy, "radCbPrzeglad", "Przegląd", 15, 76, 200, 20);
-            radGBPrzeglad = G(p, "radGBPrzeglad", "Przegląd", 325, 10, 380, 110);
-            label3 = D<Label>(radGBPrzeglad, "label3", "Następny przegląd:", 15, 30, 120, 20);
-            radDtpNastepnyPrzeglad = D<RadDateTimePicker>(radGBPrzeglad, "radDtpNastepnyPrzeglad", null, 140, 27, 200, 22);
-            radCbOstatniPrzeglad = D<RadCheckBox>(radGBPrzeglad, "radCbOstatniPrzeglad", "Ostatni przegląd", 15, 66, 200, 20);
-            label28 = D<Label>(p, "label28", "Serwisant:", 10, 138, 120, 20);
-            radTxtSerwisant = D<RadTextBoxControl>(p, "radTxtSerwisant", null, 135, 135, 320, 22);
-            radGroupBox5 = G(p, "radGroupBox5", "Stwierdzone usterki", 10, 168, 940, 330);
-            radGvStwierdzoneUsterki = F<RadGridView>(radGroupBox5, "radGvStwierdzoneUsterki");
-            radBtnEkspertyza = D<RadButton>(p, "radBtnEkspertyza", "Ekspertyza (ZK)", 10, 510, 140, 30);
-            radLlDrukujEkspertyze = D<LinkLabel>(p, "radLlDrukujEkspertyze", "Drukuj ekspertyzę", 165, 517, 120, 18);
+            radGBRodzajNaprawy = DodajGrupe(p, "radGBRodzajNaprawy", "Rodzaj naprawy", 10, 10, 300, 110);
+            radCbGwarancyjna = DodajKontrolke<RadCheckBox>(radGBRodzajNaprawy, "radCbGwarancyjna", "Gwarancyjna", 15, 24, 200, 20);
+            radCbPogwarancyjna = DodajKontrolke<RadCheckBox>(radGBRodzajNaprawy, "radCbPogwarancyjna", "Pogwarancyjna", 15, 50, 200, 20);
+            radCbPrzeglad = DodajKontrolke<RadCheckBox>(radGBRodzajNaprawy, "radCbPrzeglad", "Przegląd", 15, 76, 200, 20);
+            radGBPrzeglad = DodajGrupe(p, "radGBPrzeglad", "Przegląd", 325, 10, 380, 110);
+            label3 = DodajKontrolke<Label>(radGBPrzeglad, "label3", "Następny przegląd:", 15, 30, 120, 20);
+            radDtpNastepnyPrzeglad = DodajKontrolke<RadDateTimePicker>(radGBPrzeglad, "radDtpNastepnyPrzeglad", null, 140, 27, 200, 22);
+            radCbOstatniPrzeglad = DodajKontrolke<RadCheckBox>(radGBPrzeglad, "radCbOstatniPrzeglad", "Ostatni przegląd", 15, 66, 200, 20);
+            label28 = DodajKontrolke<Label>(p, "label28", "Serwisant:", 10, 138, 120, 20);
+            radTxtSerwisant = DodajKontrolke<RadTextBoxControl>(p, "radTxtSerwisant", null, 135, 135, 320, 22);
+            radGroupBox5 = DodajGrupe(p, "radGroupBox5", "Stwierdzone usterki", 10, 168, 940, 330);
+            radGvStwierdzoneUsterki = DodajWypelniajaca<RadGridView>(radGroupBox5, "radGvStwierdzoneUsterki");
+            radBtnEkspertyza = DodajKontrolke<RadButton>(p, "radBtnEkspertyza", "Ekspertyza (ZK)", 10, 510, 140, 30);
+            radLlDrukujEkspertyze = DodajKontrolke<LinkLabel>(p, "radLlDrukujEkspertyze", "Drukuj ekspertyzę", 165, 517, 120, 18);
 
             // Page 3: Naprawa
             p = radPageViewPage3;
-            radCbNaprawaWlasna = D<RadCheckBox>(p, "radCbNaprawaWlasna", "Naprawa własna", 10, 20, 170, 20);
-            radCbNaprawaZewnetrzna = D<RadCheckBox>(p, "radCbNaprawaZewnetrzna", "Naprawa zewnętrzna", 10, 50, 170, 20);
-            radGBSerwisZewnetrzny = G(p, "radGBSerwisZewnetrzny", "Serwis zewnętrzny", 200, 6, 750, 90);
-            label10 = D<Label>(radGBSerwisZewnetrzny, "label10", "Data wysłania:", 15, 28, 100, 20);
-            radDtpDataWyslaniaDoSerwisuZewn = D<RadDateTimePicker>(radGBSerwisZewnetrzny, "radDtpDataWyslaniaDoSerwisuZewn", null, 120, 25, 180, 22);
-            label12 = D<Label>(radGBSerwisZewnetrzny, "label12", "Data powrotu:", 330, 28, 100, 20);
-            radDtpDataPowrotuZSerwisuZewn = D<RadDateTimePicker>(radGBSerwisZewnetrzny, "radDtpDataPowrotuZSerwisuZewn", null, 435, 25, 180, 22);
-            label11 = D<Label>(radGBSerwisZewnetrzny, "label11", "Numer serwisowy producenta:", 15, 59, 180, 20);
-            radTxtNumerSerwisowyProducenta = D<RadTextBoxControl>(radGBSerwisZewnetrzny, "radTxtNumerSerwisowyProducenta", null, 200, 56, 415, 22);
-            label9 = D<Label>(p, "label9", "Opis naprawy:", 10, 106, 120, 20);
-            radTxtOpisNaprawy = D<RadTextBoxControl>(p, "radTxtOpisNaprawy", null, 10, 126, 940, 80);
+            radCbNaprawaWlasna = DodajKontrolke<RadCheckBox>(p, "radCbNaprawaWlasna", "Naprawa własna", 10, 20, 170, 20);
+            radCbNaprawaZewnetrzna = DodajKontrolke<RadCheckBox>(p, "radCbNaprawaZewnetrzna", "Naprawa zewnętrzna", 10, 50, 170, 20);
+            radGBSerwisZewnetrzny = DodajGrupe(p, "radGBSerwisZewnetrzny", "Serwis zewnętrzny", 200, 6, 750, 90);
+            label10 = DodajKontrolke<Label>(radGBSerwisZewnetrzny, "label10", "Data wysłania:", 15, 28, 100, 20);
+            radDtpDataWyslaniaDoSerwisuZewn = DodajKontrolke<RadDateTimePicker>(radGBSerwisZewnetrzny, "radDtpDataWyslaniaDoSerwisuZewn", null, 120, 25, 180, 22);
+            label12 = DodajKontrolke<Label>(radGBSerwisZewnetrzny, "label12", "Data powrotu:", 330, 28, 100, 20);
+            radDtpDataPowrotuZSerwisuZewn = DodajKontrolke<RadDateTimePicker>(radGBSerwisZewnetrzny, "radDtpDataPowrotuZSerwisuZewn", null, 435, 25, 180, 22);
+            label11 = DodajKontrolke<Label>(radGBSerwisZewnetrzny, "label11", "Numer serwisowy producenta:", 15, 59, 180, 20);
+            radTxtNumerSerwisowyProducenta = DodajKontrolke<RadTextBoxControl>(radGBSerwisZewnetrzny, "radTxtNumerSerwisowyProducenta", null, 200, 56, 415, 22);
+            label9 = DodajKontrolke<Label>(p, "label9", "Opis naprawy:", 10, 106, 120, 20);
+            radTxtOpisNaprawy = DodajKontrolke<RadTextBoxControl>(p, "radTxtOpisNaprawy", null, 10, 126, 940, 80);
             radTxtOpisNaprawy.Multiline = true;
             radTxtOpisNaprawy.Size = new System.Drawing.Size(940, 80);
-            radGroupBox6 = G(p, "radGroupBox6", "Zakres wykonanych prac", 10, 215, 940, 285);
-            radGvZakresWykonanychPrac = F<RadGridView>(radGroupBox6, "radGvZakresWykonanychPrac");
-            label4 = D<Label>(p, "label4", "Data zakończenia naprawy:", 10, 515, 170, 20);
-            radDtpDataZakonczeniaNaprawy = D<RadDateTimePicker>(p, "radDtpDataZakonczeniaNaprawy", null, 185, 512, 200, 22);
+            radGroupBox6 = DodajGrupe(p, "radGroupBox6", "Zakres wykonanych prac", 10, 215, 940, 285);
+            radGvZakresWykonanychPrac = DodajWypelniajaca<RadGridView>(radGroupBox6, "radGvZakresWykonanychPrac");
+            label4 = DodajKontrolke<Label>(p, "label4", "Data zakończenia naprawy:", 10, 515, 170, 20);
+            radDtpDataZakonczeniaNaprawy = DodajKontrolke<RadDateTimePicker>(p, "radDtpDataZakonczeniaNaprawy", null, 185, 512, 200, 22);
 
             // Page 4: Koszty, with its own pages
-            radZakladkiKoszty = F<RadPageView>(radPageViewPage4, "radZakladkiKoszty");
-            radPageViewPageMaterialy = S(radZakladkiKoszty, "radPageViewPageMaterialy", "Materiały");
-            radPageViewPageUslugi = S(radZakladkiKoszty, "radPageViewPageUslugi", "Usługi");
-            radPageViewPagePodsumowanie = S(radZakladkiKoszty, "radPageViewPagePodsumowanie", "Podsumowanie");
-            radGvPodzespoly = F<RadGridView>(radPageViewPageMaterialy, "radGvPodzespoly");
-            radGvRoboczogodziny = F<RadGridView>(radPageViewPageUslugi, "radGvRoboczogodziny");
+            radZakladkiKoszty = DodajWypelniajaca<RadPageView>(radPageViewPage4, "radZakladkiKoszty");
+            radPageViewPageMaterialy = DodajStrone(radZakladkiKoszty, "radPageViewPageMaterialy", "Materiały");
+            radPageViewPageUslugi = DodajStrone(radZakladkiKoszty, "radPageViewPageUslugi", "Usługi");
+            radPageViewPagePodsumowanie = DodajStrone(radZakladkiKoszty, "radPageViewPagePodsumowanie", "Podsumowanie");
+            radGvPodzespoly = DodajWypelniajaca<RadGridView>(radPageViewPageMaterialy, "radGvPodzespoly");
+            radGvRoboczogodziny = DodajWypelniajaca<RadGridView>(radPageViewPageUslugi, "radGvRoboczogodziny");
             // Added after the grid, so it docks first and the grid fills the rest.
-            radLlPobierzZNaprawy = D<LinkLabel>(radPageViewPageUslugi, "radLlPobierzZNaprawy", "Pobierz z naprawy", 0, 0, 200, 24);
+            radLlPobierzZNaprawy = DodajKontrolke<LinkLabel>(radPageViewPageUslugi, "radLlPobierzZNaprawy", "Pobierz z naprawy", 0, 0, 200, 24);
             radLlPobierzZNaprawy.Dock = DockStyle.Top;
             radLlPobierzZNaprawy.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
             p = radPageViewPagePodsumowanie;
-            label6 = D<Label>(p, "label6", "Koszt materiałów:", 10, 17, 150, 20);
-            radMebKosztMaterialow = D<RadMaskedEditBox>(p, "radMebKosztMaterialow", null, 165, 14, 140, 22);
-            label19 = D<Label>(p, "label19", "Koszt usług:", 10, 47, 150, 20);
-            radMebKosztUslug = D<RadMaskedEditBox>(p, "radMebKosztUslug", null, 165, 44, 140, 22);
-            label20 = D<Label>(p, "label20", "Koszt przesyłki:", 10, 77, 150, 20);
-            radMebKosztPrzesylki = D<RadMaskedEditBox>(p, "radMebKosztPrzesylki", null, 165, 74, 140, 22);
-            label22 = D<Label>(p, "label22", "Koszt dojazdu:", 10, 107, 150, 20);
-            radMebKosztDojazdu = D<RadMaskedEditBox>(p, "radMebKosztDojazdu", null, 165, 104, 140, 22);
-            label29 = D<Label>(p, "label29", "Inne (kwota, nazwa):", 10, 137, 150, 20);
-            radMebKosztInne = D<RadMaskedEditBox>(p, "radMebKosztInne", null, 165, 134, 140, 22);
-            radTxtInne = D<RadTextBoxControl>(p, "radTxtInne", null, 315, 134, 250, 22);
-            label13 = D<Label>(p, "label13", "Łączny koszt naprawy:", 10, 177, 150, 20);
-            radMebLacznyKosztNaprawy = D<RadMaskedEditBox>(p, "radMebLacznyKosztNaprawy", null, 165, 174, 140, 22);
-            radGroupBox7 = G(p, "radGroupBox7", "Akceptacja kosztów", 10, 215, 555, 150);
-            label23 = D<Label>(radGroupBox7, "label23", "Data akceptacji:", 15, 28, 130, 20);
-            radDtpDataAkceptacjiKosztowNaprawy = D<RadDateTimePicker>(radGroupBox7, "radDtpDataAkceptacjiKosztowNaprawy", null, 155, 25, 200, 22);
-            label24 = D<Label>(radGroupBox7, "label24", "Akceptujący koszty:", 15, 58, 130, 20);
-            radTxtAkceptujacyKoszty = D<RadTextBoxControl>(radGroupBox7, "radTxtAkceptujacyKoszty", null, 155, 55, 380, 22);
-            label27 = D<Label>(radGroupBox7, "label27", "Forma akceptacji:", 15, 88, 130, 20);
-            radDdlFormaAkceptacji = D<RadDropDownList>(radGroupBox7, "radDdlFormaAkceptacji", null, 155, 85, 250, 22);
-            label30 = D<Label>(radGroupBox7, "label30", "Forma zapłaty:", 15, 118, 130, 20);
-            radDdlFormaZaplaty = D<RadDropDownList>(radGroupBox7, "radDdlFormaZaplaty", null, 155, 115, 250, 22);
+            label6 = DodajKontrolke<Label>(p, "label6", "Koszt materiałów:", 10, 17, 150, 20);
+            radMebKosztMaterialow = DodajKontrolke<RadMaskedEditBox>(p, "radMebKosztMaterialow", null, 165, 14, 140, 22);
+            label19 = DodajKontrolke<Label>(p, "label19", "Koszt usług:", 10, 47, 150, 20);
+            radMebKosztUslug = DodajKontrolke<RadMaskedEditBox>(p, "radMebKosztUslug", null, 165, 44, 140, 22);
+            label20 = DodajKontrolke<Label>(p, "label20", "Koszt przesyłki:", 10, 77, 150, 20);
+            radMebKosztPrzesylki = DodajKontrolke<RadMaskedEditBox>(p, "radMebKosztPrzesylki", null, 165, 74, 140, 22);
+            label22 = DodajKontrolke<Label>(p, "label22", "Koszt dojazdu:", 10, 107, 150, 20);
+            radMebKosztDojazdu = DodajKontrolke<RadMaskedEditBox>(p, "radMebKosztDojazdu", null, 165, 104, 140, 22);
+            label29 = DodajKontrolke<Label>(p, "label29", "Inne (kwota, nazwa):", 10, 137, 150, 20);
+            radMebKosztInne = DodajKontrolke<RadMaskedEditBox>(p, "radMebKosztInne", null, 165, 134, 140, 22);
+            radTxtInne = DodajKontrolke<RadTextBoxControl>(p, "radTxtInne", null, 315, 134, 250, 22);
+            label13 = DodajKontrolke<Label>(p, "label13", "Łączny koszt naprawy:", 10, 177, 150, 20);
+            radMebLacznyKosztNaprawy = DodajKontrolke<RadMaskedEditBox>(p, "radMebLacznyKosztNaprawy", null, 165, 174, 140, 22);
+            radGroupBox7 = DodajGrupe(p, "radGroupBox7", "Akceptacja kosztów", 10, 215, 555, 150);
+            label23 = DodajKontrolke<Label>(radGroupBox7, "label23", "Data akceptacji:", 15, 28, 130, 20);
+            radDtpDataAkceptacjiKosztowNaprawy = DodajKontrolke<RadDateTimePicker>(radGroupBox7, "radDtpDataAkceptacjiKosztowNaprawy", null, 155, 25, 200, 22);
+            label24 = DodajKontrolke<Label>(radGroupBox7, "label24", "Akceptujący koszty:", 15, 58, 130, 20);
+            radTxtAkceptujacyKoszty = DodajKontrolke<RadTextBoxControl>(radGroupBox7, "radTxtAkceptujacyKoszty", null, 155, 55, 380, 22);
+            label27 = DodajKontrolke<Label>(radGroupBox7, "label27", "Forma akceptacji:", 15, 88, 130, 20);
+            radDdlFormaAkceptacji = DodajKontrolke<RadDropDownList>(radGroupBox7, "radDdlFormaAkceptacji", null, 155, 85, 250, 22);
+            label30 = DodajKontrolke<Label>(radGroupBox7, "label30", "Forma zapłaty:", 15, 118, 130, 20);
+            radDdlFormaZaplaty = DodajKontrolke<RadDropDownList>(radGroupBox7, "radDdlFormaZaplaty", null, 155, 115, 250, 22);
 
             // Page 5: Wydanie
             p = radPageViewPage5;
-            label14 = D<Label>(p, "label14", "Data wydania:", 10, 15, 135, 20);
-            radDtpDataWydania = D<RadDateTimePicker>(p, "radDtpDataWydania", null, 150, 12, 200, 22);
-            label18 = D<Label>(p, "label18", "Odbierający:", 10, 45, 135, 20);
-            radTxtOdbierajacy = D<RadTextBoxControl>(p, "radTxtOdbierajacy", null, 150, 42, 320, 22);
-            label25 = D<Label>(p, "label25", "Sposób dostarczenia:", 10, 75, 135, 20);
-            radDdlSposobDostarczeniaProduktu = D<RadDropDownList>(p, "radDdlSposobDostarczeniaProduktu", null, 150, 72, 320, 22);
-            radGBWydaneSkladniki = G(p, "radGBWydaneSkladniki", "Wydane składniki zestawu", 10, 102, 940, 300);
-            radGvWydaneSkladnikiZestawu = F<RadGridView>(radGBWydaneSkladniki, "radGvWydaneSkladnikiZestawu");
-            radLlKontrolaWydania = D<LinkLabel>(p, "radLlKontrolaWydania", "Kontrola wydania", 10, 415, 120, 18);
-            radCbZgodnoscZZestawem = D<RadCheckBox>(p, "radCbZgodnoscZZestawem", "Zgodność z zestawem przyjętym", 140, 413, 300, 20);
-            radCbZgodaNaWyslaniePomimoNiezgodnosci = D<RadCheckBox>(p, "radCbZgodaNaWyslaniePomimoNiezgodnosci", "Zgoda na wysłanie pomimo niezgodności", 10, 443, 330, 20);
-            radGBPowodNiezgodnosci = G(p, "radGBPowodNiezgodnosci", "Powód niezgodności", 480, 408, 470, 90);
-            radTxtPowodNiezgodnosci = M(radGBPowodNiezgodnosci, "radTxtPowodNiezgodnosci");
-            radBtnWydanie = D<RadButton>(p, "radBtnWydanie", "Wydanie (WZ)", 10, 510, 140, 30);
-            radLlDrukujWydanieZSerwisu = D<LinkLabel>(p, "radLlDrukujWydanieZSerwisu", "Drukuj wydanie", 165, 517, 110, 18);
-            radLIUsunWydanie = D<LinkLabel>(p, "radLIUsunWydanie", "Usuń wydanie", 285, 517, 110, 18);
+            label14 = DodajKontrolke<Label>(p, "label14", "Data wydania:", 10, 15, 135, 20);
+            radDtpDataWydania = DodajKontrolke<RadDateTimePicker>(p, "radDtpDataWydania", null, 150, 12, 200, 22);
+            label18 = DodajKontrolke<Label>(p, "label18", "Odbierający:", 10, 45, 135, 20);
+            radTxtOdbierajacy = DodajKontrolke<RadTextBoxControl>(p, "radTxtOdbierajacy", null, 150, 42, 320, 22);
+            label25 = DodajKontrolke<Label>(p, "label25", "Sposób dostarczenia:", 10, 75, 135, 20);
+            radDdlSposobDostarczeniaProduktu = DodajKontrolke<RadDropDownList>(p, "radDdlSposobDostarczeniaProduktu", null, 150, 72, 320, 22);
+            radGBWydaneSkladniki = DodajGrupe(p, "radGBWydaneSkladniki", "Wydane składniki zestawu", 10, 102, 940, 300);
+            radGvWydaneSkladnikiZestawu = DodajWypelniajaca<RadGridView>(radGBWydaneSkladniki, "radGvWydaneSkladnikiZestawu");
+            radLlKontrolaWydania = DodajKontrolke<LinkLabel>(p, "radLlKontrolaWydania", "Kontrola wydania", 10, 415, 120, 18);
+            radCbZgodnoscZZestawem = DodajKontrolke<RadCheckBox>(p, "radCbZgodnoscZZestawem", "Zgodność z zestawem przyjętym", 140, 413, 300, 20);
+            radCbZgodaNaWyslaniePomimoNiezgodnosci = DodajKontrolke<RadCheckBox>(p, "radCbZgodaNaWyslaniePomimoNiezgodnosci", "Zgoda na wysłanie pomimo niezgodności", 10, 443, 330, 20);
+            radGBPowodNiezgodnosci = DodajGrupe(p, "radGBPowodNiezgodnosci", "Powód niezgodności", 480, 408, 470, 90);
+            radTxtPowodNiezgodnosci = DodajPoleWielowierszowe(radGBPowodNiezgodnosci, "radTxtPowodNiezgodnosci");
+            radBtnWydanie = DodajKontrolke<RadButton>(p, "radBtnWydanie", "Wydanie (WZ)", 10, 510, 140, 30);
+            radLlDrukujWydanieZSerwisu = DodajKontrolke<LinkLabel>(p, "radLlDrukujWydanieZSerwisu", "Drukuj wydanie", 165, 517, 110, 18);
+            radLIUsunWydanie = DodajKontrolke<LinkLabel>(p, "radLIUsunWydanie", "Usuń wydanie", 285, 517, 110, 18);
 
             // Page 6: Faktura
             p = radPageViewPage6;
-            radBtnFakturaPro = D<RadButton>(p, "radBtnFakturaPro", "Faktura pro forma", 10, 15, 160, 30);
-            radLlDrukujFakturePro = D<LinkLabel>(p, "radLlDrukujFakturePro", "Drukuj fakturę pro forma", 185, 22, 170, 18);
-            radBtnFaktura = D<RadButton>(p, "radBtnFaktura", "Faktura sprzedaży", 10, 55, 160, 30);
-            radLlDrukujFakture = D<LinkLabel>(p, "radLlDrukujFakture", "Drukuj fakturę", 185, 62, 170, 18);
-            radCbDopiszDoUwagDaneProduktu = D<RadCheckBox>(p, "radCbDopiszDoUwagDaneProduktu", "Dopisz do uwag dane produktu", 10, 105, 300, 20);
-            radCbDopiszDoUwagNumerSeryjny = D<RadCheckBox>(p, "radCbDopiszDoUwagNumerSeryjny", "Dopisz do uwag numer seryjny", 10, 133, 300, 20);
+            radBtnFakturaPro = DodajKontrolke<RadButton>(p, "radBtnFakturaPro", "Faktura pro forma", 10, 15, 160, 30);
+            radLlDrukujFakturePro = DodajKontrolke<LinkLabel>(p, "radLlDrukujFakturePro", "Drukuj fakturę pro forma", 185, 22, 170, 18);
+            radBtnFaktura = DodajKontrolke<RadButton>(p, "radBtnFaktura", "Faktura sprzedaży", 10, 55, 160, 30);
+            radLlDrukujFakture = DodajKontrolke<LinkLabel>(p, "radLlDrukujFakture", "Drukuj fakturę", 185, 62, 170, 18);
+            radCbDopiszDoUwagDaneProduktu = DodajKontrolke<RadCheckBox>(p, "radCbDopiszDoUwagDaneProduktu", "Dopisz do uwag dane produktu", 10, 105, 300, 20);
+            radCbDopiszDoUwagNumerSeryjny = DodajKontrolke<RadCheckBox>(p, "radCbDopiszDoUwagNumerSeryjny", "Dopisz do uwag numer seryjny", 10, 133, 300, 20);
 
             // Buttons at the bottom; added after the page view, so the panel docks first.
             tableLayoutPanel1 = new TableLayoutPanel();
@@ -334,13 +334,13 @@ namespace i_Serwis
             tableLayoutPanel1.ColumnStyles.Add(new ColumnStyle(SizeType.Absolute, 120F));
             tableLayoutPanel1.RowStyles.Add(new RowStyle(SizeType.Percent, 100F));
             Controls.Add(tableLayoutPanel1);
-            radBtnDruk = F<RadButton>(tableLayoutPanel1, "radBtnDruk");
+            radBtnDruk = DodajWypelniajaca<RadButton>(tableLayoutPanel1, "radBtnDruk");
             radBtnDruk.Text = "Drukuj";
             tableLayoutPanel1.SetCellPosition(radBtnDruk, new TableLayoutPanelCellPosition(0, 0));
-            radBtnZapisz = F<RadButton>(tableLayoutPanel1, "radBtnZapisz");
+            radBtnZapisz = DodajWypelniajaca<RadButton>(tableLayoutPanel1, "radBtnZapisz");
             radBtnZapisz.Text = "Zapisz";
             tableLayoutPanel1.SetCellPosition(radBtnZapisz, new TableLayoutPanelCellPosition(2, 0));
-            radBtnZamknij = F<RadButton>(tableLayoutPanel1, "radBtnZamknij");
+            radBtnZamknij = DodajWypelniajaca<RadButton>(tableLayoutPanel1, "radBtnZamknij");
             radBtnZamknij.Text = "Zamknij";
             tableLayoutPanel1.SetCellPosition(radBtnZamknij, new TableLayoutPanelCellPosition(3, 0));
 
@@ -363,40 +363,40 @@ namespace i_Serwis
             radACTKlient.Delimiter = ';';
 
             // Grid columns (ids hidden)
-            K(radGvDostarczoneSkladniki, Tk("Skladnik"), "Składnik", 160);
-            K(radGvDostarczoneSkladniki, Nk("Ilosc"), "Ilość", 60);
-            K(radGvDostarczoneSkladniki, Tk("SN"), "Numer seryjny", 100);
-            K(radGvDostarczoneSkladniki, Tk("Uwagi"), "Uwagi", 80);
-            K(radGvDostarczoneSkladniki, Nk("id_tw"), "id_tw", 50, false);
-            K(radGvStwierdzoneUsterki, Nk("Lp"), "Lp.", 40);
-            K(radGvStwierdzoneUsterki, Tk("Usterka"), "Usterka", 840);
-            K(radGvZakresWykonanychPrac, Nk("Lp"), "Lp.", 40);
-            K(radGvZakresWykonanychPrac, Tk("RodzajUslugi"), "Rodzaj usługi", 400);
-            K(radGvZakresWykonanychPrac, Nk("id_uslugi"), "id_uslugi", 50, false);
-            K(radGvZakresWykonanychPrac, Nk("Koszt"), "Koszt", 100);
-            K(radGvZakresWykonanychPrac, Tk("Uwagi"), "Uwagi", 330);
-            K(radGvPodzespoly, Nk("Lp"), "Lp.", 40);
-            K(radGvPodzespoly, Tk("Material"), "Materiał", 400);
-            K(radGvPodzespoly, Nk("id_tw"), "id_tw", 50, false);
-            K(radGvPodzespoly, Nk("Ilosc"), "Ilość", 80);
-            K(radGvPodzespoly, Nk("Koszt"), "Koszt", 100);
-            K(radGvPodzespoly, Tk("Uwagi"), "Uwagi", 280);
-            K(radGvRoboczogodziny, Nk("Lp"), "Lp.", 40);
-            K(radGvRoboczogodziny, Tk("Usluga"), "Usługa", 360);
-            K(radGvRoboczogodziny, Nk("id_uslugi"), "id_uslugi", 50, false);
-            K(radGvRoboczogodziny, Nk("Ilosc"), "Ilość", 80);
-            K(radGvRoboczogodziny, Tk("JM"), "J.m.", 50);
-            K(radGvRoboczogodziny, Nk("Koszt"), "Koszt", 100);
-            K(radGvRoboczogodziny, Tk("Uwagi"), "Uwagi", 250);
-            K(radGvWydaneSkladnikiZestawu, Nk("Lp"), "Lp.", 40);
-            K(radGvWydaneSkladnikiZestawu, Tk("Produkt"), "Produkt", 360);
-            K(radGvWydaneSkladnikiZestawu, Nk("id_tw"), "id_tw", 50, false);
-            K(radGvWydaneSkladnikiZestawu, Nk("Ilosc"), "Ilość", 80);
-            K(radGvWydaneSkladnikiZestawu, Tk("SN"), "Numer seryjny", 160);
-            K(radGvWydaneSkladnikiZestawu, Tk("Uwagi"), "Uwagi", 190);
+            DodajKolumne(radGvDostarczoneSkladniki, KolumnaTekstowa("Skladnik"), "Składnik", 160);
+            DodajKolumne(radGvDostarczoneSkladniki, KolumnaLiczbowa("Ilosc"), "Ilość", 60);
+            DodajKolumne(radGvDostarczoneSkladniki, KolumnaTekstowa("SN"), "Numer seryjny", 100);
+            DodajKolumne(radGvDostarczoneSkladniki, KolumnaTekstowa("Uwagi"), "Uwagi", 80);
+            DodajKolumne(radGvDostarczoneSkladniki, KolumnaLiczbowa("id_tw"), "id_tw", 50, false);
+            DodajKolumne(radGvStwierdzoneUsterki, KolumnaLiczbowa("Lp"), "Lp.", 40);
+            DodajKolumne(radGvStwierdzoneUsterki, KolumnaTekstowa("Usterka"), "Usterka", 840);
+            DodajKolumne(radGvZakresWykonanychPrac, KolumnaLiczbowa("Lp"), "Lp.", 40);
+            DodajKolumne(radGvZakresWykonanychPrac, KolumnaTekstowa("RodzajUslugi"), "Rodzaj usługi", 400);
+            DodajKolumne(radGvZakresWykonanychPrac, KolumnaLiczbowa("id_uslugi"), "id_uslugi", 50, false);
+            DodajKolumne(radGvZakresWykonanychPrac, KolumnaLiczbowa("Koszt"), "Koszt", 100);
+            DodajKolumne(radGvZakresWykonanychPrac, KolumnaTekstowa("Uwagi"), "Uwagi", 330);
+            DodajKolumne(radGvPodzespoly, KolumnaLiczbowa("Lp"), "Lp.", 40);
+            DodajKolumne(radGvPodzespoly, KolumnaTekstowa("Material"), "Materiał", 400);
+            DodajKolumne(radGvPodzespoly, KolumnaLiczbowa("id_tw"), "id_tw", 50, false);
+            DodajKolumne(radGvPodzespoly, KolumnaLiczbowa("Ilosc"), "Ilość", 80);
+            DodajKolumne(radGvPodzespoly, KolumnaLiczbowa("Koszt"), "Koszt", 100);
+            DodajKolumne(radGvPodzespoly, KolumnaTekstowa("Uwagi"), "Uwagi", 280);
+            DodajKolumne(radGvRoboczogodziny, KolumnaLiczbowa("Lp"), "Lp.", 40);
+            DodajKolumne(radGvRoboczogodziny, KolumnaTekstowa("Usluga"), "Usługa", 360);
+            DodajKolumne(radGvRoboczogodziny, KolumnaLiczbowa("id_uslugi"), "id_uslugi", 50, false);
+            DodajKolumne(radGvRoboczogodziny, KolumnaLiczbowa("Ilosc"), "Ilość", 80);
+            DodajKolumne(radGvRoboczogodziny, KolumnaTekstowa("JM"), "J.m.", 50);
+            DodajKolumne(radGvRoboczogodziny, KolumnaLiczbowa("Koszt"), "Koszt", 100);
+            DodajKolumne(radGvRoboczogodziny, KolumnaTekstowa("Uwagi"), "Uwagi", 250);
+            DodajKolumne(radGvWydaneSkladnikiZestawu, KolumnaLiczbowa("Lp"), "Lp.", 40);
+            DodajKolumne(radGvWydaneSkladnikiZestawu, KolumnaTekstowa("Produkt"), "Produkt", 360);
+            DodajKolumne(radGvWydaneSkladnikiZestawu, KolumnaLiczbowa("id_tw"), "id_tw", 50, false);
+            DodajKolumne(radGvWydaneSkladnikiZestawu, KolumnaLiczbowa("Ilosc"), "Ilość", 80);
+            DodajKolumne(radGvWydaneSkladnikiZestawu, KolumnaTekstowa("SN"), "Numer seryjny", 160);
+            DodajKolumne(radGvWydaneSkladnikiZestawu, KolumnaTekstowa("Uwagi"), "Uwagi", 190);
             GridViewCheckBoxColumn oKolumnaOK = new GridViewCheckBoxColumn("OK");
             oKolumnaOK.ReadOnly = true;
-            K(radGvWydaneSkladnikiZestawu, oKolumnaOK, "OK", 50);
+            DodajKolumne(radGvWydaneSkladnikiZestawu, oKolumnaOK, "OK", 50);
             foreach (RadGridView oGrid in new[] { radGvDostarczoneSkladniki, radGvStwierdzoneUsterki, radGvZakresWykonanychPrac, radGvPodzespoly, radGvRoboczogodziny, radGvWydaneSkladnikiZestawu })
             {
                 oGrid.AllowAddNewRow = true;
