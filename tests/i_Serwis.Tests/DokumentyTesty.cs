@@ -9,7 +9,7 @@ using Telerik.WinControls.UI;
 
 namespace i_Serwis.Tests
 {
-    /// <summary>Jobs 5–12: client links and the Sfera documents of an order (PZ, ZK, WZ, FS) with their prints.</summary>
+    /// <summary>Client links and the Sfera documents of an order (PZ, ZK, WZ, FS) with their prints.</summary>
     public class DokumentyTesty
     {
         [Test]

@@ -12,7 +12,7 @@ using Telerik.WinControls.UI;
 
 namespace i_Serwis.Tests
 {
-    /// <summary>Jobs 1, 16 and 17: the program's start and list window, its settings dialog, the Navireo entry.</summary>
+    /// <summary>The program's start and list window, its settings dialog, the Navireo entry.</summary>
     public class StartTesty
     {
         private Exception oBlad;

@@ -10,7 +10,7 @@ using Telerik.WinControls.UI;
 
 namespace i_Serwis.Tests
 {
-    /// <summary>Jobs 2–4 and 13–15: the order form opens, validates, saves, loads and locks.</summary>
+    /// <summary>The order form opens, validates, saves, loads and locks.</summary>
     public class ZlecenieTesty
     {
         private static readonly string[] aSiatki = { "radGvDostarczoneSkladniki", "radGvStwierdzoneUsterki", "radGvZakresWykonanychPrac",
@@ -19,7 +19,7 @@ namespace i_Serwis.Tests
             "radDtpDataPowrotuZSerwisuZewn", "radDtpDataZakonczeniaNaprawy", "radDtpDataAkceptacjiKosztowNaprawy", "radDtpDataWydania" };
         private static readonly string[] aListy = { "radDdlStatus", "radDdlFormaAkceptacji", "radDdlFormaZaplaty", "radDdlSposobDostarczeniaProduktu" };
 
-        /// <summary>Job 2: a new order opens with the defaults and lists, and saves with product and client, getting its id.</summary>
+        /// <summary>A new order opens with the defaults and lists, and saves with product and client, getting its id.</summary>
         [Test]
         public void NoweZlecenieZapisujeSieZDomyslnymi()
         {
@@ -37,7 +37,7 @@ namespace i_Serwis.Tests
                 Sesja.Zapytaj("SELECT id_produktu, id_klienta FROM __ZleceniaSerwisowe WHERE id_zlecenia_serwisowego=@p0", id).Rows[0].ItemArray);
         }
 
-        /// <summary>Job 3 and the XML of every grid: every control typed by hand comes back on edit, and saving keeps the id.</summary>
+        /// <summary>Every control typed by hand, and the XML of every grid, comes back on edit, and saving keeps the id.</summary>
         [Test]
         public void EdycjaPokazujeKazdePoleIZapisujeToSamoZlecenie()
         {
@@ -95,7 +95,7 @@ namespace i_Serwis.Tests
             Assert.AreEqual(1L, Convert.ToInt64(Sesja.Wartosc("SELECT count(*) FROM __ZleceniaSerwisowe WHERE OsobaDoKontaktu=@p0", oPrzed["radTxtZlecajacy"])));
         }
 
-        /// <summary>Job 4: a stored order opens for viewing with every input locked, without saving, and closes without asking.</summary>
+        /// <summary>A stored order opens for viewing with every input locked, without saving, and closes without asking.</summary>
         [Test]
         public void PodgladBlokujeKazdaKontrolke()
         {
@@ -119,7 +119,7 @@ namespace i_Serwis.Tests
             Assert.IsTrue(oForma.IsDisposed);
         }
 
-        /// <summary>Job 13: parts and labour rows give their sums, the five costs give the total, and all are saved.</summary>
+        /// <summary>Parts and labour rows give their sums, the five costs give the total, and all are saved.</summary>
         [Test]
         public void KosztySumujaSieZWierszyIZapisuja()
         {
@@ -140,7 +140,7 @@ namespace i_Serwis.Tests
             Assert.AreEqual(new[] { 90m, 150m, 15m, 0m, 5m, 260m }, oZapis.ItemArray.Select(Convert.ToDecimal).ToArray());
         }
 
-        /// <summary>Job 14: in every grid the name editor sets the catalog id, and new rows get their defaults.</summary>
+        /// <summary>In every grid the name editor sets the catalog id, and new rows get their defaults.</summary>
         [Test]
         public void SiatkiUstawiajaIdIDomyslne()
         {
@@ -162,7 +162,7 @@ namespace i_Serwis.Tests
             Assert.AreEqual(new object[] { IdTw("Drukarka ABC"), 1m, 1m }, Komorki(S(oForma, 5), 0, "id_tw", "Lp", "Ilosc"));
         }
 
-        /// <summary>Job 15: sections follow their boxes and dates, and closing an editable order asks first.</summary>
+        /// <summary>Sections follow their boxes and dates, and closing an editable order asks first.</summary>
         [Test]
         public void SekcjeIdaZaPolamiAZamknieciePyta()
         {
