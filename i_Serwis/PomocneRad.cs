@@ -155,6 +155,18 @@ namespace PomocneRad
             return o;
         }
 
+        /// <summary>
+        /// Creates a named control that fills its parent.
+        /// </summary>
+        public static T DodajWypelniajaca<T>(Control oRodzic, string sNazwa) where T : Control, new()
+        {
+            T o = new T();
+            o.Name = sNazwa;
+            o.Dock = DockStyle.Fill;
+            oRodzic.Controls.Add(o);
+            return o;
+        }
+
         public static RadGroupBox DodajGrupe(Control oRodzic, string sNazwa, string sTekst, int x, int y, int w, int h)
         {
             RadGroupBox o = DodajKontrolke<RadGroupBox>(oRodzic, sNazwa, sTekst, x, y, w, h);

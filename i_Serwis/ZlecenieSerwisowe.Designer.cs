@@ -143,15 +143,6 @@ namespace i_Serwis
             Text = "Zlecenie serwisowe";
             ClientSize = new System.Drawing.Size(984, 681);
             StartPosition = FormStartPosition.CenterScreen;
-            // Creates a control that fills its parent.
-            T DodajWypelniajaca<T>(Control oRodzic, string sNazwa) where T : Control, new()
-            {
-                T o = new T();
-                o.Name = sNazwa;
-                o.Dock = DockStyle.Fill;
-                oRodzic.Controls.Add(o);
-                return o;
-            }
             // A multi-line text box inside a group box, sized to it (docking keeps it one line high under Mono).
             RadTextBoxControl DodajPoleWielowierszowe(Control oRodzic, string sNazwa)
             {

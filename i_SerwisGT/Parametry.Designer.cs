@@ -18,14 +18,6 @@ namespace i_SerwisGT
             Text = "Parametry";
             ClientSize = new System.Drawing.Size(704, 481);
             StartPosition = FormStartPosition.CenterParent;
-            RadPageView DodajWidokStron(Control oRodzic, string sNazwa)
-            {
-                RadPageView o = new RadPageView();
-                o.Name = sNazwa;
-                o.Dock = DockStyle.Fill;
-                oRodzic.Controls.Add(o);
-                return o;
-            }
 
             radPageView1 = new RadPageView();
             radPageView1.Name = "radPageView1";
@@ -90,7 +82,7 @@ namespace i_SerwisGT
             radButton10 = DodajKontrolke<RadButton>(p, "radButton10", "Usuń", 600, 119, 70, 24);
 
             // Nowe: defaults of a new order
-            radPageView2 = DodajWidokStron(radPageViewPageNowe, "radPageView2");
+            radPageView2 = DodajWypelniajaca<RadPageView>(radPageViewPageNowe, "radPageView2");
             radPageViewPage1 = DodajStrone(radPageView2, "radPageViewPage1", "Przyjęcie");
             radPageViewPage2 = DodajStrone(radPageView2, "radPageViewPage2", "Rodzaj naprawy");
             radPageViewPage3 = DodajStrone(radPageView2, "radPageViewPage3", "Naprawa");
@@ -118,7 +110,7 @@ namespace i_SerwisGT
             radCBNaprawaZewnetrzna = DodajKontrolke<RadCheckBox>(radPageViewPage3, "radCBNaprawaZewnetrzna", "Naprawa zewnętrzna", 10, 41, 250, 20);
 
             // Wydruki: one page per document
-            radPageView3 = DodajWidokStron(radPageViewPageWydruki, "radPageView3");
+            radPageView3 = DodajWypelniajaca<RadPageView>(radPageViewPageWydruki, "radPageView3");
             radPageViewPage4 = DodajStrone(radPageView3, "radPageViewPage4", "Zlecenie");
             radPageViewPage5 = DodajStrone(radPageView3, "radPageViewPage5", "Przyjęcie");
             radPageViewPage6 = DodajStrone(radPageView3, "radPageViewPage6", "Ekspertyza");
